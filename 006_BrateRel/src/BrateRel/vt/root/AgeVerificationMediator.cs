@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.Ad;
 using UnityEngine.UI;
-using SmartLocalization;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 

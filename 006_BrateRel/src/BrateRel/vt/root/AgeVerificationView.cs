@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using UnityEngine.Ad;
 using UnityEngine.UI;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

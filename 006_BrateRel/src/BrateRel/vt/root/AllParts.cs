@@ -1,4 +1,3 @@
-using Telravel.Localize;
 
 namespace BrateRel.vt.root
 {

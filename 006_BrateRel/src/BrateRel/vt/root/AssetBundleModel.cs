@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ExpandDESTypeName;
 
 namespace  BrateRel.vt.root
 {

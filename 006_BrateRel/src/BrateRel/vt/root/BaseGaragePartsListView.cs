@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 { 

@@ -4,7 +4,7 @@ using strange.extensions.context.api;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.context.impl;
-using Gree.Ville.LitJson;
+using LitJson;
 
 namespace BrateRel.vt.root
 {

@@ -2,6 +2,7 @@ using strange.extensions.command.impl;
 using UnityEngine;
 using strange.extensions.context.api;
 using System.Collections.Generic;
+using strange.extensions.dispatcher.eventdispatcher.api;
 
 
 namespace BrateRel.vt.root

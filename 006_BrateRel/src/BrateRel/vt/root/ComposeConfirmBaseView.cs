@@ -4,9 +4,6 @@ using strange.extensions.mediation.impl;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telravel.Sound;
-using Telravel.UI;
-using GarageDefine;
 using System.Text;
 
 namespace BrateRel.vt.root

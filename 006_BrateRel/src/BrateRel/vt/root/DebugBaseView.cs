@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrateRelServer;
 using UnityEngine.UI;
 
 namespace BrateRel.vt.root

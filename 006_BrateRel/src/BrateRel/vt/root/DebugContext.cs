@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrateRelServer;
 using UnityEngine.SceneManagement;
 
 namespace BrateRel.vt.root

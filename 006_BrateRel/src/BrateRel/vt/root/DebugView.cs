@@ -1,7 +1,5 @@
 using UnityEngine;
-using BrateRelServer;
 using UnityEngine.UI;
-using SwrveUnity.Helpers;
 using strange.extensions.mediation.impl;
 using System;
 

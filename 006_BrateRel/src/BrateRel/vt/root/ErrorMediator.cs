@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using SmartLocalization;
 
 namespace BrateRel.vt.root {
 	/// <summary>

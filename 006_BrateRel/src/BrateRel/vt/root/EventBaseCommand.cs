@@ -1,6 +1,7 @@
 using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.context.api;
 
 namespace BrateRel.vt.root
 {

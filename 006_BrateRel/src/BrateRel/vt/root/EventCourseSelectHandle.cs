@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using System.Text;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

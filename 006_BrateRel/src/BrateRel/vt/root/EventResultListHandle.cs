@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Text;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

@@ -1,6 +1,7 @@
 using strange.extensions.command.impl;
 using UnityEngine;
 using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
 
 
 namespace BrateRel.vt.root

@@ -6,7 +6,7 @@ using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
-using Gree.Ville.LitJson;
+using LitJson;
 
 namespace BrateRel.vt.root
 {

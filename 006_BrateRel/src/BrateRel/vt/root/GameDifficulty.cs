@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BrateRel.vt.GamePlay.View.CarPlay;
-using BrateRel.vt.GamePlay.View.GameScene;
 using UnityEngine;
 
 namespace BrateRel.vt.root {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Telravel.DataStorage;
 using IAPLib.vt.root;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;

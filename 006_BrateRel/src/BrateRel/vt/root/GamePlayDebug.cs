@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using BrateRelServer;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

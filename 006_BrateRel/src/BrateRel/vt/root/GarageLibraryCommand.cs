@@ -2,7 +2,7 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.api;
 using BrateRel.vt.root;
 using UnityEngine;
-using Gree.Ville.LitJson;
+using LitJson;
 using strange.extensions.command.impl;
 
 namespace BrateRel.vt.root

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using BrateRel.vt.model;
 using strange.extensions.dispatcher.eventdispatcher.api;
 namespace BrateRel.vt.root
 {

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using BrateRel.vt.model;
 namespace BrateRel.vt.root
 {
 	public class GarageLimitBreakView: GarageLimitBreakBaseView

@@ -1,5 +1,5 @@
 using strange.extensions.command.impl;
-using Gree.Ville.LitJson;
+using LitJson;
 using UnityEngine;
 namespace BrateRel.vt.root
 {

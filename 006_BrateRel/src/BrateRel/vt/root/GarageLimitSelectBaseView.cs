@@ -3,8 +3,6 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine;
-using DG.Tweening;
-using Ezrest;
 using LitJson;
 
 namespace BrateRel.vt.root{

@@ -5,7 +5,6 @@ using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine.UI;
 using UnityEngine;
-using DG.Tweening;
 using LitJson;
 
 namespace BrateRel.vt.root{

@@ -3,7 +3,6 @@ using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using System.Collections.Generic;
-using Jalsato.Unity.Bi.Adapter;
 
 namespace BrateRel.vt.root
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Gree.Ville.LitJson;
+using LitJson;
 using UnityEngine;
 
 using strange.extensions.command.impl;

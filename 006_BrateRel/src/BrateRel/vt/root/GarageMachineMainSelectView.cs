@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Mini4WD;
-using Mini4WD.models;
 
 namespace BrateRel.vt.root {
 	/// <summary>

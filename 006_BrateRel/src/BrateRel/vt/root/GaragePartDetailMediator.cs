@@ -2,7 +2,6 @@ using UnityEngine;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.api;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

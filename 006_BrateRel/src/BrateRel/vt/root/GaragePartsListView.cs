@@ -1,13 +1,10 @@
 using Telravel.Core;
 using Telravel.Json;
-using Telravel.Utility.LitJson;
-using SmartLocalization;
+using LitJson;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telravel.Http;
-using Telravel.OpenAuth;
-using BrateRel.vt.request;
 using BrateRel.vt.root;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Jalsato.Unity.Bi.Adapter;
 
 namespace BrateRel.vt.root
 {

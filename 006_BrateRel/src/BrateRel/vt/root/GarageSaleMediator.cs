@@ -1,7 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Mini4WdCarWS.model.information;
 namespace BrateRel.vt.root
 {
     /// <summary>

@@ -4,8 +4,7 @@ using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using System.Collections.Generic;
 using System.Linq;
-using Jalsato.Unity.Bi.Adapter;
-using Jalsato.Ville.LitJson;
+using LitJson;
 
 namespace BrateRel.vt.root
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Text;
 using System.Linq;
-using Mini4WdCarWS.model.information;
 
 namespace BrateRel.vt.root
 {

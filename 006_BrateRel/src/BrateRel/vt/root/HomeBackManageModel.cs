@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BrateRel.vt.rm;
 
 namespace BrateRel.vt.root
 {

@@ -1,12 +1,9 @@
-using Telravel.MiniCar.Model;
-using Gree.Ville.LitJson;
+using LitJson;
 using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 using Telravel;
-using Telravel.Ws.Service;
-using Telravel.Localize;
 
 
 namespace BrateRel.vt.root

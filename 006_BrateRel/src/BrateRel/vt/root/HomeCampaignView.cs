@@ -5,7 +5,6 @@ using strange.extensions.dispatcher.api;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

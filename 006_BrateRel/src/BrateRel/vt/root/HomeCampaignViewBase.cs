@@ -2,7 +2,6 @@ using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.api;
 using UnityEngine.UI;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GreePlatform;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.context.api;
-using Holoville.HOTween;
-using Gree.Ville;
-using Gree.Ville.LitJson;
+using LitJson;
 
 namespace BrateRel.vt.root
 {

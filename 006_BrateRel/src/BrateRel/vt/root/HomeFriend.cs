@@ -2,7 +2,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Telravel.Utils;
 
 namespace BrateRel.vt.root
 {

@@ -1,7 +1,7 @@
 using System.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using Gree.Ville.LitJson;
+using LitJson;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using Gree.Ville.LitJson;
+using LitJson;
 using UnityEngine.UI;
 using UnityEngine;
 using strange.extensions.dispatcher.eventdispatcher.api;

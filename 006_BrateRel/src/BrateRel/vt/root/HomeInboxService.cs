@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Telravel.MiniCar.Model;
-using Gree.Ville.LitJson;
+using LitJson;
 using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 using Telravel;
-using Telravel.Ws.Service;
-using Telravel.Localize;
 
 
 namespace BrateRel.vt.root

@@ -7,11 +7,7 @@ using strange.extensions.dispatcher.api;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 
-using Mini4WD.local.utils;
-using Mini4WD.upper.utils;
 
-using BrateRel.vt.rm;
-using BrateRel.vt.rm.root;
 
 namespace BrateRel.vt.root
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Telravel.Http;
 using Telravel.Json;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Gree.Ville.LitJson;
-using Mini4WD.View;
+using LitJson;
 
 namespace BrateRel.vt.root
 {

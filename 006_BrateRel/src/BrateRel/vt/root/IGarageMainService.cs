@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using strange.extensions.promise.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
-using BrateRel.vt.garage;
 
 namespace BrateRel.vt.root
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Telravel.Localize;
 
 
 namespace BrateRel.vt.root

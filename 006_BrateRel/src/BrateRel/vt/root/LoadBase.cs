@@ -1,14 +1,8 @@
 using UnityEngine;
-using Telravel.UnityExtentions;
 using System.Collections.Generic;
 using System.Linq;
-using Telravel.Task;
-using Telravel.Logging;
-using Telravel.Util;
-using Mini4WD.ph.empire.gameClient.sceneRoot.Main.managers;
 using BrateRel.vt.root;
 using UnityEngine.SceneManagement;
-using Mini4WD.ph.empire.gameClient.sceneRoot.Login;
 
 namespace BrateRel.vt.root
 {

@@ -1,5 +1,3 @@
-using Mini4WD.common;
-using Mini4WD.common.dialog;
 using System;
 using System.Collections;
 using System.Collections.Generic;

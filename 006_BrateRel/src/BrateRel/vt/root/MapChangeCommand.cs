@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrateRel.vt.routes;
 
 namespace BrateRel.vt.root
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Telravel.Localize;
 
 namespace BrateRel.vt.root
 {

@@ -1,14 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BraveHearts;
-using Telravel.DataStorage;
 using Telravel.Http;
 using Telravel.Json;
-using Gree.Ville.LitJson;
+using LitJson;
 using IAPLib.vt.root;
-using Mini4WD.common;
-using Mini4WD.common.dialog;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.api;

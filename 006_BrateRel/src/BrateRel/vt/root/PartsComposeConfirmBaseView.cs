@@ -1,14 +1,10 @@
-using BrateRel.cl;
-using BrateRel.md;
 using strange.extensions.mediation.impl;
 using System;
 using System.Text;
 using UnityEngine;
 using System.Collections.Generic;
-using GarageDefine;
 using System.Linq;
 using UnityEngine.UI;
-using UniRx;
 
 namespace BrateRel.vt.root
 {

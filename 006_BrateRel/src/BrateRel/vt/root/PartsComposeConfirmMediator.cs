@@ -1,7 +1,6 @@
 using System;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using GarageDefine;
 using UnityEngine;
 
 namespace BrateRel.vt.root

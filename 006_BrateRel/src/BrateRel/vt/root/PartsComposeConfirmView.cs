@@ -5,7 +5,6 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

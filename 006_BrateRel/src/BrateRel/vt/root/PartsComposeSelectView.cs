@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BrateRel.vt.rm.data;
-using BrateRel.vt.rm.root.utils;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.mediation.impl;
@@ -9,9 +7,6 @@ using strange.extensions.pool.api;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using BrateRel.vt.rm.root;
-using Mini4WD.local.utils;
-using Mini4WD.upper.utils;
 using strange.extensions.signal.impl;
 namespace BrateRel.vt.root
 {

@@ -1,4 +1,3 @@
-using BrateRel.vt.GamePlay.View.GameScene;
 
 namespace BrateRel.vt.root {
     public class PassiveSkillView {

@@ -3,8 +3,7 @@ using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Gree.Ville.LitJson;
-using Mini4WD.View;
+using LitJson;
 
 namespace BrateRel.vt.root
 {

@@ -1,4 +1,3 @@
-using Telravel.MiniCar.Model;
 
 namespace BrateRel.vt.root
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Ad;
 using UnityEngine.UI;
 using strange.extensions.command.impl;
 using strange.extensions.command.api;
@@ -9,10 +8,8 @@ using strange.extensions.context.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.impl;
 using strange.extensions.injector.api;
-using SmartLocalization;
-using Gree.Ville.LitJson;
+using LitJson;
 using IAPLib.vt.root;
-using CustomMessageBox;
 using System.Linq;
 
 namespace BrateRel.vt.root

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Gree.Ville.LitJson;
+using LitJson;
 namespace BrateRel.vt.root
 {
 	/// <summary>

@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Telravel.Http;
-using CommandProtocol;
 using Telravel.Unity.Http;
-using BrateRel.vt.bg;
 
-using BrateRel.vt.car;
-using BrateRel.vt.battle;
 
 namespace BrateRel.vt.root
 {

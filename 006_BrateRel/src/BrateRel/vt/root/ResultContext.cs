@@ -9,7 +9,6 @@ using strange.extensions.context.impl;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 
-using BrateRel.vt.GamePlay.View.ResultScene;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace BrateRel.vt.root

@@ -6,7 +6,6 @@ using strange.extensions.command.api;
 using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
-using BrateRel.vt.GamePlay.View.ResultScene;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace BrateRel.vt.root {

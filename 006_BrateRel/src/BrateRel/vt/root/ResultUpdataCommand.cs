@@ -4,10 +4,9 @@ using strange.extensions.command.api;
 
 using UnityEngine;
 using strange.extensions.command.impl;
-using BrateRel.vt.GamePlay.View.ResultScene;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using System.Collections.Generic;
-using Gree.Ville.LitJson;
+using LitJson;
 
 namespace BrateRel.vt.root {
     public class ResultUpdataCommand : EventBaseCommand

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using Gree.Ville.LitJson;
+using LitJson;
 
 namespace BrateRel.vt.root
 {

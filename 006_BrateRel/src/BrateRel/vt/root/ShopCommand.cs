@@ -7,10 +7,6 @@ using strange.extensions.context.impl;
 using strange.extensions.dispatcher.api;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
-using BrateRel.vt.rm;
-using BrateRel.vt.rm.root;
-using Mini4WD.local.utils;
-using Mini4WD.upper.utils;
 
 namespace BrateRel.vt.root
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.Ad;
 using UnityEngine.UI;
-using DG.Tweening;
 using strange.extensions.command.impl;
 using strange.extensions.command.api;
 using strange.extensions.context.api;
@@ -13,9 +11,8 @@ using strange.extensions.mediation.impl;
 using strange.extensions.mediation.api;
 using strange.extensions.pool.api;
 using strange.extensions.pool.impl;
-using Gree.Ville.LitJson;
+using LitJson;
 using IAPLib.vt.root;
-using Bratanix.vt.root;
 
 namespace BrateRel.vt.root
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.Ad;
 using UnityEngine.UI;
-using DG.Tweening;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -9,7 +7,7 @@ using strange.extensions.context.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.impl;
 using strange.extensions.injector.api;
-using Gree.Ville.LitJson;
+using LitJson;
 
 namespace BrateRel.vt.root
 

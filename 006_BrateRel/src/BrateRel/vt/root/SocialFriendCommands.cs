@@ -4,9 +4,7 @@ using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.context.api;
-using Holoville.HOTween;
-using Gree.Ville;
-using Gree.Ville.LitJson;
+using LitJson;
 using System.Linq;
 
 namespace BrateRel.vt.root

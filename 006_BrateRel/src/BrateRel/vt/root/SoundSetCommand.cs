@@ -2,9 +2,7 @@ using UnityEngine;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
-using me.robinio.code.strange.cacheloader.api;
 using Telravel.Http;
-using ExpandDESTypeName;
 
 namespace BrateRel.vt.root
 {

@@ -1,4 +1,3 @@
-using BrateRel.vt.GamePlay.View.CarPlay;
 using UnityEngine;
 
 namespace BrateRel.vt.root {

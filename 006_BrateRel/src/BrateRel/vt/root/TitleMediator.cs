@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrateRelServer;
 using System.Security.Cryptography.X509Certificates;
 using strange.extensions.dispatcher.eventdispatcher.api;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrateRelServer;
 using strange.extensions.mediation.impl;
 using UnityEngine.UI;
 using System;

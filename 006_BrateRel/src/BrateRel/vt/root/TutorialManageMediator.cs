@@ -4,7 +4,6 @@ using strange.extensions.mediation.impl;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using SmartLocalization;
 
 namespace BrateRel.vt.root
 {

@@ -9,7 +9,6 @@ using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using Ralbenor;
 using LitJson;
-using ModestTree;
 
 namespace BrateRel.vt.root
 {

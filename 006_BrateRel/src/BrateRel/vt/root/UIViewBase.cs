@@ -5,9 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Telravel.TimeManage;
-using Telravel.SoundManage;
-using BrateRel.vt.parts;
 
 namespace BrateRel.vt.root
 {

@@ -9,6 +9,7 @@ namespace Telravel.Unity.Http
     using Telravel.OpenAuth1;
 
     using UnityEngine;
+    using Telravel.Core.Extensions;
 
     /// <summary>
     /// OAuth 1 client that sends its requests through Unity coroutines, so every request runs on
