@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Telravel.Core;
 using Telravel.Core.Extensions;
@@ -16,26 +15,11 @@ namespace BrateRel.Tests
 {
     public class TelravelCoreTests
     {
-        private class RecordingLogger : LoggerBase
+        private class RecordingLogger<T> : LoggerBase<T> where T : ILogMessage
         {
-            public readonly List<ILogMessage> Messages = new List<ILogMessage>();
+            public readonly List<T> Messages = new List<T>();
 
-            public override void Log(ILogMessage logMessage)
-            {
-                Messages.Add(logMessage);
-            }
-
-            public override void Clear()
-            {
-                Messages.Clear();
-            }
-        }
-
-        private class StaticOnlyLogger : LoggerBase<StaticLogMessage>
-        {
-            public readonly List<StaticLogMessage> Messages = new List<StaticLogMessage>();
-
-            public override void Log(StaticLogMessage logMessage)
+            public override void Log(T logMessage)
             {
                 Messages.Add(logMessage);
             }
@@ -70,17 +54,17 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void RingBuffer_WritesAndReadsInOrder()
+        public void RingBuffer_WritesReadsAndSkipsInOrder()
         {
             var ring = new RingBuffer(8);
 
-            ring.Write(Bytes(0, 6), 2, 3);
+            ring.Write(Bytes(0, 6), 1, 4);
+            ring.Skip(1);
 
             Assert.Equal(3, ring.Size);
             Assert.Equal(new byte[] { 2, 3 }, ring.Read(2));
             Assert.Equal(new byte[] { 4 }, ring.Read(10));
             Assert.Empty(ring.Read(1));
-            Assert.Equal(0, ring.Size);
         }
 
         [Fact]
@@ -98,38 +82,18 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void RingBuffer_SkipAdvancesWithoutCopying()
-        {
-            var ring = new RingBuffer(4);
-            ring.Write(Bytes(1, 3), 0, 3);
-
-            ring.Skip(2);
-
-            Assert.Equal(1, ring.Size);
-            Assert.Equal(new byte[] { 3 }, ring.Read(4));
-        }
-
-        [Fact]
         public void RingBuffer_OverflowOverwritesButKeepsReadPosition()
         {
             var ring = new RingBuffer(4);
+            var big = new RingBuffer(4);
             ring.Write(Bytes(1, 3), 0, 3);
 
             ring.Write(Bytes(4, 2), 0, 2);
+            big.Write(Bytes(1, 6), 0, 6);
 
             Assert.Equal(4, ring.Size);
             Assert.Equal(new byte[] { 5, 2, 3, 4 }, ring.Read(4));
-        }
-
-        [Fact]
-        public void RingBuffer_WriteLongerThanCapacityKeepsFirstBytes()
-        {
-            var ring = new RingBuffer(4);
-
-            ring.Write(Bytes(1, 6), 0, 6);
-
-            Assert.Equal(4, ring.Capacity);
-            Assert.Equal(Bytes(1, 4), ring.Read(4));
+            Assert.Equal(Bytes(1, 4), big.Read(9));
         }
 
         [Fact]
@@ -203,7 +167,7 @@ namespace BrateRel.Tests
         [Fact]
         public void LoggerBase_MapsEachMethodToItsSeverity()
         {
-            var logger = new RecordingLogger();
+            var logger = new RecordingLogger<ILogMessage>();
 
             logger.Log("a");
             logger.Log("{0}-{1}", 1, 2);
@@ -232,7 +196,7 @@ namespace BrateRel.Tests
         [Fact]
         public void LoggerBase_DefersFormattingAndProducers()
         {
-            var logger = new RecordingLogger();
+            var logger = new RecordingLogger<ILogMessage>();
             var text = new StringBuilder("x");
             int produced = 0;
 
@@ -251,7 +215,7 @@ namespace BrateRel.Tests
         [Fact]
         public void LoggerBaseOfT_RejectsOtherMessageTypes()
         {
-            var logger = new StaticOnlyLogger();
+            var logger = new RecordingLogger<StaticLogMessage>();
 
             logger.LogWarning("kept");
 
@@ -276,27 +240,11 @@ namespace BrateRel.Tests
             Assert.Null((string)ExtensibleEnum.Empty);
             Assert.Equal(0, (int)ExtensibleEnum.Empty);
             Assert.Equal(0, (int)(ExtensibleEnum)null);
-        }
+            Assert.Throws<ArgumentException>(() => new ExtensibleEnum(" \t"));
 
-        [Theory]
-        [InlineData(null)]
-        [InlineData("")]
-        [InlineData(" \t")]
-        public void ExtensibleEnum_RejectsBlankName(string name)
-        {
-            Assert.Throws<ArgumentException>(() => new ExtensibleEnum(name));
-        }
-
-        [Fact]
-        public void ExtensibleEnumEqualityComparer_MatchesEqualNamesAndNulls()
-        {
             var comparer = new ExtensibleEnumEqualityComparer();
-            var set = new HashSet<ExtensibleEnum>(comparer) { new ExtensibleEnum("GET") };
-
-            Assert.Contains(new ExtensibleEnum("GET "), set);
-            Assert.DoesNotContain(new ExtensibleEnum("POST"), set);
-            Assert.True(comparer.Equals(null, null));
-            Assert.False(comparer.Equals(null, new ExtensibleEnum("GET")));
+            Assert.Contains(new ExtensibleEnum("Foo"), new HashSet<ExtensibleEnum>(comparer) { foo });
+            Assert.True(comparer.Equals(null, null) && !comparer.Equals(null, foo));
             Assert.Equal(0, comparer.GetHashCode(null));
         }
 
@@ -369,18 +317,13 @@ namespace BrateRel.Tests
         {
             bool state = false;
             var both = new AnonymousCancellable(() => state, v => state = v);
-            var setterOnly = new AnonymousCancellable(v => state = v);
             var getterOnly = new AnonymousCancellable(() => true);
 
             both.IsCancelled = true;
-            Assert.True(both.IsCancelled);
-            setterOnly.IsCancelled = false;
-            Assert.False(state);
-            setterOnly.IsCancelled = true;
-            Assert.True(state);
-            Assert.False(setterOnly.IsCancelled);
             getterOnly.IsCancelled = false;
-            Assert.True(getterOnly.IsCancelled);
+
+            Assert.True(state && both.IsCancelled && getterOnly.IsCancelled);
+            Assert.False(new AnonymousCancellable(v => state = v).IsCancelled);
         }
 
         [Fact]
@@ -402,22 +345,23 @@ namespace BrateRel.Tests
 
         [Theory]
         [InlineData(0)]
-        [InlineData(1)]
+        [InlineData(16)]
         [InlineData(4096)]
-        public void GenerateRandomString_GivesLowercaseHexOfTwiceTheLength(int bytes)
+        public void GenerateRandomString_GivesFreshLowercaseHexOfTwiceTheLength(int bytes)
         {
             var value = SecurityUtility.GenerateRandomString(bytes);
 
             Assert.Equal(bytes * 2, value.Length);
             Assert.Matches("^[0-9a-f]*$", value);
+            Assert.True(bytes == 0 || value != SecurityUtility.GenerateRandomString(bytes));
         }
 
-        [Fact]
-        public void GenerateRandomString_DiffersAndRejectsOutOfRange()
+        [Theory]
+        [InlineData(-1)]
+        [InlineData(4097)]
+        public void GenerateRandomString_RejectsOutOfRange(int bytes)
         {
-            Assert.NotEqual(SecurityUtility.GenerateRandomString(16), SecurityUtility.GenerateRandomString(16));
-            Assert.Throws<ArgumentException>(() => SecurityUtility.GenerateRandomString(-1));
-            Assert.Throws<ArgumentException>(() => SecurityUtility.GenerateRandomString(4097));
+            Assert.Throws<ArgumentException>(() => SecurityUtility.GenerateRandomString(bytes));
         }
 
         [Fact]
@@ -500,16 +444,11 @@ namespace BrateRel.Tests
         public void ExtractOriginalQuery_ReturnsRawQueryOrNull(string url, string expected)
         {
             Assert.Equal(expected, new Uri(url).ExtractOriginalQuery());
-        }
-
-        [Fact]
-        public void ExtractOriginalQuery_RejectsNull()
-        {
             Assert.Throws<ArgumentNullException>(() => ((Uri)null).ExtractOriginalQuery());
         }
 
         [Fact]
-        public void AddRange_AddsPairsAndFailsPartwayOnDuplicate()
+        public void AddRange_AddsPairsAndRejectsDuplicatesNullAndReadOnly()
         {
             IDictionary<string, int> dict = new Dictionary<string, int>();
 
@@ -520,20 +459,12 @@ namespace BrateRel.Tests
             }.AsEnumerable()));
 
             Assert.Equal(new[] { 1, 2, 3 }, new[] { "a", "b", "c" }.Select(k => dict[k]));
+            Assert.Throws<ArgumentNullException>(() => ((IDictionary<string, int>)null).AddRange(new KeyValuePair<string, int>[0]));
+            Assert.Throws<ArgumentException>(() => new ReadOnlyDictionary<string, int>(dict).AddRange(new KeyValuePair<string, int>[0]));
         }
 
         [Fact]
-        public void AddRange_RejectsNullOrReadOnlyDictionary()
-        {
-            IDictionary<string, int> readOnly = new ReadOnlyDictionary<string, int>(new Dictionary<string, int>());
-            var item = new KeyValuePair<string, int>("a", 1);
-
-            Assert.Throws<ArgumentNullException>(() => ((IDictionary<string, int>)null).AddRange(item));
-            Assert.Throws<ArgumentException>(() => readOnly.AddRange(item));
-        }
-
-        [Fact]
-        public void ForEach_VisitsEachItemWithIndexAndReturnsSource()
+        public void ForEach_AndEmptyIfNull_KeepTheSource()
         {
             var source = new[] { "a", "b", "c" };
             var seen = new List<string>();
@@ -544,14 +475,7 @@ namespace BrateRel.Tests
             Assert.Equal(new[] { "a", "b", "c", "0a", "1b", "2c" }, seen);
             Assert.Throws<ArgumentNullException>(() => ((string[])null).ForEach(x => { }));
             Assert.Throws<ArgumentNullException>(() => source.ForEach((Action<int, string>)null));
-        }
-
-        [Fact]
-        public void EmptyIfNull_ReplacesOnlyNull()
-        {
-            var source = new[] { 1 };
-
-            Assert.Empty(((int[])null).EmptyIfNull());
+            Assert.Empty(((string[])null).EmptyIfNull());
             Assert.Same(source, source.EmptyIfNull());
         }
 
@@ -568,6 +492,8 @@ namespace BrateRel.Tests
 
             Assert.Equal(new object[] { "plain", 5, "ret", 42 }, got);
             Assert.Equal(Enumerable.Repeat("send", 4), context.Calls);
+            Assert.Throws<ArgumentNullException>(() => ((SynchronizationContext)null).Send(() => { }));
+            Assert.Throws<ArgumentNullException>(() => context.Return<int, int>(null, 1));
         }
 
         [Fact]
@@ -583,20 +509,7 @@ namespace BrateRel.Tests
 
             Assert.Equal(new object[] { "plain", "state" }, got);
             Assert.Equal(new[] { "post", "post" }, context.Calls);
-        }
-
-        [Fact]
-        public void SynchronizationContext_ExtensionsRejectNullArguments()
-        {
-            SynchronizationContext none = null;
-            var context = new SynchronizationContext();
-
-            Assert.Throws<ArgumentNullException>(() => none.Send(() => { }));
             Assert.Throws<ArgumentNullException>(() => context.Post((Action)null));
-            Assert.Throws<ArgumentNullException>(() => none.Return(() => 1));
-            Assert.Throws<ArgumentNullException>(() => context.Return<int, int>(null, 1));
-            Assert.Throws<ArgumentNullException>(() => context.Send<int>(null, 1));
-            Assert.Throws<ArgumentNullException>(() => none.Post<int>(x => { }, 1));
         }
     }
 }

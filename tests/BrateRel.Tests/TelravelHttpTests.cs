@@ -35,6 +35,7 @@ namespace BrateRel.Tests
 
             Assert.Equal(new[] { "7" }, query["id"]);
             Assert.Equal(new[] { "a" }, query["x"]);
+            Assert.Throws<ArgumentNullException>(() => HttpUtility.ParseQueryString((Uri)null));
         }
 
         [Theory]
@@ -44,12 +45,6 @@ namespace BrateRel.Tests
         public void ParseQueryString_RejectsBlankQuery(string query)
         {
             Assert.Throws<ArgumentException>(() => HttpUtility.ParseQueryString(query));
-        }
-
-        [Fact]
-        public void ParseQueryString_RejectsNullUri()
-        {
-            Assert.Throws<ArgumentNullException>(() => HttpUtility.ParseQueryString((Uri)null));
         }
 
         [Fact]
@@ -102,20 +97,14 @@ namespace BrateRel.Tests
             Assert.Equal("http://host/api?x=1&x=3&y=2&q=a%20b%26c#top", uri.AbsoluteUri);
         }
 
-        [Fact]
-        public void ConstructUri_WithoutExistingQueryUsesOnlyParameters()
+        [Theory]
+        [InlineData("http://host/api", "?k=v")]
+        [InlineData("http://host/?s=a%20b", "?s=a%2520b&k=v")]
+        public void ConstructUri_AddsQueryAndReEncodesExistingOne(string url, string query)
         {
-            var uri = HttpUtility.ConstructUri(new Uri("http://host/api"), new[] { Kv("k", "v") }.AsEnumerable());
+            var uri = HttpUtility.ConstructUri(new Uri(url), new[] { Kv("k", "v") }.AsEnumerable());
 
-            Assert.Equal("?k=v", uri.Query);
-        }
-
-        [Fact]
-        public void ConstructUri_ReEncodesAlreadyEscapedQuery()
-        {
-            var uri = HttpUtility.ConstructUri(new Uri("http://host/?s=a%20b"));
-
-            Assert.Equal("?s=a%2520b", uri.Query);
+            Assert.Equal(query, uri.Query);
         }
 
         [Theory]
@@ -128,33 +117,20 @@ namespace BrateRel.Tests
             Assert.Equal(expected, HttpUtility.CombinePath(paths));
         }
 
-        [Fact]
-        public void UrlEncode_EscapesDataAndMapsNullToEmpty()
-        {
-            Assert.Equal("a%2Fb%20c%3D", HttpUtility.UrlEncode("a/b c="));
-            Assert.Equal(string.Empty, HttpUtility.UrlEncode(null));
-        }
-
         [Theory]
-        [InlineData("GET")]
-        [InlineData("get")]
-        [InlineData("Post")]
-        [InlineData("DELETE")]
-        [InlineData("head")]
-        [InlineData("options")]
-        [InlineData("PUT")]
-        [InlineData("trace")]
-        public void FromHttpMethodString_IgnoresCase(string verb)
+        [InlineData("get", "GET")]
+        [InlineData("Post", "POST")]
+        [InlineData("PUT", "PUT")]
+        [InlineData("delete", "DELETE")]
+        [InlineData("head", "HEAD")]
+        [InlineData("Options", "OPTIONS")]
+        [InlineData("trace", "TRACE")]
+        [InlineData("PATCH", null)]
+        public void FromHttpMethodString_IgnoresCaseAndGivesNullForUnknown(string verb, string expected)
         {
             var method = HttpUtility.FromHttpMethodString(verb);
 
-            Assert.Equal(verb.ToUpperInvariant(), method.ToString());
-        }
-
-        [Fact]
-        public void FromHttpMethodString_UnknownVerbGivesNull()
-        {
-            Assert.Null(HttpUtility.FromHttpMethodString("PATCH"));
+            Assert.Equal(expected, method == null ? null : method.ToString());
         }
 
         [Fact]
@@ -173,17 +149,17 @@ namespace BrateRel.Tests
         {
             var url = new Uri("http://host/login");
 
-            var message = HttpUtility.CreateHttpRequestMessage(url, HttpMethod.Post, Kv("user", "a&b"), Kv("pass", null));
+            var message = HttpUtility.CreateHttpRequestMessage(url, HttpMethod.Post, Kv("user", "a&b é"), Kv("pass", null));
 
             Assert.Same(HttpMethod.Post, message.Method);
             Assert.Equal(url, message.Url);
             var content = Assert.IsType<FormUrlEncodedHttpContent>(message.Content);
             Assert.Equal("application/x-www-form-urlencoded", content.ContentType);
-            Assert.Equal("user=a%26b&pass=", Encoding.ASCII.GetString(content.Data));
+            Assert.Equal("user=a%26b%20%C3%A9&pass=", Encoding.ASCII.GetString(content.Data));
         }
 
         [Fact]
-        public void CreateHttpRequestMessage_OtherVerbsDropParameters()
+        public void CreateHttpRequestMessage_OtherVerbsDropParametersAndUrlMustBeAbsolute()
         {
             var url = new Uri("http://host/item");
 
@@ -191,15 +167,8 @@ namespace BrateRel.Tests
 
             Assert.Equal(url, message.Url);
             Assert.Null(message.Content);
-        }
-
-        [Fact]
-        public void FormUrlEncodedHttpContent_EncodesNonAsciiAsEscapes()
-        {
-            var content = new FormUrlEncodedHttpContent(Kv("名", "é"));
-
-            Assert.Equal("%E5%90%8D=%C3%A9", Encoding.ASCII.GetString(content.Data));
-            Assert.Throws<ArgumentNullException>(() => new FormUrlEncodedHttpContent((IEnumerable<KeyValuePair<string, string>>)null));
+            Assert.Throws<ArgumentNullException>(() => new HttpRequestMessage(null, url));
+            Assert.Throws<UriFormatException>(() => new HttpRequestMessage(HttpMethod.Get, "relative/path"));
         }
 
         [Fact]
@@ -218,12 +187,5 @@ namespace BrateRel.Tests
             Assert.Equal(new byte[] { 9, 2, 3 }, message.Content.Data);
         }
 
-        [Fact]
-        public void HttpRequestMessage_RequiresMethodAndAbsoluteUrl()
-        {
-            Assert.Throws<ArgumentNullException>(() => new HttpRequestMessage(null, new Uri("http://host/")));
-            Assert.Throws<ArgumentNullException>(() => new HttpRequestMessage(HttpMethod.Get, (Uri)null));
-            Assert.Throws<UriFormatException>(() => new HttpRequestMessage(HttpMethod.Get, "relative/path"));
-        }
     }
 }

@@ -21,24 +21,9 @@ namespace BrateRel.Tests
         {
             var tokens = Lex("{ \"a\" : [1, -2.5e+3, true, false, null] }");
 
-            Assert.Equal(new[]
-            {
-                new Token(TokenType.OpeningBrace, "{"),
-                new Token(TokenType.String, "a"),
-                new Token(TokenType.ColonSeparator, ":"),
-                new Token(TokenType.OpeningBracket, "["),
-                new Token(TokenType.Number, "1"),
-                new Token(TokenType.ComaSeparator, ","),
-                new Token(TokenType.Number, "-2.5e+3"),
-                new Token(TokenType.ComaSeparator, ","),
-                new Token(TokenType.True, "true"),
-                new Token(TokenType.ComaSeparator, ","),
-                new Token(TokenType.False, "false"),
-                new Token(TokenType.ComaSeparator, ","),
-                new Token(TokenType.Null, "null"),
-                new Token(TokenType.ClosingBracket, "]"),
-                new Token(TokenType.ClosingBrace, "}"),
-            }, tokens);
+            Assert.Equal("{ a : [ 1 , -2.5e+3 , true , false , null ] }", string.Join(" ", tokens.Select(t => t.Lexeme)));
+            Assert.Equal("OpeningBrace String ColonSeparator OpeningBracket Number ComaSeparator Number ComaSeparator "
+                + "True ComaSeparator False ComaSeparator Null ClosingBracket ClosingBrace", string.Join(" ", tokens.Select(t => t.Type)));
         }
 
         [Fact]
@@ -54,23 +39,11 @@ namespace BrateRel.Tests
 
         [Theory]
         [InlineData("\"a\\n\\\"b\\u00e9\"", "a\\n\\\"b\\u00e9")]
-        [InlineData("\"\"", "")]
-        [InlineData("0.5", "0.5")]
-        [InlineData("12E4", "12E4")]
-        [InlineData("-0", "-0")]
-        public void Tokenizer_KeepsLexemesAsWritten(string data, string lexeme)
+        [InlineData("\"\" 0.5 12E4 -0", "|0.5|12E4|-0")]
+        [InlineData("012", "0|12")]
+        public void Tokenizer_KeepsLexemesAsWritten(string data, string lexemes)
         {
-            var token = Assert.Single(Lex(data));
-
-            Assert.Equal(lexeme, token.Lexeme);
-        }
-
-        [Fact]
-        public void Tokenizer_LeadingZeroEndsTheNumber()
-        {
-            var tokens = Lex("012");
-
-            Assert.Equal(new[] { "0", "12" }, tokens.Select(t => t.Lexeme));
+            Assert.Equal(lexemes, string.Join("|", Lex(data).Select(t => t.Lexeme)));
         }
 
         [Theory]
@@ -89,18 +62,13 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void Tokenizer_IsLazyUntilEnumerated()
+        public void Tokenizer_IsLazyAndUnterminatedStringRunsOffTheEnd()
         {
             var tokens = new Tokenizer().Analyze("[1 @");
 
             Assert.Equal(TokenType.OpeningBracket, tokens.First().Type);
             Assert.Throws<LexerException>(() => tokens.ToArray());
-        }
-
-        [Fact]
-        public void Tokenizer_UnterminatedStringRunsOffTheEnd()
-        {
-            Assert.Throws<EndOfStreamException>(() => Lex("\"abc"));
+            Assert.Throws<EndOfStreamException>(() => Lex("\"unterminated"));
         }
 
         [Fact]
@@ -133,17 +101,12 @@ namespace BrateRel.Tests
         [Theory]
         [InlineData("\"text\"", "text")]
         [InlineData("3", 3f)]
+        [InlineData("16777217", 16777216f)]
         [InlineData("true", true)]
         [InlineData("null", null)]
         public void ParseString_AcceptsBareValues(string data, object expected)
         {
             Assert.Equal(expected, JsonParser.ParseString(data));
-        }
-
-        [Fact]
-        public void ParseString_NumbersAreFloats()
-        {
-            Assert.Equal(16777216f, JsonParser.ParseString("16777217"));
         }
 
         [Theory]
@@ -200,18 +163,12 @@ namespace BrateRel.Tests
         public void ParseFile_ReadsWholeFile()
         {
             string path = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllText(path, "{\"register\": [\"ok\"]}");
+            File.WriteAllText(path, "{\"register\": [\"ok\"]}");
 
-                var dict = (Dictionary<string, object>)JsonParser.ParseFile(path);
+            var dict = (Dictionary<string, object>)JsonParser.ParseFile(path);
+            File.Delete(path);
 
-                Assert.Equal(new object[] { "ok" }, dict["register"]);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            Assert.Equal(new object[] { "ok" }, dict["register"]);
         }
 
         [Fact]
