@@ -80,7 +80,7 @@ namespace Telravel.Json.Lexer
             // The final character of the data is never counted, which affects the reported
             // position only at the very end.
             int maxLength = (data.Length - offset - 1);
-            for (int i = 0; i < length && i < maxLength; i++)
+            for (int i = 1; i < length && i < maxLength; i++)
             {
                 char c = data[i + offset];
 
@@ -105,8 +105,8 @@ namespace Telravel.Json.Lexer
             {
                 char c = data[i + offset];
 
-                // The first non-whitespace character is counted here as well, before the loop
-                // breaks.
+                // The first non-whitespace character is counted here, before the loop breaks;
+                // CheckTokenString counts the rest of the token.
                 ++characterPosition;
                 if (c == '\n')
                 {
