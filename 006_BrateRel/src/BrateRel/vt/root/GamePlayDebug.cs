@@ -302,6 +302,18 @@ namespace BrateRel.vt.root
 
         public static string mobileVersion = string.Empty;
 
+        /// <summary>
+        /// Server choice by playMode value, in the order of DebugRoot.PlayDataBaseMode.
+        /// </summary>
+        public enum PlayMode
+        {
+            product = 0,
+            develop = 1,
+            testing = 2,
+            staging = 3,
+            product_test = 4
+        }
+
         public static void AdfurikunChangeMode()
         {
         

@@ -28,6 +28,9 @@ namespace BrateRel.vt.root {
 		public const string Toggle_Mute_BGM = "MuteBGM";
 		public const string Toggle_Mute_SE = "MuteSE";
 		public const string Toggle_Mute_Voice = "MuteVoice";
+		public const string MuteBGM = "MuteBGM";
+		public const string MuteSE = "MuteSE";
+		public const string MuteVoice = "MuteVoice";
 		public const string MuteOn = "MuteOn";
 		public const string MuteOff = "MuteOff";
 		public const string FadeIn = "FadeIn";

@@ -1,0 +1,65 @@
+using LitJson;
+
+namespace BrateRel.vt.root
+{
+    /// <summary>
+    /// Home data of the running game, filled from the server's replies.
+    /// </summary>
+    public class HomeManageSingleton
+    {
+        private static HomeManageSingleton instance;
+
+        public HomeManageModel homeManageModel = new HomeManageModel();
+
+        /// <summary>
+        /// Set when the server reports new events on the way back home; the game then returns to
+        /// the title to load them.
+        /// </summary>
+        public bool newEventAddFlag;
+
+        public static HomeManageSingleton Instance()
+        {
+            if (instance == null)
+            {
+                instance = new HomeManageSingleton();
+            }
+            return instance;
+        }
+
+        /// <summary>
+        /// Takes the whole home model from the getInitialData reply.
+        /// </summary>
+        public void SetHomeManageModelJson(string json)
+        {
+            homeManageModel = JsonMapper.ToObject<HomeManageModel>(json);
+            newEventAddFlag = false;
+        }
+
+        /// <summary>
+        /// The playOverToHome reply carries only the parts that change in a race; the rest of the
+        /// home model (notices, shop, master data) is kept.
+        /// </summary>
+        public void HomeBackManageModel(string json)
+        {
+            HomeBackManageModel back = JsonMapper.ToObject<HomeBackManageModel>(json);
+            homeManageModel.homeCarModelInfo = back.homeCarModelInfo;
+            homeManageModel.playMapModelInfo = back.playMapModelInfo;
+            homeManageModel.tradeInitItemList = back.tradeInitItemList;
+            homeManageModel.profileInfo = back.profileInfo;
+            homeManageModel.friendShowInfo = back.friendShowInfo;
+            homeManageModel.highScoreInfo = back.highScoreInfo;
+            homeManageModel.loginBonus = back.loginBonus;
+            homeManageModel.gachaModel = back.gachaModel;
+
+            JsonData data = JsonMapper.ToObject(json);
+            JsonData flag = data.Keys.Contains("newEventAddFlag") ? data["newEventAddFlag"] : null;
+            newEventAddFlag = flag != null && (flag.IsBoolean ? (bool)flag : flag.IsInt && (int)flag != 0);
+        }
+
+        public void Reset()
+        {
+            homeManageModel = new HomeManageModel();
+            newEventAddFlag = false;
+        }
+    }
+}
