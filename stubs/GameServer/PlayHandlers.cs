@@ -1,0 +1,111 @@
+// Stand-in for the game's REST server: the start of a race and its result.
+namespace GameServer
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.Linq;
+    using System.Text.Json.Nodes;
+
+    public static class PlayHandlers
+    {
+        private static readonly string[] Stats = { "maxSpeed", "weight", "accelerate", "batteryFuel", "maxTapSpeed", "maxTapAccelerate", "cornering" };
+
+        public static void Register(Dictionary<string, Func<Call, object>> routes)
+        {
+            routes["runStart"] = RunStart;
+            routes["setAggregateScore"] = AggregateScore;
+        }
+
+        /// <summary>
+        /// PlayManageModel for the deck car against an NPC. A race costs one vitality; without
+        /// any, isPlayFlag is 0 and the game refuses to start.
+        /// </summary>
+        private static object RunStart(Call call)
+        {
+            var user = call.User;
+            var play = State.Copy(call.State.Play);
+            var machine = user.Machine(user.DeckMachine);
+            var canPlay = user.Vitality > 0;
+
+            if (canPlay)
+            {
+                user.Vitality--;
+            }
+
+            play["racerID"] = (string)machine["racerId"];
+            play["mapInfoObject"]["isPlayFlag"] = canPlay ? 1 : 0;
+
+            var car = play["carInfoObject"].AsObject();
+            var home = HomeHandlers.HomeCar(call);
+            car["machineObject"] = State.Copy(home["carInfo"]["deckMachine"]);
+            car["partsList"] = State.Copy(home["carInfo"]["deckPartsList"]);
+
+            var npcMachine = State.Copy(call.State.Machines[call.State.Next(call.State.Machines.Count)]);
+            var npc = play["npcInfoObject"].AsObject();
+            npc["machineObject"] = npcMachine;
+            npc["partsList"] = State.Copy(npcMachine["defaultPartsList"]);
+
+            play["gameCoefficientObject"]["bestScore"] = user.BestScore;
+            return play;
+        }
+
+        /// <summary>
+        /// GameResultInfo: gold and experience are added; the deck machine's experience can raise
+        /// its level (and stats), the user's can raise the rank.
+        /// </summary>
+        private static object AggregateScore(Call call)
+        {
+            var user = call.User;
+            var score = call.Int("playScore");
+            var point = call.Int("playPoint") + call.Int("bonusPoint");
+            var gold = call.Int("gold");
+            double distance;
+            double.TryParse(call.Str("distance"), NumberStyles.Float, CultureInfo.InvariantCulture, out distance);
+
+            user.Races++;
+            user.Distance += (int)distance;
+            user.Gold += gold;
+            user.TotalGold += gold;
+            user.TotalPoint += point;
+            user.Tricks += call.Int("niceLandingNum");
+            user.BestScore = Math.Max(user.BestScore, score);
+            user.BestDistance = Math.Max(user.BestDistance, (int)distance);
+
+            var rankUp = new JsonObject { ["rankUpFlag"] = 0, ["rankLevel"] = user.Level, ["rankupInfoList"] = new JsonArray() };
+            user.Exp += point;
+
+            while (user.Exp >= HomeHandlers.UserExpForNext(user.Level))
+            {
+                user.Exp -= HomeHandlers.UserExpForNext(user.Level);
+                user.Level++;
+                user.Vitality = Math.Max(user.Vitality, 5);
+                user.FreeStar += 5;
+                rankUp["rankUpFlag"] = 1;
+                rankUp["rankLevel"] = user.Level;
+                rankUp["rankupInfoList"].AsArray().Add(new JsonObject { ["typeL"] = 1, ["typeM"] = 2, ["itemID"] = "", ["itemNum"] = 5 });
+            }
+
+            var machine = user.Machine(call.Str("machineUniqueId")) ?? user.Machine(user.DeckMachine);
+            var levelUp = new JsonObject { ["carID"] = (string)machine["machineId"], ["carUniqueId"] = (string)machine["uniqueId"] };
+
+            foreach (var stat in Stats)
+            {
+                levelUp[stat + "Old"] = (double)machine[stat];
+            }
+
+            var oldLevel = (int)machine["level"];
+            GarageHandlers.AddExp(call.State, machine, point, false);
+
+            foreach (var stat in Stats)
+            {
+                levelUp[stat + "New"] = (double)machine[stat];
+            }
+
+            levelUp["levelUpFlag"] = (int)machine["level"] > oldLevel ? 1 : 0;
+            levelUp["level"] = (int)machine["level"];
+            levelUp["exp"] = (int)machine["exp"];
+            return new JsonObject { ["rankUpInfoObject"] = rankUp, ["levelupInfoObject"] = levelUp };
+        }
+    }
+}
