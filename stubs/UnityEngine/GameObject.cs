@@ -1,0 +1,443 @@
+// Stand-in for the Unity engine: GameObject (active state, components, tag, Find, SendMessage).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal Transform transformValue;
+        internal bool activeSelfValue = true;
+        // Not in the scene: a prefab-like asset from Resources or an AssetBundle (no messages).
+        internal bool isAsset;
+        // Made by a scene builder, Resources or an AssetBundle: Transform.Find creates missing children.
+        internal bool placeholder;
+        // Made by the stand-in itself: GetComponent adds a missing concrete component.
+        internal bool blank;
+        internal int blankDepth;
+        internal bool keepOnLoad;
+        private string tagValue = "Untagged";
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, new Type[0])
+        {
+        }
+
+        public GameObject(string name, params Type[] components)
+        {
+            bool rect = Array.IndexOf(components, typeof(RectTransform)) >= 0;
+            Init(name, rect, Engine.creatingAsset);
+            foreach (Type t in components)
+            {
+                if (!typeof(Transform).IsAssignableFrom(t))
+                {
+                    AddComponent(t);
+                }
+            }
+        }
+
+        internal GameObject(string name, bool rect, bool asset)
+        {
+            Init(name, rect, asset);
+        }
+
+        private void Init(string name, bool rect, bool asset)
+        {
+            this.name = name;
+            isAsset = asset;
+            placeholder = asset || Engine.buildDepth > 0;
+            transformValue = rect ? new RectTransform() : new Transform();
+            transformValue.go = this;
+            components.Add(transformValue);
+            if (!asset)
+            {
+                Engine.objects.Add(this);
+            }
+        }
+
+        public Transform transform { get { return transformValue; } }
+        public GameObject gameObject { get { return this; } }
+        public bool activeSelf { get { return activeSelfValue; } }
+        public int layer { get; set; }
+        public bool isStatic { get; set; }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (destroyed || isAsset || !activeSelfValue)
+                {
+                    return false;
+                }
+                Transform p = transformValue.parentValue;
+                return ReferenceEquals(p, null) || p.gameObject.activeInHierarchy;
+            }
+        }
+
+        public string tag
+        {
+            get { return tagValue; }
+            set { tagValue = value; }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return tagValue == tag;
+        }
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfValue == value)
+            {
+                return;
+            }
+            activeSelfValue = value;
+            Engine.UpdateTree(this);
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            if (typeof(Transform).IsAssignableFrom(componentType))
+            {
+                if (componentType == typeof(RectTransform) && !(transformValue is RectTransform))
+                {
+                    transformValue.ReplaceWith(new RectTransform());
+                }
+                return transformValue;
+            }
+            foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                {
+                    if (t != null && GetComponentNoCreate(t) == null)
+                    {
+                        AddComponent(t);
+                    }
+                }
+            }
+            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Engine.Attach(this, c);
+            return c;
+        }
+
+        internal Component GetComponentNoCreate(Type type)
+        {
+            foreach (Component c in components)
+            {
+                if (type.IsInstanceOfType(c) && !c.destroyed)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public Component GetComponent(Type type)
+        {
+            Component found = GetComponentNoCreate(type);
+            if (ReferenceEquals(found, null) && blank && !destroyed && typeof(Component).IsAssignableFrom(type)
+                && !type.IsAbstract && !type.ContainsGenericParameters)
+            {
+                found = AddComponent(type);
+            }
+            return found;
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)GetComponent(typeof(T));
+        }
+
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in components)
+            {
+                if (c.GetType().Name == type && !c.destroyed)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            List<Component> result = new List<Component>();
+            foreach (Component c in components)
+            {
+                if (type.IsInstanceOfType(c) && !c.destroyed)
+                {
+                    result.Add(c);
+                }
+            }
+            return result.ToArray();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return Cast<T>(GetComponents(typeof(T)));
+        }
+
+        public void GetComponents<T>(List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponents<T>());
+        }
+
+        public Component GetComponentInChildren(Type type)
+        {
+            return GetComponentInChildren(type, false);
+        }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            Component[] all = GetComponentsInChildren(type, includeInactive);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return (T)(object)GetComponentInChildren(typeof(T), false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+        }
+
+        // Depth first, this object first; inactive objects only when asked.
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            List<Component> result = new List<Component>();
+            CollectInChildren(this, type, includeInactive, result);
+            return result.ToArray();
+        }
+
+        public Component[] GetComponentsInChildren(Type type)
+        {
+            return GetComponentsInChildren(type, false);
+        }
+
+        private static void CollectInChildren(GameObject go, Type type, bool includeInactive, List<Component> result)
+        {
+            if (!includeInactive && !go.activeInHierarchy && !go.isAsset)
+            {
+                return;
+            }
+            foreach (Component c in go.components)
+            {
+                if (type.IsInstanceOfType(c) && !c.destroyed)
+                {
+                    result.Add(c);
+                }
+            }
+            foreach (Transform child in go.transformValue.children.ToArray())
+            {
+                CollectInChildren(child.gameObject, type, includeInactive, result);
+            }
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return Cast<T>(GetComponentsInChildren(typeof(T), false));
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive));
+        }
+
+        public Component GetComponentInParent(Type type)
+        {
+            for (Transform t = transformValue; !ReferenceEquals(t, null); t = t.parentValue)
+            {
+                if (!t.gameObject.activeInHierarchy && !isAsset)
+                {
+                    continue;
+                }
+                Component c = t.gameObject.GetComponentNoCreate(type);
+                if (!ReferenceEquals(c, null))
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return (T)(object)GetComponentInParent(typeof(T));
+        }
+
+        public T[] GetComponentsInParent<T>()
+        {
+            return GetComponentsInParent<T>(false);
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive)
+        {
+            List<Component> result = new List<Component>();
+            for (Transform t = transformValue; !ReferenceEquals(t, null); t = t.parentValue)
+            {
+                if (includeInactive || t.gameObject.activeInHierarchy || isAsset)
+                {
+                    result.AddRange(t.gameObject.GetComponents(typeof(T)));
+                }
+            }
+            return Cast<T>(result.ToArray());
+        }
+
+        internal static T[] Cast<T>(Component[] found)
+        {
+            T[] result = new T[found.Length];
+            for (int i = 0; i < found.Length; i++)
+            {
+                result[i] = (T)(object)found[i];
+            }
+            return result;
+        }
+
+        public void SendMessage(string methodName)
+        {
+            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            SendMessage(methodName, null, options);
+        }
+
+        // Calls the method on every MonoBehaviour of this object, whatever its access level.
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!Engine.SendMessageTo(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            }
+        }
+
+        public void BroadcastMessage(string methodName)
+        {
+            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter)
+        {
+            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            bool any = false;
+            foreach (Component c in GetComponentsInChildren(typeof(Transform), false))
+            {
+                any |= Engine.SendMessageTo(c.gameObject, methodName, parameter);
+            }
+            if (!any && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+            }
+        }
+
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        {
+            bool any = false;
+            for (Transform t = transformValue; !ReferenceEquals(t, null); t = t.parentValue)
+            {
+                any |= Engine.SendMessageTo(t.gameObject, methodName, value);
+            }
+            if (!any && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+            }
+        }
+
+        // Old (Unity 4) shortcuts.
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
+        public Animation animation { get { return GetComponent<Animation>(); } }
+        public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
+
+        // By name, or by path "a/b" (a leading '/' anchors at a root); active objects only.
+        public static GameObject Find(string name)
+        {
+            if (name == null)
+            {
+                return null;
+            }
+            bool rooted = name.StartsWith("/");
+            string[] parts = name.Trim('/').Split('/');
+            foreach (GameObject go in Engine.objects.ToArray())
+            {
+                if (go.destroyed || go.name != parts[parts.Length - 1] || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                Transform t = go.transformValue;
+                bool match = true;
+                for (int i = parts.Length - 2; i >= 0 && match; i--)
+                {
+                    t = t.parentValue;
+                    match = !ReferenceEquals(t, null) && t.name == parts[i];
+                }
+                if (match && rooted && !ReferenceEquals(t.parentValue, null))
+                {
+                    match = false;
+                }
+                if (match)
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            return FindGameObjectWithTag(tag);
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            GameObject[] all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            List<GameObject> result = new List<GameObject>();
+            foreach (GameObject go in Engine.objects.ToArray())
+            {
+                if (!go.destroyed && go.activeInHierarchy && go.tag == tag)
+                {
+                    result.Add(go);
+                }
+            }
+            return result.ToArray();
+        }
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
+    }
+}

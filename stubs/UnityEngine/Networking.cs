@@ -1,0 +1,375 @@
+// Stand-in for the Unity engine: WWW and WWWForm doing real HTTP with System.Net.Http (a request
+// runs on the thread pool; the frame loop polls isDone).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : IDisposable
+    {
+        private static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient();
+        private readonly Task task;
+        private byte[] data;
+        private string errorText;
+        private Dictionary<string, string> headers = new Dictionary<string, string>();
+
+        public WWW(string url) : this(url, null, (Dictionary<string, string>)null)
+        {
+        }
+
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
+        {
+        }
+
+        public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null)
+        {
+        }
+
+        public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, ToDictionary(headers))
+        {
+        }
+
+        // Non-null post data makes a POST; the Content-Type comes from the headers.
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            this.url = url;
+            Dictionary<string, string> requestHeaders = headers ?? new Dictionary<string, string>();
+            task = Task.Run(() => Send(url, postData, requestHeaders));
+        }
+
+        private static Dictionary<string, string> ToDictionary(Hashtable table)
+        {
+            if (table == null)
+            {
+                return null;
+            }
+            Dictionary<string, string> result = new Dictionary<string, string>();
+            foreach (DictionaryEntry e in table)
+            {
+                result[e.Key.ToString()] = e.Value == null ? string.Empty : e.Value.ToString();
+            }
+            return result;
+        }
+
+        private async Task Send(string requestUrl, byte[] postData, Dictionary<string, string> requestHeaders)
+        {
+            try
+            {
+                using (HttpRequestMessage request = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, requestUrl))
+                {
+                    if (postData != null)
+                    {
+                        request.Content = new ByteArrayContent(postData);
+                        string type;
+                        if (!requestHeaders.TryGetValue("Content-Type", out type))
+                        {
+                            type = "application/x-www-form-urlencoded";
+                        }
+                        request.Content.Headers.TryAddWithoutValidation("Content-Type", type);
+                    }
+                    foreach (KeyValuePair<string, string> h in requestHeaders)
+                    {
+                        if (!string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
+                        {
+                            request.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                        }
+                    }
+                    using (HttpResponseMessage response = await http.SendAsync(request).ConfigureAwait(false))
+                    {
+                        Dictionary<string, string> received = new Dictionary<string, string>();
+                        received["STATUS"] = "HTTP/" + response.Version.Major + "." + response.Version.Minor + " "
+                            + (int)response.StatusCode + " " + response.ReasonPhrase;
+                        foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
+                        {
+                            received[h.Key] = string.Join(", ", h.Value);
+                        }
+                        foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers)
+                        {
+                            received[h.Key] = string.Join(", ", h.Value);
+                        }
+                        data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                        headers = received;
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            errorText = (int)response.StatusCode + " " + response.ReasonPhrase;
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Exception inner = e;
+                while (inner.InnerException != null)
+                {
+                    inner = inner.InnerException;
+                }
+                errorText = inner.Message;
+                data = new byte[0];
+            }
+        }
+
+        public string url { get; private set; }
+        public bool isDone { get { return task.IsCompleted; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public float uploadProgress { get { return isDone ? 1f : 0f; } }
+        public string error { get { return isDone ? errorText : null; } }
+        public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
+        public int bytesDownloaded { get { return bytes.Length; } }
+
+        public string text
+        {
+            get
+            {
+                byte[] b = bytes;
+                string s = Encoding.UTF8.GetString(b);
+                return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
+            }
+        }
+
+        public Dictionary<string, string> responseHeaders
+        {
+            get { return isDone ? headers : new Dictionary<string, string>(); }
+        }
+
+        // A bundle that gives blank assets by name.
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (!isDone || errorText != null)
+                {
+                    return null;
+                }
+                string path = new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url;
+                return new AssetBundle { name = Path.GetFileNameWithoutExtension(path).Split('.')[0] };
+            }
+        }
+
+        public Texture2D texture
+        {
+            get { return new Texture2D(2, 2) { name = url }; }
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version)
+        {
+            return new WWW(url);
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
+        {
+            return new WWW(url);
+        }
+
+        public static string EscapeURL(string s)
+        {
+            return Uri.EscapeDataString(s ?? string.Empty).Replace("%20", "+");
+        }
+
+        public static string UnEscapeURL(string s)
+        {
+            return Uri.UnescapeDataString((s ?? string.Empty).Replace("+", "%20"));
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    // Fields are sent url-encoded, or as multipart/form-data once binary data is added.
+    public class WWWForm
+    {
+        private class Field
+        {
+            public string name;
+            public byte[] content;
+            public string fileName;
+            public string mimeType;
+        }
+
+        private readonly List<Field> fields = new List<Field>();
+        private readonly string boundary;
+        private bool multipart;
+
+        public WWWForm()
+        {
+            StringBuilder sb = new StringBuilder();
+            System.Random r = new System.Random();
+            const string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
+            for (int i = 0; i < 40; i++)
+            {
+                sb.Append(chars[r.Next(chars.Length)]);
+            }
+            boundary = sb.ToString();
+        }
+
+        public void AddField(string fieldName, string value)
+        {
+            AddField(fieldName, value, Encoding.UTF8);
+        }
+
+        public void AddField(string fieldName, string value, Encoding e)
+        {
+            fields.Add(new Field { name = fieldName, content = e.GetBytes(value ?? string.Empty), mimeType = "text/plain; charset=\"utf-8\"" });
+        }
+
+        public void AddField(string fieldName, int i)
+        {
+            AddField(fieldName, i.ToString());
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents)
+        {
+            AddBinaryData(fieldName, contents, null, null);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
+        {
+            AddBinaryData(fieldName, contents, fileName, null);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
+        {
+            multipart = true;
+            fields.Add(new Field
+            {
+                name = fieldName,
+                content = contents ?? new byte[0],
+                fileName = fileName ?? fieldName + ".dat",
+                mimeType = mimeType ?? "application/octet-stream"
+            });
+        }
+
+        public Dictionary<string, string> headers
+        {
+            get
+            {
+                Dictionary<string, string> h = new Dictionary<string, string>();
+                h["Content-Type"] = multipart ? "multipart/form-data; boundary=\"" + boundary + "\"" : "application/x-www-form-urlencoded";
+                return h;
+            }
+        }
+
+        public byte[] data
+        {
+            get
+            {
+                MemoryStream body = new MemoryStream();
+                if (!multipart)
+                {
+                    for (int i = 0; i < fields.Count; i++)
+                    {
+                        string pair = (i > 0 ? "&" : string.Empty) + WWW.EscapeURL(fields[i].name) + "="
+                            + WWW.EscapeURL(Encoding.UTF8.GetString(fields[i].content));
+                        Write(body, pair);
+                    }
+                    return body.ToArray();
+                }
+                foreach (Field f in fields)
+                {
+                    Write(body, "--" + boundary + "\r\n");
+                    Write(body, "Content-Disposition: form-data; name=\"" + f.name + "\"");
+                    if (f.fileName != null)
+                    {
+                        Write(body, "; filename=\"" + f.fileName + "\"");
+                    }
+                    Write(body, "\r\nContent-Type: " + f.mimeType + "\r\n\r\n");
+                    body.Write(f.content, 0, f.content.Length);
+                    Write(body, "\r\n");
+                }
+                Write(body, "--" + boundary + "--\r\n");
+                return body.ToArray();
+            }
+        }
+
+        private static void Write(Stream s, string text)
+        {
+            byte[] b = Encoding.UTF8.GetBytes(text);
+            s.Write(b, 0, b.Length);
+        }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        private readonly WWW www;
+
+        internal DownloadHandler(WWW www)
+        {
+            this.www = www;
+        }
+
+        public string text { get { return www == null ? null : www.text; } }
+        public byte[] data { get { return www == null ? null : www.bytes; } }
+    }
+
+    // A thin request over WWW.
+    public class UnityWebRequest : IDisposable
+    {
+        private readonly byte[] body;
+        private readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
+        private WWW www;
+
+        private UnityWebRequest(string url, byte[] body)
+        {
+            this.url = url;
+            this.body = body;
+        }
+
+        public static UnityWebRequest Get(string uri)
+        {
+            return new UnityWebRequest(uri, null);
+        }
+
+        public static UnityWebRequest Post(string uri, WWWForm form)
+        {
+            UnityWebRequest request = new UnityWebRequest(uri, form.data);
+            foreach (KeyValuePair<string, string> h in form.headers)
+            {
+                request.requestHeaders[h.Key] = h.Value;
+            }
+            return request;
+        }
+
+        public string url { get; private set; }
+        public bool isDone { get { return www != null && www.isDone; } }
+        public string error { get { return www == null ? null : www.error; } }
+        public DownloadHandler downloadHandler { get { return new DownloadHandler(www); } }
+
+        public long responseCode
+        {
+            get
+            {
+                string status;
+                if (www == null || !www.responseHeaders.TryGetValue("STATUS", out status))
+                {
+                    return 0;
+                }
+                string[] words = status.Split(' ');
+                long code;
+                return words.Length > 1 && long.TryParse(words[1], out code) ? code : 0;
+            }
+        }
+
+        public void SetRequestHeader(string name, string value)
+        {
+            requestHeaders[name] = value;
+        }
+
+        public WWW Send()
+        {
+            www = new WWW(url, body, requestHeaders);
+            return www;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

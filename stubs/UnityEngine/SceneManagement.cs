@@ -1,0 +1,190 @@
+// Stand-in for the Unity engine: scenes by name. The host registers one builder per scene name
+// (SceneManager.RegisterBuilder); loading runs it instead of reading a scene file.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode
+    {
+        Single = 0,
+        Additive = 1
+    }
+
+    public struct Scene
+    {
+        internal Scene(string name, int buildIndex)
+        {
+            this.name = name;
+            this.buildIndex = buildIndex;
+        }
+
+        public string name { get; private set; }
+        public int buildIndex { get; private set; }
+        public bool isLoaded { get { return name != null; } }
+        public bool IsValid() { return name != null; }
+    }
+
+    public static class SceneManager
+    {
+        // Host API: the builder creates the scene's root objects and components. Build indices
+        // follow the order of registration.
+        public static void RegisterBuilder(string sceneName, Action builder)
+        {
+            Scenes.Register(sceneName, builder);
+        }
+
+        public static int sceneCountInBuildSettings { get { return Scenes.names.Count; } }
+
+        public static Scene GetActiveScene()
+        {
+            return new Scene(Scenes.activeName, Scenes.activeIndex);
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            Scenes.RequestLoad(sceneName, false);
+        }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            Scenes.RequestLoad(sceneName, mode == LoadSceneMode.Additive);
+        }
+
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            Scenes.RequestLoad(Scenes.NameOf(sceneBuildIndex), false);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            return Scenes.RequestAsync(sceneName, false);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            return Scenes.RequestAsync(sceneName, mode == LoadSceneMode.Additive);
+        }
+    }
+}
+
+namespace UnityEngine
+{
+    // Sync loads happen at the end of the frame that asks for them (a request made between frames
+    // is served at the start of the next Step), as in Unity; async loads reach progress 0.9 one
+    // frame later and finish on the first frame with allowSceneActivation set.
+    internal static class Scenes
+    {
+        internal static readonly List<string> names = new List<string>();
+        private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        private static readonly List<KeyValuePair<string, bool>> pending = new List<KeyValuePair<string, bool>>();
+        private static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
+        internal static string activeName;
+        internal static int activeIndex = -1;
+
+        internal static void Register(string name, Action builder)
+        {
+            if (!builders.ContainsKey(name))
+            {
+                names.Add(name);
+            }
+            builders[name] = builder;
+        }
+
+        internal static string NameOf(int index)
+        {
+            return index >= 0 && index < names.Count ? names[index] : "#" + index;
+        }
+
+        private static bool Check(string name)
+        {
+            if (name != null && builders.ContainsKey(name))
+            {
+                return true;
+            }
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+            return false;
+        }
+
+        internal static void RequestLoad(string name, bool additive)
+        {
+            if (Check(name))
+            {
+                pending.Add(new KeyValuePair<string, bool>(name, additive));
+            }
+        }
+
+        internal static AsyncOperation RequestAsync(string name, bool additive)
+        {
+            AsyncOperation op = new AsyncOperation();
+            if (!Check(name))
+            {
+                return null;
+            }
+            op.sceneName = name;
+            op.additive = additive;
+            op.startFrame = Time.frameCount;
+            asyncOps.Add(op);
+            return op;
+        }
+
+        internal static void ProcessPendingLoads()
+        {
+            while (pending.Count > 0)
+            {
+                KeyValuePair<string, bool> load = pending[0];
+                pending.RemoveAt(0);
+                LoadNow(load.Key, load.Value);
+            }
+        }
+
+        internal static void ProcessAsyncLoads()
+        {
+            foreach (AsyncOperation op in asyncOps.ToArray())
+            {
+                if (Time.frameCount <= op.startFrame)
+                {
+                    continue;
+                }
+                op.progress = 0.9f;
+                if (op.allowSceneActivation)
+                {
+                    asyncOps.Remove(op);
+                    LoadNow(op.sceneName, op.additive);
+                    op.progress = 1f;
+                    op.isDone = true;
+                }
+            }
+        }
+
+        // A single load destroys every root object not kept by DontDestroyOnLoad, then builds.
+        private static void LoadNow(string name, bool additive)
+        {
+            if (!additive)
+            {
+                foreach (GameObject go in Engine.objects.ToArray())
+                {
+                    if (!go.destroyed && ReferenceEquals(go.transform.parentValue, null) && !go.keepOnLoad)
+                    {
+                        Engine.DestroyNow(go);
+                    }
+                }
+                activeName = name;
+                activeIndex = names.IndexOf(name);
+                Engine.levelLoadTime = Time.time;
+            }
+            Engine.Build(builders[name]);
+        }
+
+        internal static void Reset()
+        {
+            names.Clear();
+            builders.Clear();
+            pending.Clear();
+            asyncOps.Clear();
+            activeName = null;
+            activeIndex = -1;
+        }
+    }
+}

@@ -1,0 +1,442 @@
+// Stand-in for the Unity engine: Transform and RectTransform (hierarchy, Find by path, positions, rotation, scale).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parentValue;
+        internal readonly List<Transform> children = new List<Transform>();
+        internal Vector3 localPositionValue = Vector3.zero;
+        internal Quaternion localRotationValue = Quaternion.identity;
+        internal Vector3 localScaleValue = Vector3.one;
+
+        public bool hasChanged { get; set; }
+
+        public Transform parent
+        {
+            get { return parentValue; }
+            set { SetParent(value, true); }
+        }
+
+        public Transform root
+        {
+            get
+            {
+                Transform t = this;
+                while (!ReferenceEquals(t.parentValue, null))
+                {
+                    t = t.parentValue;
+                }
+                return t;
+            }
+        }
+
+        public int childCount { get { return children.Count; } }
+
+        public Transform GetChild(int index)
+        {
+            if (index < 0 || index >= children.Count)
+            {
+                throw new UnityException("Transform child out of bounds");
+            }
+            return children[index];
+        }
+
+        public void SetParent(Transform p)
+        {
+            SetParent(p, true);
+        }
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (ReferenceEquals(p, parentValue))
+            {
+                return;
+            }
+            for (Transform t = p; !ReferenceEquals(t, null); t = t.parentValue)
+            {
+                if (ReferenceEquals(t, this))
+                {
+                    Debug.LogError("Cannot make a transform a child of itself or of its own child.");
+                    return;
+                }
+            }
+            Vector3 worldPos = position;
+            Quaternion worldRot = rotation;
+            Vector3 worldScale = lossyScale;
+            if (!ReferenceEquals(parentValue, null))
+            {
+                parentValue.children.Remove(this);
+            }
+            parentValue = p;
+            if (!ReferenceEquals(p, null))
+            {
+                p.children.Add(this);
+            }
+            if (worldPositionStays)
+            {
+                position = worldPos;
+                rotation = worldRot;
+                localScaleValue = ReferenceEquals(p, null) ? worldScale : Divide(worldScale, p.lossyScale);
+            }
+            hasChanged = true;
+            Engine.UpdateTree(gameObject);
+        }
+
+        private static Vector3 Divide(Vector3 a, Vector3 b)
+        {
+            return new Vector3(b.x != 0f ? a.x / b.x : 0f, b.y != 0f ? a.y / b.y : 0f, b.z != 0f ? a.z / b.z : 0f);
+        }
+
+        // Keeps the hierarchy and local values when AddComponent<RectTransform>() replaces a Transform.
+        internal void ReplaceWith(Transform replacement)
+        {
+            replacement.go = go;
+            replacement.parentValue = parentValue;
+            replacement.children.AddRange(children);
+            replacement.localPositionValue = localPositionValue;
+            replacement.localRotationValue = localRotationValue;
+            replacement.localScaleValue = localScaleValue;
+            foreach (Transform child in children)
+            {
+                child.parentValue = replacement;
+            }
+            if (!ReferenceEquals(parentValue, null))
+            {
+                parentValue.children[parentValue.children.IndexOf(this)] = replacement;
+            }
+            go.components[go.components.IndexOf(this)] = replacement;
+            go.transformValue = replacement;
+            destroyed = true;
+        }
+
+        public int GetSiblingIndex()
+        {
+            return ReferenceEquals(parentValue, null) ? 0 : parentValue.children.IndexOf(this);
+        }
+
+        public void SetSiblingIndex(int index)
+        {
+            if (ReferenceEquals(parentValue, null))
+            {
+                return;
+            }
+            List<Transform> list = parentValue.children;
+            list.Remove(this);
+            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+        }
+
+        public void SetAsFirstSibling()
+        {
+            SetSiblingIndex(0);
+        }
+
+        public void SetAsLastSibling()
+        {
+            SetSiblingIndex(int.MaxValue);
+        }
+
+        public void DetachChildren()
+        {
+            foreach (Transform child in children.ToArray())
+            {
+                child.SetParent(null, true);
+            }
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; !ReferenceEquals(t, null); t = t.parentValue)
+            {
+                if (ReferenceEquals(t, p))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        // Path "a/b" among children, inactive ones included. Under a placeholder object a missing
+        // child is created as a blank placeholder; otherwise a missing child gives null.
+        public Transform Find(string name)
+        {
+            if (name == null)
+            {
+                return null;
+            }
+            Transform current = this;
+            foreach (string part in name.Split('/'))
+            {
+                if (part.Length == 0)
+                {
+                    continue;
+                }
+                Transform next = null;
+                foreach (Transform child in current.children)
+                {
+                    if (child.name == part)
+                    {
+                        next = child;
+                        break;
+                    }
+                }
+                if (ReferenceEquals(next, null))
+                {
+                    if (!current.gameObject.placeholder)
+                    {
+                        return null;
+                    }
+                    next = Engine.MakeBlankChild(current, part).transform;
+                }
+                current = next;
+            }
+            return current;
+        }
+
+        public Transform FindChild(string name)
+        {
+            return Find(name);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.ToArray().GetEnumerator();
+        }
+
+        public Vector3 localPosition
+        {
+            get { return localPositionValue; }
+            set
+            {
+                localPositionValue = value;
+                hasChanged = true;
+            }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return localRotationValue; }
+            set
+            {
+                localRotationValue = value;
+                hasChanged = true;
+            }
+        }
+
+        public Vector3 localScale
+        {
+            get { return localScaleValue; }
+            set
+            {
+                localScaleValue = value;
+                hasChanged = true;
+            }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return ReferenceEquals(parentValue, null) ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue); }
+        }
+
+        public Vector3 position
+        {
+            get { return ReferenceEquals(parentValue, null) ? localPositionValue : parentValue.TransformPoint(localPositionValue); }
+            set { localPosition = ReferenceEquals(parentValue, null) ? value : parentValue.InverseTransformPoint(value); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return ReferenceEquals(parentValue, null) ? localRotationValue : parentValue.rotation * localRotationValue; }
+            set { localRotation = ReferenceEquals(parentValue, null) ? value : Quaternion.Inverse(parentValue.rotation) * value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return localRotationValue.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            return position + rotation * Vector3.Scale(lossyScale, p);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);
+        }
+
+        public Vector3 TransformDirection(Vector3 d)
+        {
+            return rotation * d;
+        }
+
+        public Vector3 InverseTransformDirection(Vector3 d)
+        {
+            return Quaternion.Inverse(rotation) * d;
+        }
+
+        public void Translate(Vector3 translation)
+        {
+            Translate(translation, Space.Self);
+        }
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+        }
+
+        public void Translate(float x, float y, float z)
+        {
+            Translate(new Vector3(x, y, z), Space.Self);
+        }
+
+        public void Rotate(Vector3 eulerAngles)
+        {
+            Rotate(eulerAngles, Space.Self);
+        }
+
+        public void Rotate(Vector3 eulerAngles, Space relativeTo)
+        {
+            Quaternion r = Quaternion.Euler(eulerAngles);
+            if (relativeTo == Space.Self)
+            {
+                localRotation = localRotationValue * r;
+            }
+            else
+            {
+                rotation = r * rotation;
+            }
+        }
+
+        public void Rotate(float x, float y, float z)
+        {
+            Rotate(new Vector3(x, y, z), Space.Self);
+        }
+
+        public void LookAt(Vector3 worldPosition)
+        {
+            Vector3 d = (worldPosition - position).normalized;
+            if (d == Vector3.zero)
+            {
+                return;
+            }
+            float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
+            float pitch = -(float)Math.Asin(d.y) * Mathf.Rad2Deg;
+            rotation = Quaternion.Euler(pitch, yaw, 0f);
+        }
+    }
+
+    public enum Space
+    {
+        World = 0,
+        Self = 1
+    }
+
+    // Anchors are taken as meeting at the parent's centre: anchoredPosition is the local x/y,
+    // sizeDelta the size.
+    public class RectTransform : Transform
+    {
+        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
+        public Vector2 pivot = new Vector2(0.5f, 0.5f);
+        public Vector2 sizeDelta = new Vector2(100f, 100f);
+
+        public enum Axis
+        {
+            Horizontal = 0,
+            Vertical = 1
+        }
+
+        public enum Edge
+        {
+            Left = 0,
+            Right = 1,
+            Top = 2,
+            Bottom = 3
+        }
+
+        public Vector2 anchoredPosition
+        {
+            get { return new Vector2(localPositionValue.x, localPositionValue.y); }
+            set { localPosition = new Vector3(value.x, value.y, localPositionValue.z); }
+        }
+
+        public Vector3 anchoredPosition3D
+        {
+            get { return localPositionValue; }
+            set { localPosition = value; }
+        }
+
+        public Vector2 offsetMin
+        {
+            get { return anchoredPosition - new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y); }
+            set
+            {
+                Vector2 max = offsetMax;
+                sizeDelta = max - value;
+                anchoredPosition = value + new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y);
+            }
+        }
+
+        public Vector2 offsetMax
+        {
+            get { return anchoredPosition + new Vector2(sizeDelta.x * (1f - pivot.x), sizeDelta.y * (1f - pivot.y)); }
+            set
+            {
+                Vector2 min = offsetMin;
+                sizeDelta = value - min;
+                anchoredPosition = min + new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y);
+            }
+        }
+
+        public Rect rect
+        {
+            get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
+        }
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            if (axis == Axis.Horizontal)
+            {
+                sizeDelta = new Vector2(size, sizeDelta.y);
+            }
+            else
+            {
+                sizeDelta = new Vector2(sizeDelta.x, size);
+            }
+        }
+
+        // Corners in local space: bottom-left, top-left, top-right, bottom-right.
+        public void GetLocalCorners(Vector3[] fourCornersArray)
+        {
+            Rect r = rect;
+            fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
+            fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
+            fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
+            fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
+        }
+
+        public void GetWorldCorners(Vector3[] fourCornersArray)
+        {
+            GetLocalCorners(fourCornersArray);
+            for (int i = 0; i < 4; i++)
+            {
+                fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
+            }
+        }
+    }
+}
