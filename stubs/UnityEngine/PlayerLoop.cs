@@ -492,6 +492,22 @@ namespace UnityEngine
                     Advance(co);
                 }
             }
+            // A routine waiting on a nested one that has just finished resumes in the same frame.
+            bool resumed = true;
+            while (resumed && !endOfFrame)
+            {
+                resumed = false;
+                foreach (Coroutine co in coroutines.ToArray())
+                {
+                    Coroutine nested = co.waitFor as Coroutine;
+                    if (!co.done && nested != null && nested.done && Time.frameCount >= co.readyFrame
+                        && !co.owner.destroyed && co.owner.gameObject.activeInHierarchy)
+                    {
+                        Advance(co);
+                        resumed = true;
+                    }
+                }
+            }
         }
 
         internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
