@@ -31,7 +31,7 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             bool rect = Array.IndexOf(components, typeof(RectTransform)) >= 0;
-            Init(name, rect, Engine.creatingAsset);
+            Init(name, rect, false);
             foreach (Type t in components)
             {
                 if (!typeof(Transform).IsAssignableFrom(t))

@@ -91,7 +91,6 @@ namespace UnityEngine
         internal static bool inFrame;
         private static bool inEndOfFrame;
         internal static int buildDepth;
-        internal static bool creatingAsset;
         internal static readonly List<Component> builtComponents = new List<Component>();
         internal static float levelLoadTime;
 
@@ -154,7 +153,6 @@ namespace UnityEngine
             pendingDestroys.Clear();
             builtComponents.Clear();
             buildDepth = 0;
-            creatingAsset = false;
             levelLoadTime = 0f;
             Time.Reset();
             Scenes.Reset();
@@ -279,6 +277,7 @@ namespace UnityEngine
         {
             c.go = go;
             go.components.Add(c);
+            FillFields(c, go, false, 0);
             MonoBehaviour mb = c as MonoBehaviour;
             if (go.isAsset)
             {
@@ -563,10 +562,6 @@ namespace UnityEngine
                 {
                     invokes.Remove(e);
                 }
-                if (!e.owner.gameObject.activeInHierarchy)
-                {
-                    continue;
-                }
                 MethodInfo m = FindMethod(e.owner.GetType(), e.method, 0);
                 if (m == null)
                 {
@@ -736,26 +731,58 @@ namespace UnityEngine
             return f.IsDefined(typeof(SerializeField), true);
         }
 
-        // Gives each null serialized UnityEngine.Object field of a game component a blank object.
-        internal static void FillPlaceholders(Component c)
+        // A class Unity's serializer would create for a null serialized field ([Serializable],
+        // not a UnityEngine.Object, not a .NET library type).
+        private static bool IsSerializableClass(Type t)
         {
-            GameObject owner = c.gameObject;
-            if (owner.blankDepth >= 3)
-            {
-                return;
-            }
-            for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            return t.IsClass && !t.IsAbstract && !t.IsArray && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly
+                && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t) && !t.ContainsGenericParameters
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
+        // As Unity's serializer does for a new component: null serialized arrays, lists and
+        // [Serializable] class fields of a game type get empty instances; with blanks set, null
+        // UnityEngine.Object fields (also those inside the serializable classes) get blank objects.
+        internal static void FillFields(object target, GameObject owner, bool blanks, int depth)
+        {
+            blanks &= owner.blankDepth < 3;
+            for (Type t = target.GetType(); t != null && t != typeof(object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!IsSerialized(f) || !typeof(Object).IsAssignableFrom(f.FieldType) || !ReferenceEquals(f.GetValue(c), null))
+                    if (!IsSerialized(f))
                     {
                         continue;
                     }
-                    Object blank = MakeBlank(f.FieldType, f.Name, owner);
-                    if (!ReferenceEquals(blank, null))
+                    Type ft = f.FieldType;
+                    object value = f.GetValue(target);
+                    if (typeof(Object).IsAssignableFrom(ft))
                     {
-                        f.SetValue(c, blank);
+                        Object blank = blanks && ReferenceEquals(value, null) ? MakeBlank(ft, f.Name, owner) : null;
+                        if (!ReferenceEquals(blank, null))
+                        {
+                            f.SetValue(target, blank);
+                        }
+                    }
+                    else if (value == null && ft.IsArray && ft.GetArrayRank() == 1)
+                    {
+                        f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+                    }
+                    else if (value == null && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        f.SetValue(target, Activator.CreateInstance(ft));
+                    }
+                    else if (IsSerializableClass(ft) && depth < 4)
+                    {
+                        if (value == null)
+                        {
+                            value = Activator.CreateInstance(ft, true);
+                            f.SetValue(target, value);
+                        }
+                        if (ft.Assembly != typeof(Object).Assembly)
+                        {
+                            FillFields(value, owner, blanks, depth + 1);
+                        }
                     }
                 }
             }
@@ -803,7 +830,7 @@ namespace UnityEngine
             {
                 if (!builtComponents[i].destroyed)
                 {
-                    FillPlaceholders(builtComponents[i]);
+                    FillFields(builtComponents[i], builtComponents[i].gameObject, true, 0);
                 }
             }
             buildDepth--;
@@ -929,6 +956,20 @@ namespace UnityEngine
             }
         }
 
+        private static void CopySerializedFields(object source, object target, Dictionary<Object, Object> map)
+        {
+            for (Type t = source.GetType(); t != null && t != typeof(object); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (IsSerialized(f))
+                    {
+                        f.SetValue(target, Remap(f.GetValue(source), map));
+                    }
+                }
+            }
+        }
+
         private static object Remap(object value, Dictionary<Object, Object> map)
         {
             Object o = value as Object;
@@ -940,6 +981,12 @@ namespace UnityEngine
             if (value is Events.UnityEventBase)
             {
                 return Activator.CreateInstance(value.GetType(), true);
+            }
+            if (value != null && IsSerializableClass(value.GetType()))
+            {
+                object copy = Activator.CreateInstance(value.GetType(), true);
+                CopySerializedFields(value, copy, map);
+                return copy;
             }
             Array array = value as Array;
             if (array != null)

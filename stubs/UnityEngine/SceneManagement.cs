@@ -131,10 +131,11 @@ namespace UnityEngine
 
         internal static void ProcessPendingLoads()
         {
-            while (pending.Count > 0)
+            // Loads asked for while these run wait for the next end of frame.
+            KeyValuePair<string, bool>[] loads = pending.ToArray();
+            pending.Clear();
+            foreach (KeyValuePair<string, bool> load in loads)
             {
-                KeyValuePair<string, bool> load = pending[0];
-                pending.RemoveAt(0);
                 LoadNow(load.Key, load.Value);
             }
         }
