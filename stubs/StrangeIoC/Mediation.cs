@@ -109,14 +109,16 @@ namespace strange.extensions.mediation.impl
             }
         }
 
+        /// <summary>GetComponents, not GetComponent: the Unity stand-in adds a missing component to
+        /// its blank placeholder objects when asked by GetComponent.</summary>
         internal static ContextView FindContextView(Transform t)
         {
             for (; t != null; t = t.parent)
             {
-                ContextView contextView = t.GetComponent<ContextView>();
-                if (contextView != null)
+                ContextView[] found = t.GetComponents<ContextView>();
+                if (found.Length > 0)
                 {
-                    return contextView;
+                    return found[0];
                 }
             }
             return null;
