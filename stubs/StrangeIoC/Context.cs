@@ -107,7 +107,7 @@ namespace strange.extensions.context.impl
                 iContextView.context = this;
             }
             addCoreComponents();
-            if (firstContext == null)
+            if (firstContext == null || ((Context)firstContext).IsGone)
             {
                 firstContext = this;
             }
@@ -131,6 +131,16 @@ namespace strange.extensions.context.impl
         }
 
         public object contextView { get; set; }
+
+        /// <summary>True once the context view (a Unity object) has been destroyed.</summary>
+        internal bool IsGone
+        {
+            get
+            {
+                UnityEngine.Object view = contextView as UnityEngine.Object;
+                return !ReferenceEquals(view, null) && view == null;
+            }
+        }
 
         public virtual IContext Start()
         {
@@ -218,10 +228,11 @@ namespace strange.extensions.context.impl
     }
 
     /// <summary>Keys bound here are relayed: dispatched on any member context's dispatcher, they
-    /// reach every member context's dispatcher once.</summary>
+    /// reach every member context's dispatcher once. A context whose ContextView is destroyed
+    /// leaves, even when its view's OnDestroy did not remove it.</summary>
     public class CrossContextBridge : Binder
     {
-        internal readonly List<EventDispatcher> members = new List<EventDispatcher>();
+        internal readonly List<CrossContext> members = new List<CrossContext>();
 
         internal bool Relays(object key)
         {
@@ -231,11 +242,13 @@ namespace strange.extensions.context.impl
         internal void Relay(EventDispatcher origin, object key, object data)
         {
             origin.Deliver(new TmEvent(key, origin, data));
-            foreach (EventDispatcher member in members.ToArray())
+            members.RemoveAll(member => member.IsGone);
+            foreach (CrossContext member in members.ToArray())
             {
-                if (member != origin && members.Contains(member))
+                EventDispatcher target = (EventDispatcher)member.dispatcher;
+                if (target != origin && members.Contains(member))
                 {
-                    member.Deliver(new TmEvent(key, origin, data));
+                    target.Deliver(new TmEvent(key, origin, data));
                 }
             }
         }
@@ -272,7 +285,7 @@ namespace strange.extensions.context.impl
             EventDispatcher own = new EventDispatcher();
             own.bridge = crossContextBridge;
             dispatcher = own;
-            crossContextBridge.members.Add(own);
+            crossContextBridge.members.Add(this);
             EventDispatcher relay = new EventDispatcher();
             relay.bridge = crossContextBridge;
             relay.relayAll = true;
@@ -326,11 +339,10 @@ namespace strange.extensions.context.impl
             {
                 return;
             }
-            EventDispatcher childDispatcher = (EventDispatcher)cross.dispatcher;
-            cross.crossContextBridge.members.Remove(childDispatcher);
+            cross.crossContextBridge.members.Remove(cross);
             cross.crossContextBridge = crossContextBridge;
-            childDispatcher.bridge = crossContextBridge;
-            crossContextBridge.members.Add(childDispatcher);
+            ((EventDispatcher)cross.dispatcher).bridge = crossContextBridge;
+            crossContextBridge.members.Add(cross);
         }
 
         /// <summary>The child's dispatcher stops receiving and relaying bridged events.</summary>
@@ -339,11 +351,10 @@ namespace strange.extensions.context.impl
             CrossContext cross = child as CrossContext;
             if (cross != null)
             {
-                EventDispatcher childDispatcher = (EventDispatcher)cross.dispatcher;
-                crossContextBridge.members.Remove(childDispatcher);
+                crossContextBridge.members.Remove(cross);
                 if (cross != this)
                 {
-                    childDispatcher.bridge = null;
+                    ((EventDispatcher)cross.dispatcher).bridge = null;
                 }
             }
         }
