@@ -5,8 +5,6 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
-using strange.extensions.signal.impl;
-using strange.extensions.exceptions.api;
 
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;

@@ -5,8 +5,6 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.impl;
-using strange.extensions.sequencer.api;
-using strange.extensions.signal.impl;
 
 namespace BrateRel.vt.root
 {

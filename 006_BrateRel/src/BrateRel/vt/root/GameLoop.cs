@@ -5,8 +5,6 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.impl;
-using strange.extensions.signal.api;
-using strange.extensions.signal.impl;
 using strange.extensions.mediation.api;
 
 

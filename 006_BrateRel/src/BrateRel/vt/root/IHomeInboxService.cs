@@ -1,4 +1,3 @@
-using strange.extensions.promise.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ namespace BrateRel.vt.root
 {
 	using strange.extensions.dispatcher.eventdispatcher.api;
 	using strange.extensions.mediation.impl;
-	using strange.extensions.signal.impl;
 	using UnityEngine;
 
 	/// <summary>

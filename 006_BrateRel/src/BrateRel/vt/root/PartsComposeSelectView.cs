@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.mediation.impl;
-using strange.extensions.pool.api;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using strange.extensions.signal.impl;
 namespace BrateRel.vt.root
 {
 	/// <summary>

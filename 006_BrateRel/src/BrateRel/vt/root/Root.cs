@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using strange.extensions.signal.impl;
 using strange.extensions.context.impl;
 
 namespace BrateRel.vt.root

@@ -1,5 +1,4 @@
 using UnityEngine;
-using strange.extensions.signal.impl;
 using strange.extensions.context.impl;
 using strange.extensions.context.api;
 using strange.extensions.command.impl;

@@ -9,7 +9,6 @@ using strange.extensions.dispatcher.eventdispatcher.impl;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.mediation.api;
-using strange.extensions.pool.api;
 using strange.extensions.pool.impl;
 using LitJson;
 using IAPLib.vt.root;
