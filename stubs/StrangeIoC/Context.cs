@@ -345,17 +345,13 @@ namespace strange.extensions.context.impl
             crossContextBridge.members.Add(cross);
         }
 
-        /// <summary>The child's dispatcher stops receiving and relaying bridged events.</summary>
+        /// <summary>The child stops receiving bridged events (what it still dispatches goes out).</summary>
         public virtual void RemoveCrossContext(ICrossContextCapable child)
         {
             CrossContext cross = child as CrossContext;
             if (cross != null)
             {
                 crossContextBridge.members.Remove(cross);
-                if (cross != this)
-                {
-                    ((EventDispatcher)cross.dispatcher).bridge = null;
-                }
             }
         }
     }

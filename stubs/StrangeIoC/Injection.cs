@@ -300,9 +300,12 @@ namespace strange.extensions.injector.impl
         private static Plan PlanFor(Type type)
         {
             Plan plan;
-            if (plans.TryGetValue(type, out plan))
+            lock (plans)
             {
-                return plan;
+                if (plans.TryGetValue(type, out plan))
+                {
+                    return plan;
+                }
             }
             plan = new Plan();
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -329,7 +332,10 @@ namespace strange.extensions.injector.impl
                 // Base-class [PostConstruct] methods run before derived ones.
                 plan.postConstructs.InsertRange(0, Array.FindAll(t.GetMethods(flags), m => m.GetCustomAttribute<PostConstruct>() != null));
             }
-            plans[type] = plan;
+            lock (plans)
+            {
+                plans[type] = plan;
+            }
             return plan;
         }
     }
