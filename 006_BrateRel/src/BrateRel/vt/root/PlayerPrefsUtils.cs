@@ -3,14 +3,13 @@ using UnityEngine;
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// PlayerPrefs access with a default for keys that were never saved; every write is saved at
-    /// once.
+    /// PlayerPrefs access with a default for keys that were never saved.
     /// </summary>
     public static class PlayerPrefsUtils
     {
         public static int GetIntFromPlayerPrefs(string key, int defaultValue)
         {
-            return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) : defaultValue;
+            return PlayerPrefs.GetInt(key, defaultValue);
         }
 
         public static void SetIntToPlayerPrefs(string key, int value)
@@ -21,7 +20,7 @@ namespace BrateRel.vt.root
 
         public static string GetStringFromPlayerPrefs(string key, string defaultValue)
         {
-            return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : defaultValue;
+            return PlayerPrefs.GetString(key, defaultValue);
         }
 
         public static void SetStringToPlayerPrefs(string key, string value)

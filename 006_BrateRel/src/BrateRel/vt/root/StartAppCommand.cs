@@ -1,6 +1,7 @@
 using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
+using strange.extensions.context.impl;
 
 namespace BrateRel.vt.root
 {	

@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using BrateRel.vt.root;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace BrateRel.Player
+{
+    /// <summary>
+    /// Does Unity's part for a player build: sets the data folder, registers the scenes, loads
+    /// "_Starter" and steps frames, then takes the player's typed commands from standard input:
+    ///   click Component.Method [arg]   calls a public method of the active component (a button)
+    ///   frames N                       steps N frames
+    ///   dump [object]                  prints the active objects with their Text values
+    ///   quit                           ends (so does the end of input)
+    /// Options: --data DIR (persistent data folder).
+    /// </summary>
+    public static class Program
+    {
+        private const int StartFrames = 5;
+
+        public static int Main(string[] args)
+        {
+            string data = Path.Combine(Path.GetTempPath(), "BrateRelPlayer");
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--data" && i + 1 < args.Length)
+                {
+                    data = args[++i];
+                }
+                else
+                {
+                    Console.Error.WriteLine("usage: Player [--data DIR]");
+                    return 2;
+                }
+            }
+            Directory.CreateDirectory(data);
+            Application.persistentDataPath = data;
+
+            Scenes.RegisterAll();
+            SceneManager.LoadScene("_Starter");
+            PlayerLoop.Step(StartFrames);
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string[] words = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                {
+                    continue;
+                }
+                if (words[0] == "quit")
+                {
+                    break;
+                }
+                try
+                {
+                    Run(words);
+                }
+                catch (Exception e)
+                {
+                    Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+                    Console.WriteLine("error: " + inner);
+                }
+            }
+            return 0;
+        }
+
+        private static void Run(string[] words)
+        {
+            switch (words[0])
+            {
+                case "frames":
+                    PlayerLoop.Step(words.Length > 1 ? int.Parse(words[1]) : 1);
+                    break;
+                case "dump":
+                    Console.Write(Dump(words.Length > 1 ? string.Join(" ", words.Skip(1)) : null));
+                    break;
+                case "click":
+                    Click(words[1], words.Length > 2 ? words[2] : null);
+                    break;
+                default:
+                    Console.WriteLine("unknown command: " + words[0]);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Calls the method on the first active component of the named type; a static class (such as
+        /// NavigationDialogUtils for the open dialog) gets its static method called.
+        /// </summary>
+        public static object Click(string target, string arg)
+        {
+            int dot = target.LastIndexOf('.');
+            if (dot <= 0)
+            {
+                throw new ArgumentException("click needs Component.Method");
+            }
+            Type type = FindType(target.Substring(0, dot));
+            string methodName = target.Substring(dot + 1);
+            object instance = null;
+            if (!(type.IsAbstract && type.IsSealed))
+            {
+                instance = UnityEngine.Object.FindObjectOfType(type);
+                if (instance == null)
+                {
+                    throw new InvalidOperationException("no active " + type.Name);
+                }
+            }
+            BindingFlags flags = BindingFlags.Public | (instance == null ? BindingFlags.Static : BindingFlags.Instance);
+            MethodInfo method = type.GetMethods(flags)
+                .Where(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1))
+                .FirstOrDefault();
+            if (method == null)
+            {
+                throw new MissingMethodException(type.Name, methodName);
+            }
+            object[] values = arg == null ? new object[0] : new[] { Parse(arg, method.GetParameters()[0].ParameterType) };
+            return method.Invoke(instance, values);
+        }
+
+        private static object Parse(string text, Type type)
+        {
+            if (type == typeof(string))
+            {
+                return text;
+            }
+            if (type.IsEnum)
+            {
+                return Enum.Parse(type, text, true);
+            }
+            return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private static Type FindType(string name)
+        {
+            Assembly[] assemblies = { typeof(Root).Assembly, typeof(GameObject).Assembly };
+            foreach (Assembly assembly in assemblies)
+            {
+                Type type = assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
+                if (type != null)
+                {
+                    return type;
+                }
+            }
+            throw new ArgumentException("unknown type: " + name);
+        }
+
+        /// <summary>
+        /// The active objects as an indented tree, each with its Text value when it has one; with a
+        /// name, only the tree of the first active object of that name (or path).
+        /// </summary>
+        public static string Dump(string name)
+        {
+            StringBuilder sb = new StringBuilder();
+            if (name != null)
+            {
+                GameObject found = GameObject.Find(name);
+                if (found == null)
+                {
+                    return "no active object " + name + Environment.NewLine;
+                }
+                Dump(found.transform, 0, sb);
+                return sb.ToString();
+            }
+            sb.Append("scene ").Append(SceneManager.GetActiveScene().name).AppendLine();
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+            {
+                if (go.transform.parent == null)
+                {
+                    Dump(go.transform, 0, sb);
+                }
+            }
+            return sb.ToString();
+        }
+
+        private static void Dump(Transform t, int depth, StringBuilder sb)
+        {
+            if (!t.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            sb.Append(' ', depth * 2).Append(t.name);
+            Text text = t.GetComponent<Text>();
+            if (text != null)
+            {
+                sb.Append(" \"").Append(text.text).Append('"');
+            }
+            sb.AppendLine();
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Dump(t.GetChild(i), depth + 1, sb);
+            }
+        }
+    }
+}
