@@ -7,6 +7,7 @@ using BrateRel.vt.root;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using strange.extensions.context.impl;
 
 namespace BrateRel.Player
 {
@@ -44,6 +45,7 @@ namespace BrateRel.Player
             Scenes.RegisterAll();
             SceneManager.LoadScene("_Starter");
             PlayerLoop.Step(StartFrames);
+            Console.Write(Boot());
 
             string line;
             while ((line = Console.ReadLine()) != null)
@@ -87,6 +89,29 @@ namespace BrateRel.Player
                     Console.WriteLine("unknown command: " + words[0]);
                     break;
             }
+        }
+
+        /// <summary>
+        /// What the boot set: the frame rate, and the sound switches read from PlayerPrefs
+        /// (BGMSwitch, SESwitch, VoiceSwitch) into the root context's setting model.
+        /// </summary>
+        public static string Boot()
+        {
+            Root root = UnityEngine.Object.FindObjectOfType<Root>();
+            CrossContext context = root == null ? null : root.context as CrossContext;
+            if (context == null)
+            {
+                return "boot: no root context" + Environment.NewLine;
+            }
+            ILocalSettingModel setting = context.injectionBinder.GetInstance<ILocalSettingModel>();
+            return string.Format("boot: targetFrameRate {0}, vSyncCount {1}{2}sound switches: BGM {3}, SE {4}, voice {5}{2}",
+                Application.targetFrameRate, QualitySettings.vSyncCount, Environment.NewLine,
+                OnOff(setting.isBgmOn), OnOff(setting.isSeOn), OnOff(setting.isVoiceOn));
+        }
+
+        private static string OnOff(bool on)
+        {
+            return on ? "on" : "off";
         }
 
         /// <summary>
@@ -185,8 +210,7 @@ namespace BrateRel.Player
                 return;
             }
             sb.Append(' ', depth * 2).Append(t.name);
-            Text text = t.GetComponent<Text>();
-            if (text != null)
+            foreach (Text text in t.GetComponents<Text>())
             {
                 sb.Append(" \"").Append(text.text).Append('"');
             }

@@ -55,6 +55,22 @@ namespace BrateRel.vt.root
             PlayManageSingleton.Instance().Reset();
         }
 
+        /// <summary>
+        /// A machine's or part's sprite from its downloaded bundle (bundles are kept by the master
+        /// id; type is the PartType number, 7 machine, 8 logo); null before the bundle is loaded.
+        /// </summary>
+        public Sprite GetCarSprite(string masterId, string spriteName, int type)
+        {
+            AssetBundle bundle;
+            if (AssetBundleManager.CarSpriteAssetBundles.TryGetValue(masterId, out bundle)
+                || AssetBundleManager.AllDictCarAssetBundles.TryGetValue(masterId, out bundle))
+            {
+                return bundle.LoadAsset<Sprite>(spriteName);
+            }
+            Debug.Log("No sprite bundle for " + (PartType)type + " " + masterId);
+            return null;
+        }
+
         void OnDestroy()
         {
             if (instance == this)

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using BrateRel.Player;
+using BrateRel.vt.root;
+using strange.extensions.context.impl;
+using strange.extensions.dispatcher.eventdispatcher.impl;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace BrateRel.Tests
+{
+    // The game's start (J1-J3): Root boots in _Starter and loads the title.
+    [Collection("Unity")]
+    public class GameStartTests : IDisposable
+    {
+        private readonly string data = Path.Combine(Path.GetTempPath(), "BrateRelStart" + Guid.NewGuid().ToString("N"));
+
+        public GameStartTests()
+        {
+            PlayerLoop.Reset();
+            Context.firstContext = null;
+            Directory.CreateDirectory(data);
+            Application.persistentDataPath = data;
+            Scenes.RegisterAll();
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Reset();
+            Context.firstContext = null;
+            Directory.Delete(data, true);
+        }
+
+        private static void Start()
+        {
+            SceneManager.LoadScene("_Starter");
+            PlayerLoop.Step(10);
+        }
+
+        [Fact]
+        public void StartThroughRootOpensTheTitleWithItsVersion()
+        {
+            Start();
+
+            Assert.Equal("Title", SceneManager.GetActiveScene().name);
+            Assert.Equal(30, Application.targetFrameRate);
+            Assert.NotNull(GameObject.Find("_Start"));
+            Text version = GameObject.Find("TitleView/Canvas/Offset/TouchScreen/CacheClear/Version").GetComponent<Text>();
+            Assert.Equal("Ver. " + ECPNCheck.mobleNowVersion, version.text);
+        }
+
+        [Theory]
+        [InlineData("BGMSwitch", "MuteBGM")]
+        [InlineData("SESwitch", "MuteSE")]
+        [InlineData("VoiceSwitch", "MuteVoice")]
+        public void ASwitchStoredAsZeroMutesItsSound(string key, string muteEvent)
+        {
+            Start();
+            PlayerPrefs.SetInt(key, 0);
+            List<object> sent = new List<object>();
+            EventDispatcher dispatcher = new EventDispatcher();
+            foreach (string mute in new[] { "MuteBGM", "MuteSE", "MuteVoice" })
+            {
+                string name = mute;
+                dispatcher.AddListener(name, () => sent.Add(name));
+            }
+            LocalSettingModel setting = new LocalSettingModel();
+
+            new GameInitCommand { dispatcher = dispatcher, settingModel = setting }.Execute();
+
+            Assert.Equal(new object[] { muteEvent }, sent);
+            Assert.Equal(key != "BGMSwitch", setting.isBgmOn);
+            Assert.Equal(key != "SESwitch", setting.isSeOn);
+            Assert.Equal(key != "VoiceSwitch", setting.isVoiceOn);
+        }
+    }
+}
