@@ -104,7 +104,7 @@ namespace BrateRel.Player
                 return "boot: no root context" + Environment.NewLine;
             }
             ILocalSettingModel setting = context.injectionBinder.GetInstance<ILocalSettingModel>();
-            return string.Format("boot: targetFrameRate {0}, vSyncCount {1}{2}sound switches: BGM {3}, SE {4}, voice {5}{2}",
+            return string.Format("boot: targetFrameRate {0}, vSyncCount {1}{2}sound switches from PlayerPrefs (BGMSwitch, SESwitch, VoiceSwitch): BGM {3}, SE {4}, voice {5}{2}",
                 Application.targetFrameRate, QualitySettings.vSyncCount, Environment.NewLine,
                 OnOff(setting.isBgmOn), OnOff(setting.isSeOn), OnOff(setting.isVoiceOn));
         }
