@@ -1,8 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using BrateRel.vt.root;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -15,10 +17,11 @@ namespace BrateRel.Player
     /// Does Unity's part for a player build: sets the data folder, registers the scenes, loads
     /// "_Starter" and steps frames, then takes the player's typed commands from standard input:
     ///   click Component.Method [arg]   calls a public method of the active component (a button)
-    ///   frames N                       steps N frames
+    ///   frames N                       steps N frames in real time (1/60 s each)
     ///   dump [object]                  prints the active objects with their Text values
     ///   quit                           ends (so does the end of input)
-    /// Options: --data DIR (persistent data folder).
+    /// Options: --data DIR (persistent data folder), --server URL (the game server's REST base, e.g.
+    /// http://127.0.0.1:8080/rest, set on DebugRoot).
     /// </summary>
     public static class Program
     {
@@ -33,9 +36,13 @@ namespace BrateRel.Player
                 {
                     data = args[++i];
                 }
+                else if (args[i] == "--server" && i + 1 < args.Length)
+                {
+                    Scenes.Server = args[++i];
+                }
                 else
                 {
-                    Console.Error.WriteLine("usage: Player [--data DIR]");
+                    Console.Error.WriteLine("usage: Player [--data DIR] [--server URL]");
                     return 2;
                 }
             }
@@ -77,7 +84,7 @@ namespace BrateRel.Player
             switch (words[0])
             {
                 case "frames":
-                    PlayerLoop.Step(words.Length > 1 ? int.Parse(words[1]) : 1);
+                    Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
                     break;
                 case "dump":
                     Console.Write(Dump(words.Length > 1 ? string.Join(" ", words.Skip(1)) : null));
@@ -88,6 +95,24 @@ namespace BrateRel.Player
                 default:
                     Console.WriteLine("unknown command: " + words[0]);
                     break;
+            }
+        }
+
+        /// <summary>
+        /// Steps the frames in real time (1/60 s each), as a player runs, so server replies and
+        /// downloads arrive while they run.
+        /// </summary>
+        public static void Frames(int count)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            for (int i = 1; i <= count; i++)
+            {
+                PlayerLoop.Step();
+                int ahead = (int)(i * 1000L / 60 - clock.ElapsedMilliseconds);
+                if (ahead > 0)
+                {
+                    Thread.Sleep(ahead);
+                }
             }
         }
 

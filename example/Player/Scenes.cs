@@ -1,6 +1,7 @@
 using BrateRel.vt.root;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace BrateRel.Player
 {
@@ -12,6 +13,12 @@ namespace BrateRel.Player
     public static class Scenes
     {
         /// <summary>
+        /// The game server's REST base that _Starter's DebugRoot gets (the --server option); null
+        /// or empty keeps the play mode's URL.
+        /// </summary>
+        public static string Server;
+
+        /// <summary>
         /// Registers every scene; "_Starter" first, as build index 0.
         /// </summary>
         public static void RegisterAll()
@@ -22,7 +29,7 @@ namespace BrateRel.Player
 
         /// <summary>
         /// The start scene: Root (first context, kept across loads) with the sound objects under it,
-        /// and DebugRoot with its Inspector settings.
+        /// the push manager ECPNManager, and DebugRoot with its Inspector settings.
         /// </summary>
         public static void BuildStarter()
         {
@@ -36,11 +43,13 @@ namespace BrateRel.Player
             Child(manager, SoundItems.BGM_Manager).AddComponent<AudioSource>();
             Child(manager, SoundItems.SE_Manager).AddComponent<AudioSource>();
             Child(manager, SoundItems.Voice_Manager).AddComponent<AudioSource>();
+            Child(start, "ECPNManager").AddComponent<ECPNManager>();
 
             DebugRoot debug = new GameObject("DebugRoot").AddComponent<DebugRoot>();
             debug.playDataBaseMode = DebugRoot.PlayDataBaseMode.testing;
             debug.mobileVersion = "1.1.0";
             debug.courseId = 1;
+            debug.serviceBaseUrl = Server ?? string.Empty;
         }
 
         /// <summary>
@@ -53,7 +62,10 @@ namespace BrateRel.Player
             root.AddComponent<TitleRoot>();
             GameObject view = Child(root, "TitleView");
             view.AddComponent<TitleView>();
-            GameObject offset = Child(Child(view, "Canvas"), "Offset");
+            GameObject canvas = Child(view, "Canvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<GraphicRaycaster>();
+            GameObject offset = Child(canvas, "Offset");
             Child(offset, "SkipButton").SetActive(false);
             Child(offset, "CacheClearWindow").SetActive(false);
             Child(view, "MaintenancePopupCanvas").SetActive(false);

@@ -1,6 +1,11 @@
-// Stand-in for the Unibill in-app billing plugin: a store with no products that reports ready
-// and answers every purchase as failed (unpaid).
+// Stand-in for the Unibill in-app billing plugin: no store behind it. Initialise reads the
+// product ids from the game's inventory resource (Resources/unibillInventory.json:
+// {"purchasableItems":[{"id":"..."}]}) and reports ready; a purchase of a listed product is
+// answered unpaid (failed) unless the host has set Paid, which completes it with a new receipt.
 using System;
+using System.Linq;
+using System.Text.Json;
+using UnityEngine;
 
 public enum UnibillState
 {
@@ -24,24 +29,54 @@ public static class Unibiller
     public static event Action<PurchasableItem> onPurchaseFailed;
     public static event Action<PurchasableItem> onPurchaseDeferred;
 
+    /// <summary>
+    /// Host switch (tests): true makes purchases complete as paid; false (the default) fails them.
+    /// </summary>
+    public static bool Paid { get; set; }
+
     public static bool Initialised { get; private set; }
 
     public static PurchasableItem[] AllPurchasableItems { get; private set; } = new PurchasableItem[0];
 
+    /// <summary>
+    /// Loads the inventory and reports ready; without a readable inventory it reports a critical
+    /// error and stays uninitialised.
+    /// </summary>
     public static void Initialise()
     {
-        Initialised = true;
+        TextAsset inventory = Resources.Load<TextAsset>("unibillInventory.json");
+        UnibillState state = UnibillState.CRITICAL_ERROR;
+        if (inventory != null)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(inventory.text))
+            {
+                AllPurchasableItems = doc.RootElement.GetProperty("purchasableItems").EnumerateArray()
+                    .Select(e => new PurchasableItem { Id = e.GetProperty("id").GetString() })
+                    .ToArray();
+            }
+            Initialised = true;
+            state = UnibillState.SUCCESS;
+        }
         if (onBillerReady != null)
         {
-            onBillerReady(UnibillState.SUCCESS);
+            onBillerReady(state);
         }
     }
 
     public static void initiatePurchase(PurchasableItem item)
     {
-        if (onPurchaseFailed != null)
+        if (!Paid)
         {
-            onPurchaseFailed(item);
+            if (onPurchaseFailed != null)
+            {
+                onPurchaseFailed(item);
+            }
+            return;
+        }
+        item.receipt = "receipt-" + Guid.NewGuid().ToString("N");
+        if (onPurchaseComplete != null)
+        {
+            onPurchaseComplete(item);
         }
     }
 }

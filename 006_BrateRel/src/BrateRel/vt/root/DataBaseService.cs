@@ -82,6 +82,11 @@ namespace BrateRel.vt.root
                 consumerKey =  "<consumer-key-1>";
                 consumerSecret =  "<consumer-secret-1>";
             }
+            // The server setting (DebugRoot) replaces the play mode's URL; the keys stay.
+            if(!String.IsNullOrEmpty(GamePlayDebug.serviceBaseUrl))
+            {
+                serviceBaseUrl = GamePlayDebug.serviceBaseUrl;
+            }
             // Appends the client version as a path segment, e.g. version 2 gives ".../rest/2";
             // calling this twice without resetting the URL appends it again.
             if(ECPNCheck.mobleNowVersion != String.Empty)//バージョンを設定

@@ -98,6 +98,7 @@ namespace BrateRel.vt.root
 			GamePlayDebug.isPlayFromLocalJson = debugRoot.isPlayFromLocalJson; 
 			GamePlayDebug.playMode = (int)debugRoot.playDataBaseMode;
 			GamePlayDebug.mobileVersion = debugRoot.mobileVersion;
+			GamePlayDebug.serviceBaseUrl = debugRoot.serviceBaseUrl;
 		}
 
 		private void OpenTitle()

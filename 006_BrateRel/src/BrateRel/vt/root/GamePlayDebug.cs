@@ -227,6 +227,12 @@ namespace BrateRel.vt.root
 		public PlayDataBaseMode playDataBaseMode = PlayDataBaseMode.testing;
         public string mobileVersion = "1.1.0";
 
+        /// <summary>
+        /// The game server's REST base (e.g. http://127.0.0.1:8080/rest); when set, it replaces the
+        /// play mode's URL and the app version is appended as usual.
+        /// </summary>
+        public string serviceBaseUrl = string.Empty;
+
 		public bool isLoadFromResources = false;
 
 		public bool isHomeFromLocalJson = false;
@@ -301,6 +307,8 @@ namespace BrateRel.vt.root
         public static int playMode = (int)DebugRoot.PlayDataBaseMode.confirm;
 
         public static string mobileVersion = string.Empty;
+
+        public static string serviceBaseUrl = string.Empty;
 
         /// <summary>
         /// Server choice by playMode value, in the order of DebugRoot.PlayDataBaseMode.

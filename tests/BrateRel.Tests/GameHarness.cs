@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using BrateRel.Player;
+using strange.extensions.context.impl;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace BrateRel.Tests
+{
+    /// <summary>
+    /// Boots the game as the player does, against the game server stand-in running in-process on a
+    /// free local port: a fresh persistent data folder, the player's scenes, `--server` set on
+    /// DebugRoot. Logs are kept for the test to read. Use one per test (in the "Unity" collection).
+    /// </summary>
+    public sealed class GameHarness : IDisposable
+    {
+        public readonly string Data = Path.Combine(Path.GetTempPath(), "BrateRelTest" + Guid.NewGuid().ToString("N"));
+        public readonly GameServer.Server Server = new GameServer.Server();
+        public readonly List<string> Logs = new List<string>();
+
+        public GameHarness()
+        {
+            Reset();
+            Directory.CreateDirectory(Data);
+            Application.persistentDataPath = Data;
+            Scenes.Server = Server.Start(0);
+            Application.logMessageReceived += OnLog;
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            Reset();
+            Scenes.Server = null;
+            Server.Stop();
+            Directory.Delete(Data, true);
+        }
+
+        /// <summary>
+        /// Starts the game (a new run of the app: the engine is reset, saved data stays) and steps
+        /// until the title is open.
+        /// </summary>
+        public void Boot()
+        {
+            Reset();
+            Scenes.RegisterAll();
+            SceneManager.LoadScene("_Starter");
+            PlayerLoop.Step(10);
+        }
+
+        /// <summary>
+        /// Steps frames until the condition holds, letting the server answer between frames; false
+        /// when it still fails after the timeout.
+        /// </summary>
+        public bool StepUntil(Func<bool> condition, double seconds = 10)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end)
+                {
+                    return false;
+                }
+                PlayerLoop.Step();
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// True once a log line containing the text was written.
+        /// </summary>
+        public bool Logged(string text)
+        {
+            return Logs.Exists(l => l.Contains(text));
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            Logs.Add(type + ": " + condition);
+        }
+
+        private static void Reset()
+        {
+            PlayerLoop.Reset();
+            Context.firstContext = null;
+        }
+    }
+}

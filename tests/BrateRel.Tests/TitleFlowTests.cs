@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using BrateRel.Player;
+using BrateRel.vt.root;
+using IAPLib.vt.root;
+using UnityEngine;
+using Xunit;
+
+namespace BrateRel.Tests
+{
+    // The title start against the server stand-in (J4, J6): register / login, IAP, asset info and
+    // download, then on to the tutorial or home; the server's error answers on that path.
+    [Collection("Unity")]
+    public class TitleFlowTests : IDisposable
+    {
+        private const string TutorialAsked = "Scene 'Tutorial' couldn't be loaded";
+
+        private readonly GameHarness game = new GameHarness();
+
+        public void Dispose()
+        {
+            game.Dispose();
+        }
+
+        private void TapStart()
+        {
+            game.Boot();
+            Program.Click("TitleView.OnGamestart", null);
+        }
+
+        private int Count(string text)
+        {
+            return game.Logs.Count(l => l.Contains(text));
+        }
+
+        [Fact]
+        public void FirstStartRegistersLogsInLoadsTheAssetsAndAsksForTheTutorial()
+        {
+            TapStart();
+
+            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            GameServer.User user = game.Server.State.Users.Single();
+            Assert.Equal(user.RegisterToken, PlayerPrefs.GetString("RegistToken_DEV"));
+            Assert.NotNull(user.SessionToken);
+            Assert.Equal(0, RootManageSingleton.Instance().AssetBunleAllInfo.moveToScenes);
+            Assert.True(RootManageSingleton.Instance().AllAssetLoaded);
+            Assert.Equal(0, PlayerPrefs.GetInt(BundleBaseService.assetReDownload));
+            Assert.True(IAPWrapper.IsIAPInitialized());
+        }
+
+        [Fact]
+        public void SecondStartWithTheSavedTokenOnlyLogsInAndGoesWhereTheServerSays()
+        {
+            TapStart();
+            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            GameServer.User user = game.Server.State.Users.Single();
+            string firstSession = user.SessionToken;
+            user.TutorialDone = true;
+
+            TapStart();
+
+            Assert.True(game.StepUntil(() => game.Logged("Scene 'HomeManage' couldn't be loaded")));
+            Assert.Single(game.Server.State.Users);
+            Assert.NotEqual(firstSession, user.SessionToken);
+            Assert.Equal(1, Count("Success to regist."));
+            Assert.Equal(1, Count(TutorialAsked));
+        }
+
+        [Fact]
+        public void AnUnauthorizedReplyMakesTheClientRegisterAgainAndRetry()
+        {
+            game.Server.FailNext("getAssetBundle", 401);
+            TapStart();
+
+            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            Assert.Equal(2, Count("Success to login."));
+            Assert.Single(game.Server.State.Users);
+        }
+
+        [Fact]
+        public void MaintenanceSendsThePlayerBackToTheTitleWithTheMaintenancePage()
+        {
+            game.Server.FailNext("register", 503);
+            TapStart();
+
+            Assert.True(game.StepUntil(() => UniWebUtils.Instance.CurrentUrl != null));
+            Assert.EndsWith("maintenance/maintenance.html", UniWebUtils.Instance.CurrentUrl);
+            Assert.True(GameObject.Find("TitleView/MaintenancePopupCanvas").activeSelf);
+            Assert.Equal(200, DataMainService.ErrCode);
+            Assert.Empty(game.Server.State.Users);
+        }
+
+        // DataMainService sends its LoadTitleScene on its own (injected, unnamed) dispatcher, which
+        // only the commands waiting for its data events listen to, so no title load follows: what
+        // the player sees is the dialog and the store page.
+        [Fact]
+        public void PleaseUpdateAppAsksToUpdateThenOpensTheStore()
+        {
+            game.Server.FailNext("login", (int)Telravel.OpenAuth1.HttpStatusCode.PleaseUpdateApp);
+            TapStart();
+
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
+            Assert.Equal(LabelUtils.GetLabel("ErrMsg_00000005"), NavigationDialogUtils.DialogMessage);
+            Assert.False(game.Logged("Application.OpenURL"));
+
+            Program.Click("NavigationDialogUtils.PressButton", null);
+
+            Assert.True(game.Logged("Application.OpenURL: https://play.google.com/store/apps/details?id=com.example.letgo"));
+            Assert.False(NavigationDialogUtils.IsDialogOpen);
+            Assert.Null(game.Server.State.Users.Single().SessionToken);
+        }
+
+        private static BuyItemStatus Buy(string unibillId)
+        {
+            BuyItemStatus? result = null;
+            IAPWrapper.BuyItem(unibillId, r => result = r.status, f => result = f);
+            return result.Value;
+        }
+
+        [Theory]
+        [InlineData(false, "com.example.star100", BuyItemStatus.FAILURE)]
+        [InlineData(true, "com.example.star500", BuyItemStatus.SUCCESS)]
+        [InlineData(true, "com.example.unlisted", BuyItemStatus.FAILURE)]
+        public void AStarPurchaseIsPaidOnlyWhenTheStoreSaysSoAndItsReceiptBlocksTheNext(bool paid, string unibillId, BuyItemStatus expected)
+        {
+            IAPWrapper.InitIAPLib(s => { }, f => { });
+            Unibiller.Paid = paid;
+            try
+            {
+                Assert.Equal(expected, Buy(unibillId));
+
+                SavedReceipt saved = IAPWrapper.GetSavedReceipt();
+                Assert.Equal(expected == BuyItemStatus.SUCCESS ? unibillId : null, saved == null ? null : saved.productId);
+                Assert.Equal(saved == null ? expected : BuyItemStatus.SAVED_RECEIPT_EXISTS, Buy(unibillId));
+            }
+            finally
+            {
+                Unibiller.Paid = false;
+            }
+        }
+    }
+}
