@@ -32,7 +32,7 @@ namespace BrateRel.vt.root
 		/// Hides the given panels first, then shows the home canvas and offset and turns its
 		/// raycaster back on, so home gets input again after an overlay.
 		/// </summary>
-		protected void SetHomeActive(Transform[] transforms)
+		protected void SetHomeActive(params Transform[] transforms)
 		{
 			SetGameObjectsActive(transforms, false);
 			ComponentUtils.SetActiveTransform(RootBaseModel.homeUiCanvas, true);
@@ -77,7 +77,7 @@ namespace BrateRel.vt.root
 		 * Optionのview切換画面のActive
 		 */
 
-		protected void SetOptionCanvasChange(Transform showCanvas, Transform[] HidenCanvas)
+		protected void SetOptionCanvasChange(Transform showCanvas, params Transform[] HidenCanvas)
 		{
 			// Any open web view is closed before switching option panels, since it would otherwise
 			// stay on screen over the new one.

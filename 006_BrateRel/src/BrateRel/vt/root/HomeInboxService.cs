@@ -107,32 +107,32 @@ namespace BrateRel.vt.root
 
 			if (partsId != "0") {
 				switch (partType) {
-				case (int)PartType.BUMPER:
+				case (int)PartType.bumper:
 					if (inboxAssetBundleInfo.carPartsBumperList.FirstOrDefault (x => x.keyName == partsId) == null) {
 						keyString = "parts_bumper_" + partsId;
 					}
 					break;
-				case (int)PartType.ROLLER:
+				case (int)PartType.Roller:
 					if (inboxAssetBundleInfo.carPartsRollerList.FirstOrDefault (x => x.keyName == partsId) == null) {
 						keyString = "parts_roller_" + partsId;
 					}
 					break;
-				case (int)PartType.TIRE:
+				case (int)PartType.Tire:
 					if (inboxAssetBundleInfo.carPartsTireList.FirstOrDefault (x => x.keyName == partsId) == null) {
 						keyString = "parts_tire_" + partsId;
 					}
 					break;
-				case (int)PartType.WHEEL:
+				case (int)PartType.Wheel:
 					if (inboxAssetBundleInfo.carPartsWheelList.FirstOrDefault (x => x.keyName == partsId) == null) {
 						keyString = "parts_wheel_" + partsId;
 					}
 					break;
-				case (int)PartType.BEAR:
+				case (int)PartType.Bearing:
 					if (inboxAssetBundleInfo.carPartsBearingList.FirstOrDefault (x => x.keyName == partsId) == null) {
                         keyString = "parts_bearing_" + partsId;
 					}
 					break;
-				case (int)PartType.MOTOR:
+				case (int)PartType.Motor:
 					if (inboxAssetBundleInfo.carPartsMotorList.FirstOrDefault (x => x.keyName == partsId) == null) {
 						keyString = "parts_motor_" + partsId;
 					}
@@ -143,22 +143,22 @@ namespace BrateRel.vt.root
 				if (keyString != string.Empty) {
 					bundleInfo temp = new bundleInfo (partsId, BundleBaseService.DefaultVersion);
 					switch (partType) {
-					case (int)PartType.BUMPER:
+					case (int)PartType.bumper:
 						inboxAssetBundleInfo.carPartsBumperList.Add (temp);
 						break;
-					case (int)PartType.ROLLER:
+					case (int)PartType.Roller:
 						inboxAssetBundleInfo.carPartsRollerList.Add (temp);
 						break;
-					case (int)PartType.TIRE:
+					case (int)PartType.Tire:
 						inboxAssetBundleInfo.carPartsTireList.Add (temp);
 						break;
-					case (int)PartType.WHEEL:
+					case (int)PartType.Wheel:
 						inboxAssetBundleInfo.carPartsWheelList.Add (temp);
 						break;
-					case (int)PartType.BEAR:
+					case (int)PartType.Bearing:
 						inboxAssetBundleInfo.carPartsBearingList.Add (temp);
 						break;
-					case (int)PartType.MOTOR:
+					case (int)PartType.Motor:
 						inboxAssetBundleInfo.carPartsMotorList.Add (temp);
 						break;
 					}

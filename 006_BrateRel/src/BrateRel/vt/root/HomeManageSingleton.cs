@@ -1,4 +1,5 @@
 using LitJson;
+using UnityEngine;
 
 namespace BrateRel.vt.root
 {
@@ -16,6 +17,41 @@ namespace BrateRel.vt.root
         /// the title to load them.
         /// </summary>
         public bool newEventAddFlag;
+
+        /// <summary>
+        /// The deck being edited in the garage: a copy of the current car, saved by setDecks.
+        /// </summary>
+        public HomeCarInfo homeCarGarageChangeInfo = new HomeCarInfo();
+
+        /// <summary>
+        /// Which parts of the car model the garage changed, so the model is rebuilt.
+        /// </summary>
+        public CarChange GarageCarChange = new CarChange();
+
+        /// <summary>
+        /// The car model shown on home and in the garage.
+        /// </summary>
+        public GameObject HomeCarModelGb;
+
+        /// <summary>
+        /// What the shop opens with when a screen sends the player there (1 stars, 2 gold).
+        /// </summary>
+        public ShopConfirmParams shopConfirmParam = new ShopConfirmParams();
+
+        /// <summary>
+        /// The friend and present requests in progress: whom or which page the next friend or
+        /// inbox command asks the server about.
+        /// </summary>
+        public FriendUpdateParam friendUpdateParam = new FriendUpdateParam();
+        public PresentUpdateParams presentComParams = new PresentUpdateParams();
+
+        /// <summary>
+        /// Shows or hides the home screen while another screen (garage, gacha, shop) is open.
+        /// </summary>
+        public void setHomeObjectShow(bool show)
+        {
+            ComponentUtils.SetActiveTransform(RootBaseModel.homeUiCanvas, show);
+        }
 
         public static HomeManageSingleton Instance()
         {

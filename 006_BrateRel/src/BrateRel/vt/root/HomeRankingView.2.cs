@@ -58,7 +58,7 @@ namespace BrateRel.vt.root
 
 			dispatcher.Dispatch("PlaySE", "SE047");
 
-			SetHomeActive(RootModel.rankingWorldCanvas);
+			SetHomeActive(RootBaseModel.rankingWorldCanvas);
 
 			InboxCloseHandle();
 		}
@@ -227,7 +227,7 @@ namespace BrateRel.vt.root
 				// before them, using the friend tab set above.
 				getRankingPeriod();
 
-				SetRankingWorldInboxActive(RootModel.homeUiCanvas);
+				SetRankingWorldInboxActive(RootBaseModel.homeUiCanvas);
 
 				ResetUI();
 
@@ -441,7 +441,7 @@ namespace BrateRel.vt.root
 				// throw.
 				friendInfo = allRankingInfo.friendRankingInfoList.FirstOrDefault(x => x.userInfo.userId == userId);
 
-				ComponentUtils.SetActiveTransform(RootModel.rankingUserProfileCanvas, true);
+				ComponentUtils.SetActiveTransform(RootBaseModel.rankingUserProfileCanvas, true);
 				rankingFriendParames.name.text = friendInfo.userInfo.userName;
 				rankingFriendParames.lastLoginDay.text = friendInfo.userInfo.lastLoginTime;
 				rankingFriendParames.highScore.text = friendInfo.userRankInfo.score.ToString() + LabelUtils.GetLabel("Ranking_00000009");
@@ -501,7 +501,7 @@ namespace BrateRel.vt.root
 			{
 				friendInfo = allRankingInfo.worldRankingInfoList.FirstOrDefault(x => x.userInfo.userId == userId);
 
-				ComponentUtils.SetActiveTransform(RootModel.rankingUserProfileCanvas, true);
+				ComponentUtils.SetActiveTransform(RootBaseModel.rankingUserProfileCanvas, true);
 				rankingWorldParames.name.text = friendInfo.userInfo.userName;
 				rankingWorldParames.lastLoginDay.text = friendInfo.userInfo.lastLoginTime;
 				rankingWorldParames.highScore.text = friendInfo.userRankInfo.score.ToString() + LabelUtils.GetLabel("Ranking_00000009");
@@ -579,7 +579,7 @@ namespace BrateRel.vt.root
 		//キャラの詳細画面を非アクティブに
 		public void OnCloseUserInfoView()
 		{
-			ComponentUtils.SetActiveTransform(RootModel.rankingUserProfileCanvas, false);
+			ComponentUtils.SetActiveTransform(RootBaseModel.rankingUserProfileCanvas, false);
 		}
 
 		//ワールドランキングで自分情報を検索する

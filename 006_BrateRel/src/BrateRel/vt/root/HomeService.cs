@@ -51,28 +51,28 @@ namespace BrateRel.vt.root
 			int n = 1;
 			// Assumes PartType values 1..WHEEL cover every part type; a type outside that range is
 			// skipped.
-			int partMax = (int)PartType.WHEEL;
+			int partMax = (int)PartType.Wheel;
 			for(int i = 1;i <= partMax;i++){
 				// FirstOrDefault takes only the first part with this type.
 				DeckParts tempParts = deckInfo.deckPartsList.FirstOrDefault (x => x.type == i);
 				if(tempParts != null){
 					switch(tempParts.type){
-					case (int)PartType.MOTOR:
+					case (int)PartType.Motor:
 						keyValue[n++] = new KeyValuePair<string, string>("motor",tempParts.uniqueId);
 						break;
-					case (int)PartType.BUMPER:
+					case (int)PartType.bumper:
 						keyValue[n++] = new KeyValuePair<string, string>("bumper",tempParts.uniqueId);
 						break;
-					case (int)PartType.ROLLER:
+					case (int)PartType.Roller:
 						keyValue[n++] = new KeyValuePair<string, string>("roller",tempParts.uniqueId);
 						break;
-					case (int)PartType.TIRE:
+					case (int)PartType.Tire:
 						keyValue[n++] = new KeyValuePair<string, string>("tire",tempParts.uniqueId);
 						break;
-					case (int)PartType.BEAR:
+					case (int)PartType.Bearing:
 						keyValue[n++] = new KeyValuePair<string, string>("bearing",tempParts.uniqueId);
 						break;
-					case (int)PartType.WHEEL:
+					case (int)PartType.Wheel:
 						keyValue[n++] = new KeyValuePair<string, string>("wheel",tempParts.uniqueId);
 						break;
 					}

@@ -12,7 +12,8 @@ namespace BrateRel.vt.root
 		LoadPlayScene,
         LoadNoneToGacha,
         LoadGarageToGacha,
-        LoadTutorialScene
+        LoadTutorialScene,
+        LoadNone
 	}
 
 	public enum HomeRankingEvent {

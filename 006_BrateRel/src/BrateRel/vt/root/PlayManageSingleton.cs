@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LitJson;
 
 namespace BrateRel.vt.root
@@ -16,6 +17,18 @@ namespace BrateRel.vt.root
         /// the full download.
         /// </summary>
         public bool tutorialIn;
+
+        /// <summary>
+        /// The kind of race, the course and (for an event race) the event home chose.
+        /// </summary>
+        public PlayModelType playModelType = PlayModelType.Normal;
+        public CourseInfo courseInfo;
+        public EventInfo eventInfo;
+
+        /// <summary>
+        /// The shop items ("1" gear, "2" putty, "3" chip) taken into the race.
+        /// </summary>
+        public Dictionary<string, bool> gainItemInfoDic = new Dictionary<string, bool>();
 
         public static PlayManageSingleton Instance()
         {

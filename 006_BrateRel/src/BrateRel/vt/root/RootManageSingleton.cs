@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace BrateRel.vt.root
@@ -68,6 +69,115 @@ namespace BrateRel.vt.root
                 return bundle.LoadAsset<Sprite>(spriteName);
             }
             Debug.Log("No sprite bundle for " + (PartType)type + " " + masterId);
+            return null;
+        }
+
+        /// <summary>
+        /// The user's machine by unique id, or the deck machine for null; null when not owned.
+        /// </summary>
+        public AllMachine getDeckMachineInfo(string uniqueId)
+        {
+            HomeCarModelInfo cars = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo;
+            if (cars == null || cars.allMachineList == null)
+            {
+                return null;
+            }
+            string id = uniqueId ?? cars.carInfo.deckMachine.uniqueId;
+            return cars.allMachineList.Find(x => x.uniqueId == id);
+        }
+
+        /// <summary>
+        /// A machine's parameters with its deck parts (partsList, or the home deck's for null)
+        /// added to them.
+        /// </summary>
+        public CarPropertyInfo getCarPropertyInfo(string machineUniqueId, List<DeckParts> partsList)
+        {
+            AllMachine machine = getDeckMachineInfo(machineUniqueId);
+            if (machine == null)
+            {
+                return null;
+            }
+            CarPropertyInfo info = new CarPropertyInfo
+            {
+                maxSpeed = machine.maxSpeed,
+                weight = machine.weight,
+                accelerate = machine.accelerate,
+                batteryFuel = machine.batteryFuel,
+                maxTapSpeed = machine.maxTapSpeed,
+                maxTapAccelerate = machine.maxTapAccelerate,
+                cornering = machine.cornering
+            };
+            HomeCarModelInfo cars = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo;
+            List<DeckParts> deck = partsList ?? cars.carInfo.deckPartsList;
+            foreach (DeckParts deckPart in deck ?? new List<DeckParts>())
+            {
+                AllParts part = cars.allPartsList == null ? null : cars.allPartsList.Find(x => x.uniqueId == deckPart.uniqueId);
+                if (part != null)
+                {
+                    info.maxSpeed += part.maxSpeed;
+                    info.weight += part.weight;
+                    info.accelerate += part.accelerate;
+                    info.batteryFuel += part.batteryFuel;
+                    info.maxTapSpeed += part.maxTapSpeed;
+                    info.maxTapAccelerate += part.maxTapAccelerate;
+                    info.cornering += part.cornering;
+                }
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// Puts the deck machine's model under parent (the car stand of home or garage); the home's
+        /// model is kept as HomeManageSingleton.HomeCarModelGb. The model's art comes from the
+        /// machine's bundle; here it is a placeholder named after the machine.
+        /// </summary>
+        public GameObject SetCarModel(Transform parent, ActiveLoadedScenes scene)
+        {
+            AllMachine machine = getDeckMachineInfo(null);
+            GameObject model = HomeManageSingleton.Instance().HomeCarModelGb;
+            if (model == null)
+            {
+                model = new GameObject(machine == null ? "CarModel" : machine.machineId);
+                model.transform.SetParent(parent, false);
+            }
+            if (scene == ActiveLoadedScenes.Home)
+            {
+                HomeManageSingleton.Instance().HomeCarModelGb = model;
+            }
+            return model;
+        }
+
+        /// <summary>
+        /// A racer's picture (size by type) from the racer bundles; null before they are loaded.
+        /// </summary>
+        public Sprite GetRacerSprite(string racerId, RacerSpriteType type)
+        {
+            AssetBundle bundle;
+            if (racerId != null && AssetBundleManager.AllDictCharaAssetBundles.TryGetValue(racerId, out bundle))
+            {
+                return bundle.LoadAsset<Sprite>(type.ToString());
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A machine's sprite of a kind and finish (the logo) from its bundle; null when missing.
+        /// </summary>
+        public Sprite GetCarSprite(string machineId, CarSpriteType type, CarEffect effect)
+        {
+            return GetCarSprite(machineId, type + "_" + effect, (int)PartType.Machine);
+        }
+
+        /// <summary>
+        /// An event's sprite (its name plate or map) from the event sprite bundles.
+        /// </summary>
+        public Sprite getEventCourseSprite(string eventId, string spriteKey)
+        {
+            AssetBundle bundle;
+            if (eventId != null && AssetBundleManager.UserDictAssetEventSprites.TryGetValue(eventId, out bundle))
+            {
+                return bundle.LoadAsset<Sprite>(spriteKey);
+            }
             return null;
         }
 

@@ -6,6 +6,7 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.context.api;
 using LitJson;
 using System.Linq;
+using AssetBundle = BrateRel.vt.root.AssetBundleType;
 
 namespace BrateRel.vt.root
 {
