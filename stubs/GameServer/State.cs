@@ -94,6 +94,12 @@ namespace GameServer
         public List<JsonObject> Machines, Parts, Missions, Presents, Npcs;
         public JsonObject Courses, Home, Gacha, Shop, Play;
 
+        /// <summary>
+        /// What getAssetBundle tells every player: NoticeFlag 1 shows the serious notice before
+        /// the download, AppDownload 1 asks for an app update (androidAppDownload).
+        /// </summary>
+        public int NoticeFlag, AppDownload;
+
         public IEnumerable<User> Users
         {
             get { return this.registered.Values; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using BrateRel.Player;
+using BrateRel.vt.root;
 using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -82,10 +83,16 @@ namespace BrateRel.Tests
             Logs.Add(type + ": " + condition);
         }
 
+        /// <summary>
+        /// A fresh engine, and the game's static state a run leaves behind (an open dialog, a
+        /// maintenance mark) cleared.
+        /// </summary>
         private static void Reset()
         {
             PlayerLoop.Reset();
             Context.firstContext = null;
+            NavigationDialogUtils.CloseCustomMessageBox();
+            DataMainService.ErrCode = 200;
         }
     }
 }

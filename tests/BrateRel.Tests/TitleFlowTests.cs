@@ -110,6 +110,87 @@ namespace BrateRel.Tests
             Assert.Null(game.Server.State.Users.Single().SessionToken);
         }
 
+        [Fact]
+        public void TheSeriousNoticeShowsThePlayersAccountAndClosingItStartsTheDownload()
+        {
+            game.Server.State.NoticeFlag = 1;
+            TapStart();
+
+            Assert.True(game.StepUntil(() => UniWebUtils.Instance.CurrentUrl != null));
+            Assert.EndsWith("close_announce.html", UniWebUtils.Instance.CurrentUrl);
+            GameServer.User user = game.Server.State.Users.Single();
+            Assert.Equal("INV" + user.Id, Text("TitleView/SeriousNoticePopupCanvas/Offset/Background/Status/UserId/Pram"));
+            Assert.Equal(user.FreeStar.ToString(), Text("TitleView/SeriousNoticePopupCanvas/Offset/Background/Status/FreeStar/Pram"));
+            Assert.False(game.Logged("AssetsBundleAllDownload"));
+            GameObject popup = GameObject.Find("TitleView/SeriousNoticePopupCanvas");
+
+            Program.Click("TitleView.CloseSeriousNoticePopup", null);
+
+            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            Assert.False(popup.activeSelf);
+            Assert.Equal(1, Count("Success to login."));
+        }
+
+        [Fact]
+        public void AnAppUpdateNamedInTheAssetInfoStopsBeforeTheDownloadAndOpensTheStore()
+        {
+            game.Server.State.AppDownload = 1;
+            TapStart();
+
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
+            Assert.Equal(LabelUtils.GetLabel("ErrMsg_00000005"), NavigationDialogUtils.DialogMessage);
+
+            Program.Click("NavigationDialogUtils.PressButton", null);
+
+            Assert.True(game.Logged("Application.Quit"));
+            Assert.True(game.Logged("Application.OpenURL: https://play.google.com/store/apps/details?id=YOUR_PACKAGE_ID"));
+            Assert.False(game.Logged("AssetsBundleAllDownload"));
+        }
+
+        [Fact]
+        public void ASavedTokenTheServerDoesNotKnowIsTriedTenTimesThenThePlayerIsToldAndSentToTheTitle()
+        {
+            game.Boot();
+            PlayerPrefs.SetString("RegistToken_DEV", "unknown");
+            PlayerPrefs.SetString("RegistSecret_DEV", "unknown");
+            Program.Click("TitleView.OnGamestart", null);
+
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
+            Assert.Equal(string.Format(LabelUtils.GetLabel("ErrMsg_00000002"), 401), NavigationDialogUtils.DialogMessage);
+            Assert.Equal(11, Count("Failed to login!"));
+            Assert.Empty(game.Server.State.Users);
+            TitleView title = UnityEngine.Object.FindObjectOfType<TitleView>();
+
+            Program.Click("NavigationDialogUtils.PressButton", null);
+
+            Assert.True(game.StepUntil(() => UnityEngine.Object.FindObjectOfType<TitleView>() != title));
+        }
+
+        [Fact]
+        public void BundlesThatFailThreeTimesEndInAMessageAndTheTitle()
+        {
+            TapStart();
+            Assert.True(game.StepUntil(() => game.Logged("AssetsBundleAllDownload")));
+            game.Server.Stop();
+
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
+            Assert.Equal(LabelUtils.GetLabel("ErrMsg_00000008"), NavigationDialogUtils.DialogMessage);
+            Assert.Equal(3, AssetBundleManager.downLoadNowErrorCount);
+            Assert.False(RootManageSingleton.Instance().AllAssetLoaded);
+            TitleView title = UnityEngine.Object.FindObjectOfType<TitleView>();
+
+            Program.Click("NavigationDialogUtils.PressButton", null);
+
+            Assert.False(LoadingDialogUtils.IsDownloadActive);
+            Assert.True(game.StepUntil(() => UnityEngine.Object.FindObjectOfType<TitleView>() != title));
+            Assert.Equal(1, PlayerPrefs.GetInt(BundleBaseService.assetReDownload, 1));
+        }
+
+        private static string Text(string path)
+        {
+            return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
         private static BuyItemStatus Buy(string unibillId)
         {
             BuyItemStatus? result = null;
