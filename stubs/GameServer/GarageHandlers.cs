@@ -53,7 +53,7 @@ namespace GameServer
 
         /// <summary>
         /// machine, motor, bumper, roller, bearing, tire, wheel: unique ids the user owns, each
-        /// part of the slot's type.
+        /// part of the slot's type; a slot left out stays empty (the machine's default part).
         /// </summary>
         private static object SetDecks(Call call)
         {
@@ -68,6 +68,11 @@ namespace GameServer
 
             for (var type = 1; type < DeckKeys.Length; type++)
             {
+                if (call.Query[DeckKeys[type]] == null)
+                {
+                    continue;
+                }
+
                 var part = user.Part(call.Str(DeckKeys[type]));
 
                 if (part == null || (int)part["type"] != type)
@@ -84,9 +89,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// strength (baseParts, parts1..n) / machineStrength (baseMachine, machine1..n): the
-        /// materials are used up and give the base upBaseExp x level each (plus congenerExp when
-        /// of the same kind); costs lvUpCost of the base level per material.
+        /// strength (baseParts, parts1..n) / machineStrength (baseMachine, machine1..n), by the
+        /// game's rules: the materials are used up and give the base upBaseExp x level each (x 1.25,
+        /// rounded, when of the same kind; a bronze / silver / gold training machine gives 650 /
+        /// 2800 / 10000); costs base level x 150 gold per material.
         /// </summary>
         private static object Compose(Call call, bool machines)
         {
@@ -115,7 +121,7 @@ namespace GameServer
 
             var compose = call.State.Home["masterModel"][machines ? "machineComposeParam" : "partsComposeParam"];
             var idKey = machines ? "machineId" : "partsId";
-            var cost = materials.Count * (int)compose[machines ? "machineLvUpList" : "partsLvUpList"].AsArray().First(l => (int)l["level"] == (int)baseItem["level"])["lvUpCost"];
+            var cost = (int)baseItem["level"] * 150 * materials.Count;
 
             if (user.Gold < cost)
             {
@@ -126,8 +132,7 @@ namespace GameServer
 
             foreach (var item in materials)
             {
-                var rarity = compose[machines ? "machineRarityList" : "partsRarityList"].AsArray().First(r => (int)r["rarity"] == (int)item["rarity"]);
-                exp += (int)rarity["upBaseExp"] * (int)item["level"] + ((string)item[idKey] == (string)baseItem[idKey] ? (int)rarity["congenerExp"] : 0);
+                exp += MaterialExp(compose[machines ? "machineRarityList" : "partsRarityList"].AsArray(), item, (string)item[idKey] == (string)baseItem[idKey]);
                 owned.Remove(item);
             }
 
@@ -141,8 +146,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// machine1 (base) takes machine2 (same kind) as material: exceedCnt + 1, up to the
-        /// rarity's rebirthCnt, for limitBreakCost gold; each break allows 5 more levels.
+        /// machine1 (base) takes machine2 (same kind, not in the deck) as material: exceedCnt + 1
+        /// for limitBreakCost gold; each break allows 5 more levels. As in the game, only a plain
+        /// machine (masterType 0) of rarity 2 or more breaks, at most rarity - 1 times.
         /// </summary>
         private static object LimitBreak(Call call)
         {
@@ -158,7 +164,8 @@ namespace GameServer
 
             var param = call.State.Home["masterModel"]["machineLBParam"].AsArray().First(p => (int)p["rarity"] == (int)baseMachine["rarity"]);
 
-            if ((int)baseMachine["exceedCnt"] >= (int)param["rebirthCnt"] || user.Gold < (int)param["limitBreakCost"])
+            if ((int)baseMachine["masterType"] != 0 || (int)baseMachine["rarity"] < 2
+                || (int)baseMachine["exceedCnt"] >= (int)baseMachine["rarity"] - 1 || user.Gold < (int)param["limitBreakCost"])
             {
                 throw new ServerError(406, "limit reached or not enough gold");
             }
@@ -171,7 +178,7 @@ namespace GameServer
 
         /// <summary>
         /// type 1 machines / 2 parts, sale = unique ids (empty ones skipped): each sells for its
-        /// price; items in the deck can't be sold.
+        /// price x level, as the game shows; items in the deck can't be sold.
         /// </summary>
         private static object Sales(Call call)
         {
@@ -186,11 +193,24 @@ namespace GameServer
 
             foreach (var item in sold)
             {
-                user.Gold += (int)item["price"];
+                user.Gold += (int)item["price"] * (int)item["level"];
                 owned.Remove(item);
             }
 
             return new JsonObject { ["resultCount"] = HomeHandlers.MissionFinishCount(call) };
+        }
+
+        private static int MaterialExp(JsonArray rarities, JsonObject item, bool sameKind)
+        {
+            var masterType = item["masterType"] == null ? 0 : (int)item["masterType"];
+
+            if (masterType > 0)
+            {
+                return new[] { 0, 650, 2800, 10000 }[Math.Min(masterType, 3)];
+            }
+
+            var upBaseExp = (int)rarities.First(r => (int)r["rarity"] == (int)item["rarity"])["upBaseExp"];
+            return sameKind ? (int)Math.Round(1.25 * upBaseExp * (int)item["level"]) : upBaseExp * (int)item["level"];
         }
     }
 }

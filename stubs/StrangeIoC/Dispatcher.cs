@@ -143,6 +143,13 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
         public void Dispatch(object eventType, object data)
         {
             CheckKey(eventType);
+            // A mediator that passes on the event it received sends a fully formed event: its
+            // data goes on under the new key, as StrangeIoC does.
+            IEvent given = data as IEvent;
+            if (given != null)
+            {
+                data = given.data;
+            }
             if (bridge != null && (relayAll || bridge.Relays(eventType)))
             {
                 bridge.Relay(this, eventType, data);

@@ -20,7 +20,7 @@ namespace BrateRel.vt
 
             private void Awake()
             {
-                context = new GarageContext(this);
+                context = garageContext = new GarageContext(this);
             }
 
             // Remove Strange Context when destroyed

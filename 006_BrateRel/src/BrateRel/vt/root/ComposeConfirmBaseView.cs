@@ -178,15 +178,15 @@ namespace BrateRel.vt.root
             int level = 0;
             PartsComposeParam partsComposeParam = HomeManageSingleton.Instance().homeManageModel.masterModel.partsComposeParam;
             //Parts ComposeParam
-            List<PartsRarityInfo> partsRarityList = partsComposeParam.partsRarityList;
+            List<RarityInfo> partsRarityList = partsComposeParam.partsRarityList;
             //Parts LevelUpParam
-            List<PartsLvUpInfo> partsLvUpList = partsComposeParam.partsLvUpList;
+            List<LvUpInfo> partsLvUpList = partsComposeParam.partsLvUpList;
             // Throws if the master data has no rarity entry matching the base part, since
             // FirstOrDefault then returns null.
             maxLevel = partsComposeParam.partsRarityList.FirstOrDefault(x => x.rarity == BasePart.rarity).maxLevel;
 
             //合成でプラスされる経験値の計算
-            foreach (PartsRarityInfo item in partsRarityList)
+            foreach (RarityInfo item in partsRarityList)
             {
                 // Each selected material adds upBaseExp of its rarity times its level. A material
                 // with the same partsId as the base gets a 1.25 bonus, for example upBaseExp 10 at
@@ -211,7 +211,7 @@ namespace BrateRel.vt.root
             int expValue = BasePart.exp + addExp;
             // Index of the last level-up row for this rarity; the row's totalExp is the experience
             // cap. For example, maxLevelDic 10 reads row 9.
-            int maxExpLevel = GarageBaseView.maxLevelDic[BasePart.rarity] - 1;
+            int maxExpLevel = GarageBaseView.partsMaxLevelDic[BasePart.rarity] - 1;
             int totalExp = partsLvUpList[maxExpLevel].totalExp;
             // The cost grows with the base level and the number of materials, for example level 4
             // with 3 materials costs 4 * 150 * 3 = 1800 gold.

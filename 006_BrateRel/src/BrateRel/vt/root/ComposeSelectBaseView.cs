@@ -131,8 +131,8 @@ namespace BrateRel.vt.root {
 
 			// 強化のマスタデータ関連
 			PartsComposeParam param = HomeManageSingleton.Instance().homeManageModel.masterModel.partsComposeParam;
-			List<PartsRarityInfo> rarityInfoList = param.partsRarityList;
-			List<PartsLvUpInfo> lvUpInfoList = param.partsLvUpList;
+			List<RarityInfo> rarityInfoList = param.partsRarityList;
+			List<LvUpInfo> lvUpInfoList = param.partsLvUpList;
 
 			List<AllParts> materialPartsList = new List<AllParts>();
 			foreach(string uuid in composeParam.selectedUniqueId) {
@@ -145,7 +145,7 @@ namespace BrateRel.vt.root {
 
 			// レアリティ別の経験値 x 装備品下選択のアイテム数を合計する
 
-			foreach(PartsRarityInfo rarityInfo in rarityInfoList) {
+			foreach(RarityInfo rarityInfo in rarityInfoList) {
 				foreach(AllParts materialParts in materialPartsList) {
 					// A material whose rarity has no entry in the master list adds no experience.
 					if(rarityInfo.rarity == materialParts.rarity) {

@@ -44,7 +44,7 @@ namespace BrateRel.vt.root
 			dispatcher.Dispatch ("PlaySE", "SE047");
 			// Input is locked only when the selection is complete. The confirm event is still sent
 			// either way, so the command can handle an incomplete choice.
-			if(mBreakSelect.type!=LimitSelectType.None&&mBreakSelect.BaseUniqueId!=string.Empty&&mBreakSelect.MaterialUniqueId!=string.Empty)
+			if(mBreakSelect.type!=LimitSelectType.none&&mBreakSelect.BaseUniqueId!=string.Empty&&mBreakSelect.MaterialUniqueId!=string.Empty)
 			{
 				RootBaseModel.GarageCarLimitCanvas.GetComponent<GraphicRaycaster> ().enabled = false;
 			}

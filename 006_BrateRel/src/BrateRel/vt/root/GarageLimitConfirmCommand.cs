@@ -21,7 +21,7 @@ namespace BrateRel.vt.root
             LimitBreakSelectParam param = (LimitBreakSelectParam)evt.data;
             // A missing type, an empty base id or an empty material id all produce error code 111
             // and no confirmation model.
-            if (param.type == GarageLimitSelectType.None || param.BaseUniqueId == string.Empty || param.MaterialUniqueId == string.Empty)
+            if (param.type == LimitSelectType.none || param.BaseUniqueId == string.Empty || param.MaterialUniqueId == string.Empty)
             {
                 GarageErroSelectModel model = new GarageErroSelectModel();
                 model.ErroCode = 111;

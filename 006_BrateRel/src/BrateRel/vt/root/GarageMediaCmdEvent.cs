@@ -1,7 +1,8 @@
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// Events the garage mediators send to the garage commands.
+    /// Events the garage mediators send to the garage commands (GarageView comes from home and the
+    /// gacha, bridged; GarageDeckChange saves the deck with "0" machine or "1" part).
     /// </summary>
     public enum GarageMediaCmdEvent
     {
@@ -19,6 +20,13 @@ namespace BrateRel.vt.root
         GarageSaleView,
         GarageSaleUpdate,
         GarageMissionUpdateView,
-        GarageMissionChangeView
+        GarageMissionChangeView,
+        GarageMissionView,
+        GarageMachineSelectView,
+        GaragePartsSelectView,
+        GaragePartsListView,
+        GarageLibraryView,
+        GarageMachineComposeView,
+        GarageDeckChange
     }
 }

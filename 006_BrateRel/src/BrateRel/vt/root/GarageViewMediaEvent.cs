@@ -5,6 +5,11 @@ namespace BrateRel.vt.root
     /// </summary>
     public enum GarageViewMediaEvent
     {
+        GarageMachineSelectView,
+        GaragePartsSelectView,
+        GaragePartsListView,
+        GarageLibraryView,
+        GarageDeckChange,
         GarageMachineDetailView,
         GaragePartDetailView,
         GaragePartComposeView,

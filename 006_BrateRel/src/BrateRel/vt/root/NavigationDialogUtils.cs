@@ -29,6 +29,14 @@ namespace BrateRel.vt.root
             Open(title, message, onButton);
         }
 
+        /// <summary>
+        /// The lack dialog over a canvas; its button goes to the shop.
+        /// </summary>
+        public static void OpenCustomLackMessageBox(CustomLackDialogUtils.LackType type, string message, Transform canvas, Action onShop)
+        {
+            Open(type.ToString(), message, onShop);
+        }
+
         public static void CloseCustomMessageBox()
         {
             IsDialogOpen = false;

@@ -151,7 +151,7 @@ namespace BrateRel.vt.root
 			if (this.mSelectedParam.selectedUniqueId.Count > 0)
 			{
 				// ライフルキャストの防止
-				this.RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = false;
+				RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = false;
 				// 部品合成：一覧でベーススのパーツの確認画面、及び使ったマテリアルパーツのパラメーターの表示
 				// マテパーツの選択ボタン（最大１０個まで選択）
 				dispatcher.Dispatch(GarageViewMediaEvent.GarageComposeConfirmView, this.mSelectedParam);
@@ -179,7 +179,7 @@ namespace BrateRel.vt.root
 		{
 			// Raycasts on this canvas are switched off while the detail view is open, so touches
 			// do not pass through to the list underneath.
-			this.RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = false;
+			RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = false;
 			var model = new GaragePartDetailModel();
 			model.FromPartType = GarageDetailType.PartsComposeView;
 			model.uniqueId = uniqueId;
@@ -192,8 +192,8 @@ namespace BrateRel.vt.root
 		/// <param name="SelectComoseModel">合成パーツの情報を含む.</param>
 		public void InitGarageComposeViewData(GaragePartComposeModel SelectComoseModel)
 		{
-			ComponentUtils.SetActiveTransform(this.RootBaseModel.GaragePartComposeMatSelectCanvas, true);
-			this.RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = true;
+			ComponentUtils.SetActiveTransform(RootBaseModel.GaragePartComposeMatSelectCanvas, true);
+			RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = true;
 			getExp.text = string.Empty;
 			consumptionGold.text = string.Empty;
 			// 並び替えボタン　初期化
@@ -222,8 +222,8 @@ namespace BrateRel.vt.root
 		/// </summary>
 		public void ResetGarageComposeViewData(GaragePartComposeModel SelectComoseModel)
 		{
-			ComponentUtils.SetActiveTransform(this.RootBaseModel.GaragePartComposeMatSelectCanvas, true);
-			this.RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = true;
+			ComponentUtils.SetActiveTransform(RootBaseModel.GaragePartComposeMatSelectCanvas, true);
+			RootBaseModel.GaragePartComposeMatSelectCanvas.GetComponent<GraphicRaycaster>().enabled = true;
 			getExp.text = string.Empty;
 			consumptionGold.text = string.Empty;
 			this.mCacheSelectModel.BasePart = SelectComoseModel.BasePart;

@@ -60,7 +60,7 @@ namespace BrateRel.vt.root
         /// A machine's or part's sprite from its downloaded bundle (bundles are kept by the master
         /// id; type is the PartType number, 7 machine, 8 logo); null before the bundle is loaded.
         /// </summary>
-        public Sprite GetCarSprite(string masterId, string spriteName, int type)
+        public Sprite GetCarSprite(string masterId, string spriteName, int type = 7)
         {
             AssetBundle bundle;
             if (AssetBundleManager.CarSpriteAssetBundles.TryGetValue(masterId, out bundle)
@@ -179,6 +179,15 @@ namespace BrateRel.vt.root
                 return bundle.LoadAsset<Sprite>(spriteKey);
             }
             return null;
+        }
+
+        /// <summary>
+        /// The badge of a special part: the sprite of its skill kind (the first digit of its
+        /// partSkillType).
+        /// </summary>
+        public void getSpecialPartsSprite(Transform badge, string skillKind)
+        {
+            badge.GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("Sprite/Garage/special_" + skillKind);
         }
 
         void OnDestroy()
