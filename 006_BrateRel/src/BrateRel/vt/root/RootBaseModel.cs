@@ -53,6 +53,51 @@ namespace BrateRel.vt.root
         public static Transform GarageUICamera;
         public static Transform GarageMissionCanvas;
 
+        // Garage (under GarageContextRoot): the object of the garage views and the garage canvases.
+        public static Transform GarageViewRoot;
+        public static Transform GarageLoadingCanvas;
+        public static Transform GarageCarMainSelectCanvas;
+        public static Transform GarageCarSaleComposeListCanvas;
+        public static Transform GarageCarSelectCanvas;
+        public static Transform GarageCarSaleListCanvas;
+        public static Transform GarageCarDetailCanvas;
+        public static Transform GarageCarLimitCanvas;
+        public static Transform GarageCarLimitConfirmCanvas;
+        public static Transform GarageCarComposMatSelectCanvas;
+        public static Transform GarageCarComposeConfirmCanvas;
+        public static Transform GarageCommonSelectCanvas;
+        public static Transform GaragePartDetailCanvas;
+        public static Transform GaragePartComposeMatSelectCanvas;
+        public static Transform GaragePartComposeConfirmCanvas;
+        public static Transform GarageComposeSelectCanvas;
+        public static Transform GarageComposeConfirmCanvas;
+        public static Transform GarageComposeResultCanvas;
+        public static Transform GarageSaleCanvas;
+        public static Transform GarageSelectErrorCanvas;
+        public static Transform GarageLibraryCanvas;
+
+        // The scrolling lists of the garage (view, content, arrows), see GarageBaseView.
+        public static Transform GarageCommontScrollView;
+        public static Transform GarageCommontScrollData;
+        public static Transform GarageCommontLeftButton;
+        public static Transform GarageCommontRightButton;
+        public static Transform PartsComposeScrollView;
+        public static Transform PartsComposeScrollData;
+        public static Transform PartsComposeLeftButton;
+        public static Transform PartsComposeRightButton;
+        public static Transform GarageMachineScrollView;
+        public static Transform GarageMachineScrollData;
+        public static Transform GarageMachineLeftButton;
+        public static Transform GarageMachineRightButton;
+        public static Transform GarageMachineSaleView;
+        public static Transform GarageMachineSaleData;
+        public static Transform GarageMachineSaleLeftButton;
+        public static Transform GarageMachineSaleRightButton;
+        public static Transform CarComposeMatScrollView;
+        public static Transform CarComposeMatScrollData;
+        public static Transform CarComposeMatLeftButton;
+        public static Transform CarComposeMatRightButton;
+
         /// <summary>
         /// Finds the home scene's objects: HomeManageRoot (homeRoot) holds the canvases, with the
         /// home screen as HomeCanvas; HomeContextRoot holds HomeView, the object of the home views.
@@ -96,6 +141,70 @@ namespace BrateRel.vt.root
             userProfileCanvas = Child(homeRoot, "UserProfileCanvas");
             userNameViewCanvas = Child(homeRoot, "UserNameViewCanvas");
             userReNameResultsCanvas = Child(homeRoot, "UserReNameResultsCanvas");
+        }
+
+        /// <summary>
+        /// Finds the garage's objects: GarageContextRoot holds the views (Views) and the garage
+        /// canvases, each named as its field, with GarageUICamera beside them. A list's arrows
+        /// (LeftButton, RightButton) sit beside its scroll view.
+        /// </summary>
+        public static void GarageCommonCanvas()
+        {
+            Transform garageRoot = FindRoot("GarageContextRoot");
+            GarageViewRoot = Child(garageRoot, "Views");
+            GarageCanvas = Child(garageRoot, "GarageCanvas");
+            GarageUICamera = Child(garageRoot, "GarageUICamera");
+            GarageMissionCanvas = Child(garageRoot, "GarageMissionCanvas");
+            GarageLoadingCanvas = Child(garageRoot, "GarageLoadingCanvas");
+            GarageCarMainSelectCanvas = Child(garageRoot, "GarageCarMainSelectCanvas");
+            GarageCarSaleComposeListCanvas = Child(garageRoot, "GarageCarSaleComposeListCanvas");
+            GarageCarSelectCanvas = Child(garageRoot, "GarageCarSelectCanvas");
+            GarageCarSaleListCanvas = Child(garageRoot, "GarageCarSaleListCanvas");
+            GarageCarDetailCanvas = Child(garageRoot, "GarageCarDetailCanvas");
+            GarageCarLimitCanvas = Child(garageRoot, "GarageCarLimitCanvas");
+            GarageCarLimitConfirmCanvas = Child(garageRoot, "GarageCarLimitConfirmCanvas");
+            GarageCarComposMatSelectCanvas = Child(garageRoot, "GarageCarComposMatSelectCanvas");
+            GarageCarComposeConfirmCanvas = Child(garageRoot, "GarageCarComposeConfirmCanvas");
+            GarageCommonSelectCanvas = Child(garageRoot, "GarageCommonSelectCanvas");
+            GaragePartDetailCanvas = Child(garageRoot, "GaragePartDetailCanvas");
+            GaragePartComposeMatSelectCanvas = Child(garageRoot, "GaragePartComposeMatSelectCanvas");
+            GaragePartComposeConfirmCanvas = Child(garageRoot, "GaragePartComposeConfirmCanvas");
+            GarageComposeSelectCanvas = Child(garageRoot, "GarageComposeSelectCanvas");
+            GarageComposeConfirmCanvas = Child(garageRoot, "GarageComposeConfirmCanvas");
+            GarageComposeResultCanvas = Child(garageRoot, "GarageComposeResultCanvas");
+            GarageSaleCanvas = Child(garageRoot, "GarageSaleCanvas");
+            GarageSelectErrorCanvas = Child(garageRoot, "GarageSelectErrorCanvas");
+            GarageLibraryCanvas = Child(garageRoot, "GarageLibraryCanvas");
+
+            Transform window = Child(GarageCommonSelectCanvas, "Offset/BackGround/Center/Window");
+            GarageCommontScrollView = Child(window, "PartScrollView");
+            GarageCommontScrollData = Child(GarageCommontScrollView, "SelectPartData");
+            GarageCommontLeftButton = Child(window, "LeftButton");
+            GarageCommontRightButton = Child(window, "RightButton");
+
+            window = Child(GaragePartComposeMatSelectCanvas, "Offset/BackGround/Center/ScrollPartsWindow/BackGround");
+            PartsComposeScrollView = Child(window, "PartsScrollView");
+            PartsComposeScrollData = Child(PartsComposeScrollView, "SelectPartsData");
+            PartsComposeLeftButton = Child(window, "LeftButton");
+            PartsComposeRightButton = Child(window, "RightButton");
+
+            window = Child(GarageCarMainSelectCanvas, "Offset/BackGround/Center/ScrollMachineWindow/BackGround");
+            GarageMachineScrollView = Child(window, "MachineScrollView");
+            GarageMachineScrollData = Child(GarageMachineScrollView, "SelectMachineData");
+            GarageMachineLeftButton = Child(window, "LeftButton");
+            GarageMachineRightButton = Child(window, "RightButton");
+
+            window = Child(GarageCarSaleComposeListCanvas, "Offset/BackGround/Center/ScrollMachineWindow/BackGround");
+            GarageMachineSaleView = Child(window, "MachineScrollView");
+            GarageMachineSaleData = Child(GarageMachineSaleView, "SelectMachineData");
+            GarageMachineSaleLeftButton = Child(window, "LeftButton");
+            GarageMachineSaleRightButton = Child(window, "RightButton");
+
+            window = Child(GarageCarComposMatSelectCanvas, "Offset/BackGround/Center/ScrollCarWindow/BackGround");
+            CarComposeMatScrollView = Child(window, "CarsScrollView");
+            CarComposeMatScrollData = Child(CarComposeMatScrollView, "SelectCarsData");
+            CarComposeMatLeftButton = Child(window, "LeftButton");
+            CarComposeMatRightButton = Child(window, "RightButton");
         }
 
         private static Transform FindRoot(string name)
