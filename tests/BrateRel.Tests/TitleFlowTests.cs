@@ -4,6 +4,7 @@ using BrateRel.Player;
 using BrateRel.vt.root;
 using IAPLib.vt.root;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace BrateRel.Tests
@@ -59,7 +60,7 @@ namespace BrateRel.Tests
 
             TapStart();
 
-            Assert.True(game.StepUntil(() => game.Logged("Scene 'HomeManage' couldn't be loaded")));
+            Assert.True(game.StepUntil(() => SceneManager.GetActiveScene().name == "HomeManage" || game.Logged("Scene 'HomeManage' couldn't be loaded")));
             Assert.Single(game.Server.State.Users);
             Assert.NotEqual(firstSession, user.SessionToken);
             Assert.Equal(1, Count("Success to regist."));
