@@ -78,6 +78,15 @@ namespace BrateRel.Tests
             return Logs.Exists(l => l.Contains(text));
         }
 
+        /// <summary>
+        /// True once the game asked for the scene: it is the active scene, or, while no builder is
+        /// registered for it, the engine logged that it couldn't be loaded.
+        /// </summary>
+        public bool AskedFor(string scene)
+        {
+            return SceneManager.GetActiveScene().name == scene || Logged("Scene '" + scene + "' couldn't be loaded");
+        }
+
         private void OnLog(string condition, string stackTrace, LogType type)
         {
             Logs.Add(type + ": " + condition);

@@ -13,7 +13,6 @@ namespace BrateRel.Tests
         private class CapturingClient : OpenAuth1ClientBase
         {
             public HttpRequestMessage Request;
-            public GenericHttpResponse Reply = new GenericHttpResponse(200, "{}", null);
 
             public CapturingClient() : base("http://127.0.0.1:8080/rest/1.0", "ckey", "csecret")
             {
@@ -22,7 +21,7 @@ namespace BrateRel.Tests
             protected override void SendAsync(HttpRequestMessage request, Action<GenericHttpResponse> callback)
             {
                 this.Request = request;
-                callback(this.Reply);
+                callback(new GenericHttpResponse(200, "{}", null));
             }
         }
 

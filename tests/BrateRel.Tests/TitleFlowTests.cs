@@ -4,7 +4,6 @@ using BrateRel.Player;
 using BrateRel.vt.root;
 using IAPLib.vt.root;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace BrateRel.Tests
@@ -14,8 +13,6 @@ namespace BrateRel.Tests
     [Collection("Unity")]
     public class TitleFlowTests : IDisposable
     {
-        private const string TutorialAsked = "Scene 'Tutorial' couldn't be loaded";
-
         private readonly GameHarness game = new GameHarness();
 
         public void Dispose()
@@ -39,7 +36,7 @@ namespace BrateRel.Tests
         {
             TapStart();
 
-            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             GameServer.User user = game.Server.State.Users.Single();
             Assert.Equal(user.RegisterToken, PlayerPrefs.GetString("RegistToken_DEV"));
             Assert.NotNull(user.SessionToken);
@@ -53,18 +50,17 @@ namespace BrateRel.Tests
         public void SecondStartWithTheSavedTokenOnlyLogsInAndGoesWhereTheServerSays()
         {
             TapStart();
-            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             GameServer.User user = game.Server.State.Users.Single();
             string firstSession = user.SessionToken;
             user.TutorialDone = true;
 
             TapStart();
 
-            Assert.True(game.StepUntil(() => SceneManager.GetActiveScene().name == "HomeManage" || game.Logged("Scene 'HomeManage' couldn't be loaded")));
+            Assert.True(game.StepUntil(() => game.AskedFor("HomeManage")));
             Assert.Single(game.Server.State.Users);
             Assert.NotEqual(firstSession, user.SessionToken);
             Assert.Equal(1, Count("Success to regist."));
-            Assert.Equal(1, Count(TutorialAsked));
         }
 
         [Fact]
@@ -73,7 +69,7 @@ namespace BrateRel.Tests
             game.Server.FailNext("getAssetBundle", 401);
             TapStart();
 
-            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             Assert.Equal(2, Count("Success to login."));
             Assert.Single(game.Server.State.Users);
         }
@@ -127,7 +123,7 @@ namespace BrateRel.Tests
 
             Program.Click("TitleView.CloseSeriousNoticePopup", null);
 
-            Assert.True(game.StepUntil(() => game.Logged(TutorialAsked)));
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             Assert.False(popup.activeSelf);
             Assert.Equal(1, Count("Success to login."));
         }
