@@ -25,6 +25,8 @@ namespace BrateRel.Player
         {
             SceneManager.RegisterBuilder("_Starter", BuildStarter);
             SceneManager.RegisterBuilder("Title", BuildTitle);
+            SceneManager.RegisterBuilder("PlayManage", BuildPlayManage);
+            SceneManager.RegisterBuilder("GameResult", BuildGameResult);
         }
 
         /// <summary>
@@ -70,6 +72,66 @@ namespace BrateRel.Player
             Child(offset, "CacheClearWindow").SetActive(false);
             Child(view, "MaintenancePopupCanvas").SetActive(false);
             Child(view, "SeriousNoticePopupCanvas").SetActive(false);
+        }
+
+        /// <summary>
+        /// The race: the car context (the main and NPC cars, their items and the cornering
+        /// buttons), the map context (the segment holders, the camera following the car and the
+        /// background), the HUD's UI context and the play manage context that ends the run.
+        /// References the scene leaves empty are Unity's missing references (destroyed objects).
+        /// </summary>
+        public static void BuildPlayManage()
+        {
+            GameObject car = new GameObject("CarContextRoot");
+            car.AddComponent<CarRoot>();
+            Child(car, "CarContextView").AddComponent<CarContextView>();
+            Child(car, "CarMainView").AddComponent<CarMainView>();
+            Child(car, "CarMatchView").AddComponent<CarMainView>();
+            Child(car, "CarItemView").AddComponent<CarItemView>();
+
+            GameObject map = new GameObject("MapContextRoot");
+            map.AddComponent<MapRoot>();
+            Child(map, "MapView").AddComponent<MapView>();
+            foreach (string holder in new[] { "SegementList", "TempSegementList", "TempItemList", "UnUseMapNode", "UnUseItemList" })
+            {
+                Child(map, holder);
+            }
+            GameObject camera = Child(map, "MainCamera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraFollow2D>().mainCar = Missing();
+            GameObject offset = new GameObject("Offset", typeof(RectTransform));
+            offset.transform.SetParent(Child(Child(map, "BackgroundCamera"), "Canvas").transform, false);
+            offset.AddComponent<BackGroundView>();
+
+            GameObject ui = new GameObject("UIContextRoot");
+            ui.AddComponent<UIRoot>();
+            Child(ui, "UIView").AddComponent<UIView>();
+
+            GameObject play = new GameObject("PlayManageContextRoot");
+            play.AddComponent<PlayRoot>();
+            Child(play, "PlayMangeView").AddComponent<PlayMangeView>();
+        }
+
+        /// <summary>
+        /// The result screen, loaded over the race: its context root with the canvas the view
+        /// finds and the result view.
+        /// </summary>
+        public static void BuildGameResult()
+        {
+            GameObject root = new GameObject("GameResultContexRoot");
+            root.AddComponent<ResultRoot>();
+            Child(root, "Canvas");
+            Child(root, "ResultView").AddComponent<ResultView>();
+        }
+
+        /// <summary>
+        /// A reference the scene leaves empty, as Unity's missing reference: a destroyed object.
+        /// </summary>
+        private static Transform Missing()
+        {
+            GameObject gone = new GameObject("Missing");
+            Object.DestroyImmediate(gone);
+            return gone.transform;
         }
 
         private static GameObject Child(GameObject parent, string name)

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: 2D physics types as data holders; no simulation, raycasts hit nothing.
+// Stand-in for the Unity engine: 2D physics types as data holders; no simulation. A raycast hits the
+// nearest enabled box, circle or edge collider of the active objects (world axes; rotation ignored).
 using System;
 
 namespace UnityEngine
@@ -58,6 +59,12 @@ namespace UnityEngine
 
         public void AddTorque(float torque)
         {
+        }
+
+        public void AddTorque(float torque, ForceMode2D mode)
+        {
+            float m = mass > 0f ? mass : 1f;
+            angularVelocity += mode == ForceMode2D.Impulse ? torque / m : torque / m * Time.fixedDeltaTime;
         }
 
         public void MovePosition(Vector2 p)
@@ -217,17 +224,137 @@ namespace UnityEngine
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            return new RaycastHit2D();
+            return Raycast(origin, direction, float.PositiveInfinity, -1);
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
         {
-            return new RaycastHit2D();
+            return Raycast(origin, direction, distance, -1);
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
-            return new RaycastHit2D();
+            RaycastHit2D best = new RaycastHit2D();
+            float bestT = distance;
+            Vector2 dir = direction.normalized;
+            foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>())
+            {
+                if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0)
+                {
+                    continue;
+                }
+                Vector2 normal;
+                float t = Hit(c, origin, dir, out normal);
+                if (t >= 0f && t <= bestT)
+                {
+                    bestT = t;
+                    best = new RaycastHit2D { collider = c, point = origin + dir * t, normal = normal, distance = t, fraction = float.IsInfinity(distance) ? 0f : t / distance };
+                }
+            }
+            return best;
+        }
+
+        // Distance along the ray to the collider (0 from inside a box or circle), or -1.
+        private static float Hit(Collider2D c, Vector2 o, Vector2 d, out Vector2 normal)
+        {
+            normal = -d;
+            Vector3 p = c.transform.position;
+            Vector3 s = c.transform.lossyScale;
+            Vector2 center = new Vector2(p.x + c.offset.x * s.x, p.y + c.offset.y * s.y);
+            EdgeCollider2D edge = c as EdgeCollider2D;
+            if (edge != null)
+            {
+                float best = -1f;
+                Vector2[] pts = edge.points ?? new Vector2[0];
+                for (int i = 0; i + 1 < pts.Length; i++)
+                {
+                    Vector2 a = center + new Vector2(pts[i].x * s.x, pts[i].y * s.y);
+                    Vector2 b = center + new Vector2(pts[i + 1].x * s.x, pts[i + 1].y * s.y);
+                    Vector2 e = b - a;
+                    float den = d.x * e.y - d.y * e.x;
+                    if (Mathf.Abs(den) < 1e-9f)
+                    {
+                        continue;
+                    }
+                    Vector2 w = a - o;
+                    float t = (w.x * e.y - w.y * e.x) / den;
+                    float u = (w.x * d.y - w.y * d.x) / den;
+                    if (t >= 0f && u >= 0f && u <= 1f && (best < 0f || t < best))
+                    {
+                        best = t;
+                        normal = new Vector2(-e.y, e.x).normalized;
+                        if (Vector2.Dot(normal, d) > 0f)
+                        {
+                            normal = -normal;
+                        }
+                    }
+                }
+                return best;
+            }
+            CircleCollider2D circle = c as CircleCollider2D;
+            if (circle != null)
+            {
+                float r = circle.radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
+                Vector2 m = o - center;
+                float bq = Vector2.Dot(m, d);
+                float cq = Vector2.Dot(m, m) - r * r;
+                if (cq <= 0f)
+                {
+                    return 0f;
+                }
+                float disc = bq * bq - cq;
+                if (bq > 0f || disc < 0f)
+                {
+                    return -1f;
+                }
+                float t = -bq - Mathf.Sqrt(disc);
+                normal = (o + d * t - center).normalized;
+                return t;
+            }
+            BoxCollider2D box = c as BoxCollider2D;
+            if (box == null)
+            {
+                return -1f;
+            }
+            Vector2 half = new Vector2(Mathf.Abs(box.size.x * s.x) / 2f, Mathf.Abs(box.size.y * s.y) / 2f);
+            Vector2 min = center - half;
+            Vector2 max = center + half;
+            float tMin = 0f;
+            float tMax = float.PositiveInfinity;
+            for (int axis = 0; axis < 2; axis++)
+            {
+                float oa = axis == 0 ? o.x : o.y;
+                float da = axis == 0 ? d.x : d.y;
+                float lo = axis == 0 ? min.x : min.y;
+                float hi = axis == 0 ? max.x : max.y;
+                if (Mathf.Abs(da) < 1e-9f)
+                {
+                    if (oa < lo || oa > hi)
+                    {
+                        return -1f;
+                    }
+                    continue;
+                }
+                float t1 = (lo - oa) / da;
+                float t2 = (hi - oa) / da;
+                if (t1 > t2)
+                {
+                    float tmp = t1;
+                    t1 = t2;
+                    t2 = tmp;
+                }
+                if (t1 > tMin)
+                {
+                    tMin = t1;
+                    normal = axis == 0 ? new Vector2(-Mathf.Sign(da), 0f) : new Vector2(0f, -Mathf.Sign(da));
+                }
+                tMax = Mathf.Min(tMax, t2);
+                if (tMin > tMax)
+                {
+                    return -1f;
+                }
+            }
+            return tMin;
         }
 
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask)

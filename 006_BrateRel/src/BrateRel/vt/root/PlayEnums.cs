@@ -14,7 +14,8 @@ namespace BrateRel.vt.root
 		Blue,
 		Nice,
 		Yellow,
-		Red
+		Red,
+		MISS
 	}
 
 	/// <summary>
@@ -64,7 +65,10 @@ namespace BrateRel.vt.root
 	public enum PlayModelType {
 		Normal,
 		EventSingle,
-		EventNPC
+		EventNPC,
+		// The normal course's names in the result code.
+		Continue = Normal,
+		PlayModelTypePractice = Normal
 	}
 
 	public enum PlaySceneEvent {

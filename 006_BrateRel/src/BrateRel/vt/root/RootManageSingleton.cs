@@ -190,6 +190,37 @@ namespace BrateRel.vt.root
             badge.GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("Sprite/Garage/special_" + skillKind);
         }
 
+        /// <summary>
+        /// The race's map nodes of the course come from the play bundle (a placeholder node here);
+        /// the course's map node is loaded once per race.
+        /// </summary>
+        private GameObject playMapNode;
+
+        public void setPlayMapAssetBundle()
+        {
+            playMapNode = Resources.Load<GameObject>("Prefabs/GameMap/MapNode" + PlayManageSingleton.Instance().courseInfo.keyName + "/MapNode");
+        }
+
+        /// <summary>
+        /// A new node of the course for the level reached (first: the course's start node).
+        /// </summary>
+        public Transform getMapNodeAssetBundle(bool first)
+        {
+            GameObject node = (GameObject)Instantiate(playMapNode, Vector3.zero, Quaternion.identity);
+            node.name = (first ? "First" : "Level" + PlayManageSingleton.Instance().Level) + "MapNode";
+            return node.transform;
+        }
+
+        public Sprite getMapBackGroundSprite(string courseId, string keyName)
+        {
+            return Resources.Load<Sprite>("Prefabs/GameMap/MapNode" + courseId + "/MapGround/" + keyName);
+        }
+
+        public Sprite getSkillLogoSprite(string logoId)
+        {
+            return Resources.Load<Sprite>("Prefabs/Car/Effect/" + logoId);
+        }
+
         void OnDestroy()
         {
             if (instance == this)
