@@ -20,9 +20,13 @@ public class EasyHill2DNode : MonoBehaviour
 
     private void Awake()
     {
-        if (GetComponent<EdgeCollider2D>() == null)
+        EdgeCollider2D ground = GetComponent<EdgeCollider2D>();
+        if (ground == null)
         {
-            EdgeCollider2D ground = gameObject.AddComponent<EdgeCollider2D>();
+            ground = gameObject.AddComponent<EdgeCollider2D>();
+        }
+        if (ground.points == null || ground.points.Length < 2)
+        {
             ground.points = new Vector2[] { new Vector2(p1.x, p1.y), new Vector2(p2.x, p2.y) };
         }
         gameObject.tag = "EarthMapNode";
