@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using BrateRel.Player;
 using BrateRel.vt.root;
 using strange.extensions.context.impl;
@@ -7,6 +8,7 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace BrateRel.Tests
@@ -15,58 +17,35 @@ namespace BrateRel.Tests
     [Collection("Unity")]
     public class RaceTests : IDisposable
     {
-        private readonly string data = Path.Combine(Path.GetTempPath(), "BrateRelRace" + Guid.NewGuid().ToString("N"));
+        private readonly GameHarness game = new GameHarness();
 
         public RaceTests()
         {
-            PlayerLoop.Reset();
-            Context.firstContext = null;
-            Directory.CreateDirectory(data);
-            Application.persistentDataPath = data;
             PlayManageSingleton.Instance().Reset();
             EasyHillManager.Instance().ResetEasyHillManager();
-            Scenes.RegisterAll();
         }
 
         public void Dispose()
         {
-            PlayerLoop.Reset();
-            Context.firstContext = null;
             Time.timeScale = 1f;
-            Directory.Delete(data, true);
+            game.Dispose();
         }
 
-        // The server stand-in's runStart reply.
-        private static string RunStartReply()
+        private static IEventDispatcher Root
         {
-            DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "stubs", "GameServer", "data", "play.json")))
-            {
-                dir = dir.Parent;
-            }
-            return File.ReadAllText(Path.Combine(dir.FullName, "stubs", "GameServer", "data", "play.json"));
+            get { return ((MVCSContext)Context.firstContext).dispatcher; }
         }
 
-        // Boots to the title, then does what GamePlayCommand does once runStart answered and the
-        // play bundles are in: the reply is stored, PlayManage loads and the play loop starts.
-        private static void StartRace(Action<PlayManageModel> reply = null)
+        // Boots, logs in from the title against the server stand-in, then starts a course as home
+        // does (SceneLoadEvent.LoadPlayScene) and steps until the race scene runs.
+        private void StartRace()
         {
-            SceneManager.LoadScene("_Starter");
-            PlayerLoop.Step(10);
+            game.Boot();
+            Program.Click("TitleView.OnGamestart", null);
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             HomeManageSingleton.Instance().homeManageModel.profileInfo = new ProfileInfo { userGold = 1200 };
-            PlayManageSingleton.Instance().setGamePlayInfo(RunStartReply());
-            // The deck the server adds to its reply.
-            MainCarInfo deck = PlayManageSingleton.Instance().playManageModel.carInfoObject;
-            deck.machineObject = new DeckMachine("U1", "M1");
-            deck.partsList = new System.Collections.Generic.List<DeckParts> { new DeckParts { uniqueId = "P1", partsId = "1001", type = 1 } };
-            if (reply != null)
-            {
-                reply(PlayManageSingleton.Instance().playManageModel);
-            }
-            IEventDispatcher root = ((MVCSContext)Context.firstContext).dispatcher;
-            root.Dispatch(RootEvent.LoadLeveScene, "PlayManage");
-            root.Dispatch(GameEvent.PLAY_LOOP);
-            PlayerLoop.Step(60);
+            Root.Dispatch(SceneLoadEvent.LoadPlayScene);
+            Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMainView") != null && Find<CarMainView>("CarContextRoot/CarMainView").carParameter.rbCarBody != null));
         }
 
         private static T Find<T>(string path) where T : Component
@@ -92,25 +71,141 @@ namespace BrateRel.Tests
         }
     
         [Fact]
-        public void AnEmptyBatteryEndsTheRunAndTheResultShowsItsScore()
+        public void AnEmptyBatteryEndsTheRunTheResultIsSentAndBackHomeEndsThePlay()
         {
             StartRace();
             CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
 
-            PlayerLoop.Step(1300);
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot") != null, 60));
 
             Assert.Equal(CarGameOverType.CarBatteryEmpty, car.carOverType);
             PlayResultModel result = PlayManageSingleton.Instance().PlayManageResult;
-            Assert.NotNull(result);
             Assert.Equal("1", result.runEnd);
-            Assert.NotNull(GameObject.Find("GameResultContexRoot"));
             Assert.Null(GameObject.Find("UIContextRoot"));
-            Text score = GameObject.Find("GameResultContexRoot/Canvas/ResultOffset/ResultInfo/GameResult/Offset/Results/Background/Score/Background/Total/Point").GetComponent<Text>();
-            Assert.Equal(result.playScore.ToString(), score.text);
-            Text gold = GameObject.Find("GameResultContexRoot/Canvas/ResultOffset/ResultInfo/GameResult/Offset/Results/Background/Gold/Background/PossessionGold/Point").GetComponent<Text>();
-            Assert.Equal((result.medal + 1200).ToString(), gold.text);
+            string results = "GameResultContexRoot/Canvas/ResultOffset/ResultInfo/GameResult/Offset/Results/Background/";
+            Assert.Equal(result.playScore.ToString(), Find<Text>(results + "Score/Background/Total/Point").text);
+            Assert.Equal((result.medal + 1200).ToString(), Find<Text>(results + "Gold/Background/PossessionGold/Point").text);
+
+            ResultView view = Find<ResultView>("GameResultContexRoot/ResultView");
+            Assert.True(game.StepUntil(() => view.isUpdataedFlag));
+            GameServer.User user = game.Server.State.Users.Single();
+            Assert.Equal(1, user.Races);
+            Assert.Equal(result.playPoint + result.bonusPoint, user.TotalPoint);
+            Assert.Equal(user.Level > 1, view.isRankUp);
+
+            for (int i = 0; i < 4 && !game.AskedFor("HomeManage"); i++)
+            {
+                Program.Click("ResultView.OnClickResultButton", null);
+                game.StepUntil(() => game.AskedFor("HomeManage"), 2);
+            }
+            Assert.True(game.AskedFor("HomeManage"));
         }
-    
+
+        // An object of the course: a box collider with the tag, at x on the ground.
+        private static GameObject Put(string tag, float x)
+        {
+            GameObject holder = new GameObject(tag + "Holder");
+            holder.transform.SetParent(EasyHillManager.Instance().mainSegementList, false);
+            GameObject item = new GameObject(tag);
+            item.transform.SetParent(holder.transform, false);
+            item.transform.position = new Vector3(x, 2f, 0f);
+            item.tag = tag;
+            item.AddComponent<BoxCollider2D>().size = new Vector2(4f, 4f);
+            return item;
+        }
+
+        [Fact]
+        public void ReachingTheGoalEndsTheRunWithTheGoalPicture()
+        {
+            game.Server.State.Play["mapInfoObject"]["goalMileage"] = 300;
+            StartRace();
+            UIView ui = Find<UIView>("UIContextRoot/UIView");
+            Transform goal = ui.uiConfiguration.GoalGameOver;
+
+            Assert.True(game.StepUntil(() => PlayManageSingleton.Instance().PlayManageResult != null, 30));
+
+            Assert.Equal("0", PlayManageSingleton.Instance().PlayManageResult.runEnd);
+            Assert.True(goal.gameObject.activeSelf);
+            Assert.True(PlayManageSingleton.Instance().PlayManageResult.mileage >= 200);
+        }
+
+        [Fact]
+        public void WithoutVitalityTheRaceIsRefusedAndThePlayerSentToTheTitle()
+        {
+            game.Boot();
+            Program.Click("TitleView.OnGamestart", null);
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
+            game.Server.State.Users.Single().Vitality = 0;
+            TitleView title = UnityEngine.Object.FindObjectOfType<TitleView>();
+            Root.Dispatch(SceneLoadEvent.LoadPlayScene);
+
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
+            Program.Click("NavigationDialogUtils.PressButton", null);
+
+            Assert.True(game.StepUntil(() => UnityEngine.Object.FindObjectOfType<TitleView>() != title));
+            Assert.Null(GameObject.Find("CarContextRoot"));
+        }
+
+        [Fact]
+        public void AMineThrowsTheCarUpAndTapsInTheAirGiveABoostOnLanding()
+        {
+            StartRace();
+            CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
+            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun && car.IsGrounded()));
+            Put("ObstacleMine", car.transform.position.x + 60f);
+
+            Assert.True(game.StepUntil(() => !car.IsGrounded()));
+            Assert.True(car.stableInfo.isTap);
+            for (int i = 0; i < car.stableInfo.tapGaugeMaxVaule; i++)
+            {
+                Program.Click("UIView.OnTapButton", null);
+            }
+            Assert.Equal(LandingFlag.Blue, car.stableInfo.landingFlag);
+            Assert.True(game.StepUntil(() => car.IsGrounded()));
+
+            Assert.Equal(CarRunUp.Boosting, car.carSpeedUp);
+            Assert.Equal(car.carParameter.maxSkillBoostSpeed + 50f, car.carParameter.currentRunSpeed);
+            Assert.Equal(1, Find<UIView>("UIContextRoot/UIView").recordParam.niceLandingNum);
+            Assert.True(game.StepUntil(() => car.carSpeedUp == CarRunUp.Nothing));
+            Assert.Equal(car.carParameter.defaultRunSpeed, car.carParameter.currentRunSpeed);
+        }
+
+        [Fact]
+        public void AMedalOnTheCourseIsPickedUpForScoreAndCount()
+        {
+            StartRace();
+            CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
+            UIView ui = Find<UIView>("UIContextRoot/UIView");
+            GameObject medal = Put("ItemMedal", car.transform.position.x + 40f);
+            medal.GetComponent<BoxCollider2D>().enabled = false;
+
+            Assert.True(game.StepUntil(() => !medal.activeSelf));
+
+            Assert.Equal(1, ui.recordParam.medal);
+        }
+
+        [Fact]
+        public void PauseStopsTheRaceAndResumeGoesOn()
+        {
+            StartRace();
+            CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
+            game.StepUntil(() => car.carState == CarState.CarRun);
+
+            Program.Click("UIView.OnPauseButton", null);
+            PlayerLoop.Step();
+            float x = car.transform.position.x;
+            PlayerLoop.Step(30);
+
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(x, car.transform.position.x);
+
+            Program.Click("UIView.OnResumeButton", null);
+            PlayerLoop.Step(30);
+
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(car.transform.position.x > x);
+        }
+
         [Fact]
         public void ABoostAndObstaclesChangeTheRunSpeed()
         {
@@ -149,7 +244,8 @@ namespace BrateRel.Tests
         [Fact]
         public void TwoPerfectCornerTapsScoreThePerfectBonusAndBoost()
         {
-            StartRace(model => model.mapInfoObject.curveList = new System.Collections.Generic.List<int> { 300 });
+            game.Server.State.Play["mapInfoObject"]["curveList"] = new JsonArray(300);
+            StartRace();
             CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
             UIView ui = Find<UIView>("UIContextRoot/UIView");
             while (car.transform.position.x < 300f)
@@ -174,7 +270,8 @@ namespace BrateRel.Tests
         [InlineData(-1.0, false, null)]
         public void TheTimeBonusWindowShowsTheLevelsTargetTime(double target, bool shown, string text)
         {
-            StartRace(model => model.mapInfoObject.distance[0].targetTime = target);
+            game.Server.State.Play["mapInfoObject"]["distance"][0]["targetTime"] = target;
+            StartRace();
             UIView ui = Find<UIView>("UIContextRoot/UIView");
 
             Assert.Equal(shown, ui.isHasTimeBouns);
@@ -189,7 +286,7 @@ namespace BrateRel.Tests
         [Fact]
         public void TheResultAddsMedalPointsAndTheRankBonus()
         {
-            PlayManageSingleton.Instance().setGamePlayInfo(RunStartReply());
+            PlayManageSingleton.Instance().setGamePlayInfo(game.Server.State.Play.ToJsonString());
             Coefficient c = PlayManageSingleton.Instance().playManageModel.gameCoefficientObject;
             c.medalCoefficient = 3;
             c.rankCoefficient = 0.5;

@@ -17,6 +17,9 @@ namespace BrateRel.vt.root
         public GameDifficulty gameDifficulty;
         public ObstacleCollides obstacleCollides;
 
+        private const float CarBodyLength = 5f;
+
+        private Transform lastObstacle;
         private float waitTime;
         private bool started;
         private bool stopped;
@@ -162,6 +165,7 @@ namespace BrateRel.vt.root
             }
 
             Rigidbody2D body = carParameter.rbCarBody;
+            HitObstacles(transform.position, body.velocity.x * dt);
             Vector2 velocity = body.velocity;
             float target = 0f;
             if (carState != CarState.CarReadyStop && carState != CarState.CarStop)
@@ -216,6 +220,20 @@ namespace BrateRel.vt.root
             if (carState == CarState.CarReadyStop && body.velocity.x == 0f)
             {
                 Stop();
+            }
+        }
+
+        /// <summary>
+        /// An obstacle in the way of this update's move (a collider tagged "Obstacle...") is hit
+        /// once, as the car body's trigger would be.
+        /// </summary>
+        private void HitObstacles(Vector3 position, float dx)
+        {
+            RaycastHit2D ahead = Physics2D.Raycast(new Vector2(position.x, position.y + 1f), Vector2.right, Mathf.Max(0f, dx) + CarBodyLength, 1 << LayerMask.NameToLayer("Default"));
+            if (ahead && ahead.collider.tag.IndexOf("Obstacle") >= 0 && ahead.transform != lastObstacle)
+            {
+                lastObstacle = ahead.transform;
+                obstacleCollides.CollidesEnterObstacle(ahead.transform);
             }
         }
 
