@@ -93,14 +93,15 @@ namespace BrateRel.Tests
         }
 
         /// <summary>
-        /// A fresh engine, and the game's static state a run leaves behind (an open dialog, a
-        /// maintenance mark) cleared.
+        /// A fresh engine, and the game's static state a run leaves behind (an open dialog or busy
+        /// indicator, a maintenance mark) cleared.
         /// </summary>
         private static void Reset()
         {
             PlayerLoop.Reset();
             Context.firstContext = null;
             NavigationDialogUtils.CloseCustomMessageBox();
+            NavigationDialogUtils.StopActiveIndicator();
             DataMainService.ErrCode = 200;
         }
     }

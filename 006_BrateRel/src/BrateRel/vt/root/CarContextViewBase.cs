@@ -15,8 +15,13 @@ namespace BrateRel.vt.root
         [NonSerialized]
         public CarMainView carNPCView;
 
+        /// <summary>
+        /// A new race: neither car has stopped yet.
+        /// </summary>
         public void InitCarModel(CarModel carModel)
         {
+            CarViewBase.NPCCarStop = false;
+            CarViewBase.GameState = GameState.None;
             carMainView = FindCar(CarConst.CarMainView);
             carMainView.InitCar(carModel.mainCarParameter, carModel.mainStableInfo, true, (CarContextView)this);
             PlayManageSingleton.Instance().PlayMainCarModelGb = carMainView.gameObject;
