@@ -27,6 +27,7 @@ namespace BrateRel.Player
             SceneManager.RegisterBuilder("Title", BuildTitle);
             SceneManager.RegisterBuilder("PlayManage", BuildPlayManage);
             SceneManager.RegisterBuilder("GameResult", BuildGameResult);
+            SceneManager.RegisterBuilder("HomeManage", BuildHomeManage);
         }
 
         /// <summary>
@@ -132,6 +133,69 @@ namespace BrateRel.Player
             GameObject gone = new GameObject("Missing");
             Object.DestroyImmediate(gone);
             return gone.transform;
+        }
+
+        /// <summary>
+        /// The home scene: HomeManageRoot (HomeManageContext) holds the home canvases, HomeCanvas
+        /// the home screen, and the car stand CarDetail; HomeContextRoot (HomeContext) holds the
+        /// object HomeView that carries every home view. Screens opened over home start hidden;
+        /// RootBaseModel.HomeCommenCanvas finds all of them by these names.
+        /// </summary>
+        public static void BuildHomeManage()
+        {
+            GameObject manage = new GameObject("HomeManageRoot");
+            manage.AddComponent<HomeManageRoot>();
+            GameObject home = Child(manage, "HomeCanvas");
+            home.AddComponent<Canvas>();
+            home.AddComponent<GraphicRaycaster>();
+            Child(home, "HomeOffset");
+            GameObject recommend = Child(Child(home, "MapAreaOffset"), "RecommendOffset");
+            Child(recommend, "CourseSelectWindow").SetActive(false);
+            Child(recommend, "CourseDifficultyWindow").SetActive(false);
+            Child(recommend, "CourseSelectWindows").SetActive(false);
+            Child(home, "ReviewPopUp").SetActive(false);
+
+            GameObject car = Child(manage, "CarDetail");
+            Child(car, "CarModel");
+            Child(car, "Plane");
+            Child(car, "CarParameterInfo").SetActive(false);
+            Child(car, "DragPanel").SetActive(false);
+
+            GameObject bonus = Child(manage, "LoginBonusCanvas");
+            Child(bonus, "SevenDayLoginOffset").SetActive(false);
+            Child(bonus, "DischargeLoginOffset").SetActive(false);
+            bonus.SetActive(false);
+            string[] hidden =
+            {
+                "WebviewCanvas", "OptionCanvas", "TravelingDistanceCanvas", "PurchaseInformationCanvas", "HelpCanvas",
+                "NotRalbenorCanvas", "RalbenorCanvas", "HandednessSettingCanvas", "SerialCodeCanvas", "CampaignCanvas",
+                "CampaignNoticeCanvas", "RankingCanvas", "RankingWorldCanvas", "RankingUserProfileCanvas", "InboxRoot",
+                "GiftInboxCanvas", "ErrorCanvas", "FriendMainCanvas", "FriendSearchCanvas", "FriendErrorCanvas",
+                "FriendPopUpCanvas", "FriendSearchBeforeCanvas", "FriendRequestCanvas",
+                "UserProfileCanvas", "UserNameViewCanvas", "UserReNameResultsCanvas"
+            };
+            foreach (string name in hidden)
+            {
+                GameObject canvas = Child(manage, name);
+                canvas.AddComponent<GraphicRaycaster>();
+                canvas.SetActive(false);
+            }
+
+            // The friend list stays active: its rows are prefabs the stand-in adds their component
+            // to when asked, and a row under an inactive canvas would not wake up to find its texts.
+            Child(manage, "FriendListCanvas").AddComponent<GraphicRaycaster>();
+
+            GameObject contextRoot = new GameObject("HomeContextRoot");
+            contextRoot.AddComponent<HomeRoot>();
+            GameObject view = Child(contextRoot, "HomeView");
+            view.AddComponent<HomeView>();
+            view.AddComponent<HomeMapAreaView>();
+            view.AddComponent<HomeOptionView>();
+            view.AddComponent<HomeInboxView>();
+            view.AddComponent<HomeCampaignView>();
+            view.AddComponent<HomeFriendView>();
+            view.AddComponent<HomeRankingView>();
+            view.AddComponent<HomeMissionView>();
         }
 
         private static GameObject Child(GameObject parent, string name)

@@ -52,6 +52,35 @@ namespace BrateRel.Tests
         }
 
         /// <summary>
+        /// A user registered earlier who has finished the tutorial: the server knows the user and
+        /// the device keeps its registration token, so the start logs in and goes home.
+        /// </summary>
+        public GameServer.User UserPastTutorial()
+        {
+            GameServer.User user = Server.State.Register();
+            user.TutorialDone = true;
+            PlayerPrefs.SetString("RegistToken_DEV", user.RegisterToken);
+            PlayerPrefs.SetString("RegistSecret_DEV", user.RegisterSecret);
+            PlayerPrefs.Save();
+            return user;
+        }
+
+        /// <summary>
+        /// Starts the game, taps start on the title and steps until the home screen runs (the
+        /// HomeManage scene with its views, the loading dialog closed).
+        /// </summary>
+        public void ReachHome()
+        {
+            Boot();
+            BrateRel.Player.Program.Click("TitleView.OnGamestart", null);
+            if (!StepUntil(() => SceneManager.GetActiveScene().name == "HomeManage" && GameObject.Find("HomeContextRoot/HomeView") != null, 20))
+            {
+                throw new InvalidOperationException("home not reached:" + Environment.NewLine + string.Join(Environment.NewLine, Logs));
+            }
+            PlayerLoop.Step(30);
+        }
+
+        /// <summary>
         /// Steps frames until the condition holds, letting the server answer between frames; false
         /// when it still fails after the timeout.
         /// </summary>
