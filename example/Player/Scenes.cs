@@ -86,8 +86,13 @@ namespace BrateRel.Player
             GameObject car = new GameObject("CarContextRoot");
             car.AddComponent<CarRoot>();
             Child(car, "CarContextView").AddComponent<CarContextView>();
-            Child(car, "CarMainView").AddComponent<CarMainView>();
-            Child(car, "CarMatchView").AddComponent<CarMainView>();
+            foreach (string name in new[] { "CarMainView", "CarMatchView" })
+            {
+                GameObject body = Child(car, name);
+                CarMainView view = body.AddComponent<CarMainView>();
+                Tire(body, view, "FrontTire", TireType.FrontTire, 3f);
+                Tire(body, view, "RearTire", TireType.RearTire, -3f);
+            }
             Child(car, "CarItemView").AddComponent<CarItemView>();
 
             GameObject map = new GameObject("MapContextRoot");
@@ -123,6 +128,16 @@ namespace BrateRel.Player
             root.AddComponent<ResultRoot>();
             Child(root, "Canvas");
             Child(root, "ResultView").AddComponent<ResultView>();
+        }
+
+        // A tire of a race car, its radius (1) above the ground the car stands on.
+        private static void Tire(GameObject body, CarView car, string name, TireType type, float x)
+        {
+            GameObject tire = Child(body, name);
+            tire.transform.localPosition = new Vector3(x, 1f, 0f);
+            TireAtachCollide collide = tire.AddComponent<TireAtachCollide>();
+            collide.carView = car;
+            collide.thisTireState = type;
         }
 
         /// <summary>

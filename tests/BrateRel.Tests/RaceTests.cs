@@ -68,6 +68,7 @@ namespace BrateRel.Tests
             Assert.True(ui.recordParam.totalTime > 4f);
             Assert.True(ui.carFParams.batteryCurrenValue < ui.carFParams.batteryMaxValue);
             Assert.Equal(car.GetTotalRunMileage().ToString(), ui.uiConfiguration.mileageText.text);
+            Assert.True(Camera.main.transform.position.x > 0f);
         }
     
         [Fact]
@@ -127,6 +128,24 @@ namespace BrateRel.Tests
             Assert.Equal("0", PlayManageSingleton.Instance().PlayManageResult.runEnd);
             Assert.True(goal.gameObject.activeSelf);
             Assert.True(PlayManageSingleton.Instance().PlayManageResult.mileage >= 200);
+        }
+
+        [Fact]
+        public void ARankUpTheServerReportsOpensTheRankUpWindow()
+        {
+            game.Server.State.Play["mapInfoObject"]["goalMileage"] = 300;
+            StartRace();
+            GameServer.User user = game.Server.State.Users.Single();
+            user.Exp = GameServer.HomeHandlers.UserExpForNext(1) - 1;
+
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot/ResultView") != null, 30));
+            ResultView view = Find<ResultView>("GameResultContexRoot/ResultView");
+            Assert.True(game.StepUntil(() => view.isUpdataedFlag));
+            Assert.True(view.isRankUp);
+            Program.Click("ResultView.OnClickResultButton", null);
+
+            Assert.True(GameObject.Find("GameResultContexRoot/Canvas/RankupOffset").activeSelf);
+            Assert.EndsWith("2", Find<Text>("GameResultContexRoot/Canvas/RankupOffset/Window/RankLevel").text);
         }
 
         [Fact]
