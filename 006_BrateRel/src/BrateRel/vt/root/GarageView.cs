@@ -68,10 +68,7 @@ namespace BrateRel.vt.root
             DeckPartsChange change = new DeckPartsChange();
             change.type = type;
             DeckParts current = HomeManageSingleton.Instance().homeCarGarageChangeInfo.deckPartsList.FirstOrDefault(x => x.type == type);
-            if (current != null)
-            {
-                change.DeckPartFrom = current;
-            }
+            change.DeckPartFrom = current ?? new DeckParts(string.Empty, string.Empty, type);
             RootBaseModel.GarageCanvas.GetComponent<GraphicRaycaster>().enabled = false;
             dispatcher.Dispatch(GarageViewMediaEvent.GaragePartsSelectView, change);
         }
@@ -129,22 +126,26 @@ namespace BrateRel.vt.root
         }
 
         /// <summary>
-        /// A part of the change list is fitted to the slot; the fitted one is taken off instead.
-        /// The garage shows the new deck and it is saved (setDecks, "1": part).
+        /// A part of the change list is fitted to the slot in place of its part. The garage shows
+        /// the new deck and it is saved (setDecks, "1": part); the fitted part changes nothing.
         /// </summary>
         public void OnPartsSelect(string uniqueId)
         {
             dispatcher.Dispatch("PlaySE", "SE047");
-            List<DeckParts> deckParts = HomeManageSingleton.Instance().homeCarGarageChangeInfo.deckPartsList;
-            deckParts.RemoveAll(x => x.type == partsChange.type);
-            if (uniqueId != selectedPartUUID)
+            AllParts part = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo.allPartsList.FirstOrDefault(x => x.uniqueId == uniqueId);
+            bool change = part != null && uniqueId != selectedPartUUID;
+            if (change)
             {
-                AllParts part = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo.allPartsList.FirstOrDefault(x => x.uniqueId == uniqueId);
+                List<DeckParts> deckParts = HomeManageSingleton.Instance().homeCarGarageChangeInfo.deckPartsList;
+                deckParts.RemoveAll(x => x.type == partsChange.type);
                 partsChange.DeckPartTo = new DeckParts(part.uniqueId, part.partsId, part.type);
                 deckParts.Add(partsChange.DeckPartTo);
             }
             OnClosePartsSelect();
-            dispatcher.Dispatch(GarageViewMediaEvent.GarageDeckChange, "1");
+            if (change)
+            {
+                dispatcher.Dispatch(GarageViewMediaEvent.GarageDeckChange, "1");
+            }
         }
 
         public void OnPartsDetail(string uniqueId)
