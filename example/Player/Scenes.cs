@@ -211,6 +211,59 @@ namespace BrateRel.Player
             view.AddComponent<HomeFriendView>();
             view.AddComponent<HomeRankingView>();
             view.AddComponent<HomeMissionView>();
+
+            BuildGarage();
+        }
+
+        /// <summary>
+        /// The garage, part of the HomeManage scene: GarageContextRoot (GarageContext) holds the
+        /// object Views with the garage views (the machine list and the parts list share
+        /// GarageSelectView), the garage canvases and GarageUICamera, hidden until the garage opens;
+        /// RootBaseModel.GarageCommonCanvas finds them by these names.
+        /// </summary>
+        public static void BuildGarage()
+        {
+            GameObject root = new GameObject("GarageContextRoot");
+            root.AddComponent<GarageRoot>();
+            string[] canvases =
+            {
+                "GarageCanvas", "GarageMissionCanvas", "GarageLoadingCanvas", "GarageCarMainSelectCanvas",
+                "GarageCarSaleComposeListCanvas", "GarageCarSelectCanvas", "GarageCarSaleListCanvas", "GarageCarDetailCanvas",
+                "GarageCarLimitCanvas", "GarageCarLimitConfirmCanvas", "GarageCarComposMatSelectCanvas",
+                "GarageCarComposeConfirmCanvas", "GarageCommonSelectCanvas", "GaragePartDetailCanvas",
+                "GaragePartComposeMatSelectCanvas", "GaragePartComposeConfirmCanvas", "GarageComposeSelectCanvas",
+                "GarageComposeConfirmCanvas", "GarageComposeResultCanvas", "GarageSaleCanvas", "GarageSelectErrorCanvas",
+                "GarageLibraryCanvas"
+            };
+            foreach (string name in canvases)
+            {
+                GameObject canvas = Child(root, name);
+                canvas.AddComponent<Canvas>();
+                canvas.AddComponent<GraphicRaycaster>();
+                canvas.SetActive(false);
+            }
+            Child(root, "GarageUICamera").SetActive(false);
+
+            GameObject views = Child(root, "Views");
+            Child(views, "GarageView").AddComponent<GarageView>();
+            GameObject select = Child(views, "GarageSelectView");
+            select.AddComponent<GarageMachineMainSelectView>();
+            select.AddComponent<GaragePartsListView>();
+            Child(views, "GarageMachineDetailView").AddComponent<GarageMachineDetailView>();
+            Child(views, "GaragePartDetailView").AddComponent<GaragePartDetailView>();
+            Child(views, "PartsComposeSelectView").AddComponent<PartsComposeSelectView>();
+            Child(views, "PartsComposeConfirmView").AddComponent<PartsComposeConfirmView>();
+            Child(views, "ComposeResultView").AddComponent<ComposeResultView>();
+            Child(views, "MachineComposeMatSelectView").AddComponent<MachineComposeMatSelectView>();
+            Child(views, "MachineComposeConfirmView").AddComponent<MachineComposeConfirmView>();
+            Child(views, "GarageLimitBreakView").AddComponent<GarageLimitBreakView>();
+            Child(views, "GarageLimitSelectView").AddComponent<GarageLimitSelectView>();
+            Child(views, "GarageLimitConfirmView").AddComponent<GarageLimitConfirmView>();
+            Child(views, "GarageLimitResultView").AddComponent<GarageLimitReusltView>();
+            Child(views, "GarageSelectErrorView").AddComponent<GarageSelectErrorView>();
+            Child(views, "GarageSaleView").AddComponent<GarageSaleView>();
+            Child(views, "GarageLibraryView").AddComponent<GarageLibraryView>();
+            Child(views, "GarageMissionView").AddComponent<GarageMissionView>();
         }
 
         private static GameObject Child(GameObject parent, string name)
