@@ -85,7 +85,7 @@ namespace BrateRel.Tests
             Assert.Null(GameObject.Find("UIContextRoot"));
             string results = "GameResultContexRoot/Canvas/ResultOffset/ResultInfo/GameResult/Offset/Results/Background/";
             Assert.Equal(result.playScore.ToString(), Find<Text>(results + "Score/Background/Total/Point").text);
-            Assert.Equal((result.medal + 1200).ToString(), Find<Text>(results + "Gold/Background/PossessionGold/Point").text);
+            Assert.Equal((result.medal + HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold).ToString(), Find<Text>(results + "Gold/Background/PossessionGold/Point").text);
 
             ResultView view = Find<ResultView>("GameResultContexRoot/ResultView");
             Assert.True(game.StepUntil(() => view.isUpdataedFlag));
@@ -94,12 +94,15 @@ namespace BrateRel.Tests
             Assert.Equal(result.playPoint + result.bonusPoint, user.TotalPoint);
             Assert.Equal(user.Level > 1, view.isRankUp);
 
-            for (int i = 0; i < 4 && !game.AskedFor("HomeManage"); i++)
+            Func<bool> home = () => SceneManager.GetActiveScene().name == "HomeManage" && GameObject.Find("HomeContextRoot/HomeView") != null;
+            for (int i = 0; i < 4 && !home(); i++)
             {
                 Program.Click("ResultView.OnClickResultButton", null);
-                game.StepUntil(() => game.AskedFor("HomeManage"), 2);
+                game.StepUntil(home, 3);
             }
-            Assert.True(game.AskedFor("HomeManage"));
+            Assert.True(home());
+            Assert.Null(GameObject.Find("GameResultContexRoot"));
+            Assert.Null(GameObject.Find("CarContextRoot"));
         }
 
         // An object of the course: a box collider with the tag, at x on the ground.

@@ -20,13 +20,15 @@ namespace BrateRel.vt.root
         }
 
         /// <summary>
-        /// The runStart request names the course to race.
+        /// The runStart request names the course to race: the one home chose, else the debug
+        /// setting's.
         /// </summary>
         public KeyValuePair<string, string>[] getPlayUpdataParams()
         {
+            CourseInfo course = PlayManageSingleton.Instance().courseInfo;
             return new KeyValuePair<string, string>[]
             {
-                new KeyValuePair<string, string>("courseId", GamePlayDebug.courseId.ToString())
+                new KeyValuePair<string, string>("courseId", course != null ? course.keyName : GamePlayDebug.courseId.ToString())
             };
         }
     }
