@@ -218,13 +218,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// AllRankingInfo of this week by best score: the user and friends, and everyone.
+        /// AllRankingInfo of this week by best score: the user and friends, and everyone. The
+        /// game knows its own entry by the invitation code (profile invitedCodeID), the id it shows.
         /// </summary>
         private static object Ranking(Call call)
         {
             var user = call.User;
             var machine = user.Machine(user.DeckMachine);
-            var me = Entry(user.Id, user.Name, user.Level, user.BestScore, (string)machine["machineId"], (string)machine["name"], (int)machine["rarity"], (int)machine["level"], (string)machine["racerId"]);
+            var me = Entry("INV" + user.Id, user.Name, user.Level, user.BestScore, (string)machine["machineId"], (string)machine["name"], (int)machine["rarity"], (int)machine["level"], (string)machine["racerId"]);
             Func<JsonObject, JsonObject> npc = n => Entry((string)n["userInfo"]["userId"], (string)n["userInfo"]["userName"], (int)n["userInfo"]["userLevel"],
                 int.Parse((string)n["userInfo"]["runMaxScore"]), (string)n["carInfo"]["deckMachine"]["machineId"], (string)n["carInfo"]["deckMachine"]["name"],
                 (int)n["carInfo"]["deckMachine"]["rarity"], (int)n["carInfo"]["deckMachine"]["level"], (string)n["carInfo"]["deckMachine"]["racerId"]);

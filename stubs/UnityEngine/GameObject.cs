@@ -149,6 +149,9 @@ namespace UnityEngine
                 && !type.IsAbstract && !type.ContainsGenericParameters)
             {
                 found = AddComponent(type);
+                // The placeholder stands for a prefab or scene object that had this component all
+                // along, so it has woken even when its object now sits under an inactive parent.
+                Engine.WakeNow(found);
             }
             return found;
         }

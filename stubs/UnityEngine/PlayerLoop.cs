@@ -297,6 +297,18 @@ namespace UnityEngine
             }
         }
 
+        // Awake at once, active or not (a component a placeholder gains when asked for it).
+        internal static void WakeNow(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (ReferenceEquals(mb, null) || mb.awoken || buildDepth > 0 || mb.destroyed || mb.gameObject.isAsset)
+            {
+                return;
+            }
+            mb.awoken = true;
+            Message(mb, "Awake");
+        }
+
         // Awake once the object is active; OnEnable/OnDisable as active-and-enabled changes.
         internal static void UpdateState(MonoBehaviour mb)
         {

@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         internal Transform parentValue;
-        internal readonly List<Transform> children = new List<Transform>();
+        internal List<Transform> children = new List<Transform>();
         internal Vector3 localPositionValue = Vector3.zero;
         internal Quaternion localRotationValue = Quaternion.identity;
         internal Vector3 localScaleValue = Vector3.one;
@@ -96,7 +96,8 @@ namespace UnityEngine
         {
             replacement.go = go;
             replacement.parentValue = parentValue;
-            replacement.children.AddRange(children);
+            // The list is shared, so a caller still holding the old Transform sees the children.
+            replacement.children = children;
             replacement.localPositionValue = localPositionValue;
             replacement.localRotationValue = localRotationValue;
             replacement.localScaleValue = localScaleValue;

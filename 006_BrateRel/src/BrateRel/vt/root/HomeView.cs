@@ -272,6 +272,54 @@ namespace BrateRel.vt.root
             dispatcher.Dispatch(HomeViewMediaEvent.GetUserFriend, HomeFriendType.GiveOneFriendVitality);
         }
 
+        /// <summary>
+        /// The friend list's search button: the search window with the own id and friend count.
+        /// </summary>
+        public void OnFriendSearchOpen()
+        {
+            dispatcher.Dispatch("PlaySE", "SE047");
+            initFriendSearchView();
+            ComponentUtils.SetActiveTransform(RootBaseModel.FriendSearchBeforeCanvas, true);
+        }
+
+        /// <summary>
+        /// The search window's search button: the key typed (an id or a name) goes to the friend
+        /// command; an empty key sends nothing.
+        /// </summary>
+        public void OnFriendSearch()
+        {
+            string key = FriendsearchKey == null ? string.Empty : FriendsearchKey.text.Trim();
+            if (DbRequestIng || key.Length == 0)
+            {
+                return;
+            }
+            dispatcher.Dispatch("PlaySE", "SE047");
+            ComponentUtils.SetActiveTransform(RootBaseModel.FriendSearchBeforeCanvas, false);
+            HomeManageSingleton.Instance().friendUpdateParam.findKey = key;
+            dispatcher.Dispatch(HomeViewMediaEvent.GetUserFriend, HomeFriendType.FriendFind);
+        }
+
+        /// <summary>
+        /// The friend list's give-all button sends vitality to every friend.
+        /// </summary>
+        public void OnGiveMoreFriendVitality()
+        {
+            if (DbRequestIng)
+            {
+                return;
+            }
+            dispatcher.Dispatch("PlaySE", "SE047");
+            dispatcher.Dispatch(HomeViewMediaEvent.GetUserFriend, HomeFriendType.GiveMoreFriendVitality);
+        }
+
+        /// <summary>
+        /// The own id in the friend area opens the own profile (where the name is changed).
+        /// </summary>
+        public void OnSelfInfoButton()
+        {
+            OnListUserInfoView(HomeManageSingleton.Instance().homeManageModel.profileInfo.invitedCodeID, UserProfile.fromSelfInfo);
+        }
+
         // Buttons of the home screen.
         public void OnGarageButton()
         {
