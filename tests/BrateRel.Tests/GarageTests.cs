@@ -179,6 +179,34 @@ namespace BrateRel.Tests
             int gold = HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold;
             string basePart = PartUid("P101", 1);
             string[] materials = { PartUid("P101", 2), PartUid("P102") };
+            ConfirmPartCompose(basePart, materials);
+            View<PartsComposeConfirmView>().OnGarageComposeSumitButton();
+
+            Assert.True(game.StepUntil(() => RootBaseModel.GarageComposeResultCanvas.gameObject.activeSelf), Log());
+            Assert.Equal(gold - 1 * 150 * 2, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
+            Assert.Equal(user.Gold, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
+            Assert.DoesNotContain(Owned.allPartsList, p => materials.Contains(p.uniqueId));
+            // upBaseExp 10 x level 1 x 1.25 for the same part (12.5 rounds to even: 12) + 20 x 1
+            Assert.Equal(32, Owned.allPartsList.Single(p => p.uniqueId == basePart).exp);
+        }
+
+        [Fact]
+        public void AComposeThePlayerCannotPayOffersTheShop()
+        {
+            OpenGarage(null, new[] { "P101", "P102" });
+            HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold = 100;
+
+            ConfirmPartCompose(PartUid("P101", 1), new[] { PartUid("P102") });
+
+            Assert.True(NavigationDialogUtils.IsDialogOpen);
+            Assert.Equal("gold", NavigationDialogUtils.DialogTitle);
+        }
+
+        /// <summary>
+        /// Parts list, compose tab, the base part, its materials, then the confirm screen.
+        /// </summary>
+        private void ConfirmPartCompose(string basePart, string[] materials)
+        {
             OpenPartsList();
 
             View<GaragePartsListView>().OnPartsComposeListTabButton();
@@ -191,14 +219,6 @@ namespace BrateRel.Tests
             }
             select.OnClickComposeApply();
             Assert.True(game.StepUntil(() => RootBaseModel.GaragePartComposeConfirmCanvas.gameObject.activeSelf), Log());
-            View<PartsComposeConfirmView>().OnGarageComposeSumitButton();
-
-            Assert.True(game.StepUntil(() => RootBaseModel.GarageComposeResultCanvas.gameObject.activeSelf), Log());
-            Assert.Equal(gold - 1 * 150 * 2, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
-            Assert.Equal(user.Gold, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
-            Assert.DoesNotContain(Owned.allPartsList, p => materials.Contains(p.uniqueId));
-            // upBaseExp 10 x level 1 x 1.25 for the same part (12.5 rounds to even: 12) + 20 x 1
-            Assert.Equal(32, Owned.allPartsList.Single(p => p.uniqueId == basePart).exp);
         }
 
         [Fact]
@@ -230,6 +250,7 @@ namespace BrateRel.Tests
         public void ALimitBreakTakesTheMaterialAndRaisesTheBreakCount()
         {
             OpenGarage(new[] { "M002", "M002" });
+            int gold = user.Gold;
             string baseMachine = MachineUid("M002");
             string material = MachineUid("M002", 1);
             OpenMachineList();
@@ -250,6 +271,9 @@ namespace BrateRel.Tests
             Assert.Equal(1, Owned.allMachineList.Single(m => m.uniqueId == baseMachine).exceedCnt);
             Assert.Equal(1, (int)user.Machine(baseMachine)["exceedCnt"]);
             Assert.Null(user.Machine(material));
+            // limitBreakCost of rarity 2
+            Assert.Equal(gold - 2000, user.Gold);
+            Assert.Equal(user.Gold, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
         }
 
         [Fact]

@@ -1,11 +1,13 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// Limit break, confirmation: the base machine and the material machine it consumes, and the
-    /// base's maximum level before and after the break.
+    /// Limit break, confirmation: the base machine and the material machine it consumes, the
+    /// base's maximum level before and after the break, and its cost (limitBreakCost of the base's
+    /// rarity). Lacking gold, the shop is offered instead.
     /// </summary>
     public class GarageLimitConfirmView : GarageLimitBreakBaseView
     {
@@ -14,6 +16,8 @@ namespace BrateRel.vt.root
         private Text materialName;
         private Text fromMaxLevel;
         private Text toMaxLevel;
+        private Text payGold;
+        private int cost;
 
         internal void init()
         {
@@ -22,6 +26,7 @@ namespace BrateRel.vt.root
             materialName = canvas.FindChild("Offset/BackGround/Material/Name").GetComponent<Text>();
             fromMaxLevel = canvas.FindChild("Offset/BackGround/MaxLevel/From").GetComponent<Text>();
             toMaxLevel = canvas.FindChild("Offset/BackGround/MaxLevel/To").GetComponent<Text>();
+            payGold = canvas.FindChild("Offset/BackGround/PayGold/Value").GetComponent<Text>();
         }
 
         public void InitLimitConfirmSelectResult(LimitBreakConfirmModel confirmModel)
@@ -30,7 +35,9 @@ namespace BrateRel.vt.root
             resultModel = new LimitResultModel();
             resultModel.limitParam = confirmModel.limitParam;
             resultModel.limitMachine = confirmModel.BaseMachine;
-            resultModel.userGold = HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold;
+            int gold = HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold;
+            cost = HomeManageSingleton.Instance().homeManageModel.masterModel.machineLBParam.First(x => x.rarity == confirmModel.BaseMachine.rarity).limitBreakCost;
+            resultModel.userGold = gold - cost;
             resultModel.fromMaxLevel = GetLimitMachineMaxLv(confirmModel.BaseMachine);
             confirmModel.BaseMachine.exceedCnt++;
             resultModel.toMaxLevel = GetLimitMachineMaxLv(confirmModel.BaseMachine);
@@ -40,11 +47,30 @@ namespace BrateRel.vt.root
             materialName.text = confirmModel.MaterialMachine.name;
             fromMaxLevel.text = resultModel.fromMaxLevel.ToString();
             toMaxLevel.text = resultModel.toMaxLevel.ToString();
+            payGold.text = cost.ToString();
+            if (resultModel.userGold < 0)
+            {
+                HomeManageSingleton.Instance().shopConfirmParam.firstShopChangeType = 2;
+                NavigationDialogUtils.OpenCustomLackMessageBox(CustomLackDialogUtils.LackType.gold, LabelUtils.GetLabel("Gacha_00000014"), RootBaseModel.GarageCarLimitConfirmCanvas, OnShopStart);
+            }
         }
 
         public void OnLimitUpdateButton()
         {
-            dispatcher.Dispatch(GarageViewMediaEvent.GarageMachineLimitUpdate, resultModel);
+            if (resultModel.userGold >= 0)
+            {
+                dispatcher.Dispatch(GarageViewMediaEvent.GarageMachineLimitUpdate, resultModel);
+            }
+        }
+
+        public void OnShopStart()
+        {
+            GarageViewResetFlag = GarageResetFromShop.FromMachineLimitConfirm;
+            GarageViewResetFromShop();
+            GarageViewResetFlag = GarageResetFromShop.None;
+            HomeBaseView.DbRequestIng = false;
+            dispatcher.Dispatch("LoadHomeShop");
+            dispatcher.Dispatch(HomeEvent.HomeBack, HomeSceneEvent.None);
         }
 
         public void OnBackLimitView()

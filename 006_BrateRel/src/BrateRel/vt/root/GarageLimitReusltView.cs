@@ -6,7 +6,7 @@ namespace BrateRel.vt.root
 {
     /// <summary>
     /// Limit break, result: the server took the break, so the base machine counts one more break
-    /// (its maximum level rises) and the material machine is gone.
+    /// (its maximum level rises), the material machine is gone and the cost is paid.
     /// </summary>
     public class GarageLimitReusltView : GarageLimitBreakBaseView
     {
@@ -29,6 +29,7 @@ namespace BrateRel.vt.root
                 baseMachine.exceedCnt++;
             }
             owned.allMachineList.RemoveAll(x => x.uniqueId == resultModel.limitParam.MaterialUniqueId);
+            HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold = resultModel.userGold;
 
             ComponentUtils.SetActiveTransform(RootBaseModel.GarageCarLimitConfirmCanvas.FindChild("Offset/Result"), true);
             resultName.text = resultModel.limitMachine.name;
