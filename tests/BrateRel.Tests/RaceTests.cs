@@ -69,6 +69,7 @@ namespace BrateRel.Tests
             Assert.True(ui.carFParams.batteryCurrenValue < ui.carFParams.batteryMaxValue);
             Assert.Equal(car.GetTotalRunMileage().ToString(), ui.uiConfiguration.mileageText.text);
             Assert.True(Camera.main.transform.position.x > 0f);
+            Assert.True(GameObject.Find("MapContextRoot/BackgroundCamera/Canvas/Offset/Background_1").transform.position.x < 0f);
         }
     
         [Fact]
@@ -219,6 +220,7 @@ namespace BrateRel.Tests
             PlayerLoop.Step(30);
 
             Assert.Equal(0f, Time.timeScale);
+            Assert.True(GameObject.Find("UIContextRoot/OptionCanvas").activeSelf);
             Assert.Equal(x, car.transform.position.x);
 
             Program.Click("UIView.OnResumeButton", null);
@@ -303,6 +305,35 @@ namespace BrateRel.Tests
                 Assert.Equal(text, DateTimeUtils.GetMinSecTime(ui.recordParam.targetTime));
                 Assert.StartsWith("00:", ui.uiConfiguration.timeText.text);
             }
+        }
+
+        [Theory]
+        [InlineData("BGMOnOff", "BGMSwitch")]
+        [InlineData("SEOnOff", "SESwitch")]
+        [InlineData("VoiceOnOff", "VoiceSwitch")]
+        public void ASoundSwitchInThePausedRaceWritesItsKey(string button, string key)
+        {
+            StartRace();
+            Program.Click("UIView.OnPauseButton", null);
+
+            Program.Click("UIView." + button, null);
+
+            Assert.Equal(0, PlayerPrefs.GetInt(key, 1));
+            Program.Click("UIView." + button, null);
+            Assert.Equal(1, PlayerPrefs.GetInt(key, 0));
+        }
+
+        [Fact]
+        public void HomeFromThePausedRaceLeavesTheRace()
+        {
+            StartRace();
+            Program.Click("UIView.OnPauseButton", null);
+
+            Program.Click("UIView.OnBackHomeButton", null);
+
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(game.StepUntil(() => SceneManager.GetActiveScene().name == "HomeManage" && GameObject.Find("HomeContextRoot/HomeView") != null));
+            Assert.Null(GameObject.Find("CarContextRoot"));
         }
 
         [Fact]

@@ -162,6 +162,10 @@ namespace BrateRel.vt.root
                 started = true;
                 carState = CarState.CarRun;
                 carContextView.OnCarStartSound();
+                if (isMainCarFlag)
+                {
+                    uiContextView.CarRunStart();
+                }
             }
 
             Rigidbody2D body = carParameter.rbCarBody;

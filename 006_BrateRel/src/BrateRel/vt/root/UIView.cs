@@ -91,14 +91,37 @@ namespace BrateRel.vt.root
             OnCorneringTouch();
         }
 
+        /// <summary>
+        /// Pause: the option window opens and the race stops.
+        /// </summary>
         public void OnPauseButton()
         {
+            optionCanvas.SetActiveTransform(true);
             dispatcher.Dispatch(UIEvent.Ui_GamePlayPause);
         }
 
+        /// <summary>
+        /// Resume: the option window closes; the resume countdown's end (its animation event,
+        /// OnReplayRequest) lets the race go on.
+        /// </summary>
         public void OnResumeButton()
         {
+            optionCanvas.SetActiveTransform(false);
+            OnReplayRequest();
+        }
+
+        public void OnReplayRequest()
+        {
             dispatcher.Dispatch(UIEvent.Ui_GameReplay);
+        }
+
+        /// <summary>
+        /// The start countdown has ended (its animation event): the background starts to scroll
+        /// with the car.
+        /// </summary>
+        public void CarRunStart()
+        {
+            backGroundView.OnMovingStart();
         }
 
         public void OnStopButton()
