@@ -177,6 +177,16 @@ namespace BrateRel.Player
             Child(car, "DragPanel").SetActive(false);
 
             GameObject bonus = Child(manage, "LoginBonusCanvas");
+            GameObject icons = Child(Child(Child(Child(bonus, "Offset"), "Window"), "Content"), "Icons");
+            for (int day = 1; day <= 7; day++)
+            {
+                // A calendar day: its stamp and next-day hint show when the bonus says so.
+                GameObject item = Child(icons, "Item" + day);
+                GameObject mark = Child(item, "GetMark");
+                mark.AddComponent<Animator>();
+                mark.SetActive(false);
+                Child(item, "NextInfo").SetActive(false);
+            }
             Child(bonus, "SevenDayLoginOffset").SetActive(false);
             Child(bonus, "DischargeLoginOffset").SetActive(false);
             bonus.SetActive(false);

@@ -125,6 +125,8 @@ namespace BrateRel.vt.root
         {
             isCampaignBonus = false;
             ComponentUtils.SetActiveTransform(RootBaseModel.loginBonusCanvas, false);
+            // The calendar panel is ready again for the next display.
+            ComponentUtils.SetActiveTransform(bonusMenu.bonusMenuPanel, true);
             RootBaseModel.homeUiCanvas.GetComponent<GraphicRaycaster>().enabled = true;
             NoticInfoDisplay(noticeInfoList);
         }

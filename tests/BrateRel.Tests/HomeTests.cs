@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Generic;
+using BrateRel.Player;
+using BrateRel.vt.root;
+using IAPLib.vt.root;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace BrateRel.Tests
+{
+    // Home (J13-J19, J41, J42): a user past the tutorial starts the game and reaches home.
+    [Collection("Unity")]
+    public class HomeTests : IDisposable
+    {
+        private readonly GameHarness game = new GameHarness();
+        private readonly GameServer.User user;
+
+        public HomeTests()
+        {
+            user = game.UserPastTutorial();
+        }
+
+        public void Dispose()
+        {
+            game.Dispose();
+        }
+
+        private static string Text(string path)
+        {
+            return RootBaseModel.homeRoot.Find(path).GetComponent<Text>().text;
+        }
+
+        private static bool Shown(Transform t)
+        {
+            return t.gameObject.activeInHierarchy;
+        }
+
+        private static HomeView View
+        {
+            get { return UnityEngine.Object.FindObjectOfType<HomeView>(); }
+        }
+
+        /// <summary>
+        /// Closes the login bonus, then the day's notice it leads to.
+        /// </summary>
+        private void CloseBonusAndNotice()
+        {
+            Program.Click("HomeView.OnLoginBonusClose", null);
+            Program.Click("HomeView.OnNewsClose", null);
+        }
+
+        [Fact]
+        public void EnteringHomeLoadsTheHomeSceneWithTheServersProfileAndItsMusic()
+        {
+            game.ReachHome();
+
+            Assert.Equal("HomeManage", SceneManager.GetActiveScene().name);
+            Assert.Equal(user.Stars.ToString(), Text("HomeCanvas/HomeOffset/Header/Star/Text"));
+            Assert.Equal("5100", Text("HomeCanvas/HomeOffset/Header/Gold/Text"));
+            Assert.Equal(user.Gold.ToString(), Text("HomeCanvas/HomeOffset/Header/Gold/Text"));
+            Assert.Equal(user.Vitality.ToString(), Text("HomeCanvas/HomeOffset/Header/Vitality/Text"));
+            Assert.Equal(user.Name, Text("HomeCanvas/HomeOffset/Header/UserName/Text"));
+            Assert.Equal(user.DeckMachine, RootManageSingleton.Instance().getDeckMachineInfo(null).uniqueId);
+            AudioSource bgm = GameObject.Find(SoundItems.BGM_Manager).GetComponent<AudioSource>();
+            Assert.True(bgm.isPlaying);
+            Assert.Equal("BGM001", bgm.clip.name);
+        }
+
+        [Fact]
+        public void TheHomeTickShowsTheCurrenciesOfTheHomeModel()
+        {
+            game.ReachHome();
+            ProfileInfo profile = HomeManageSingleton.Instance().homeManageModel.profileInfo;
+            profile.userStar = 77;
+            profile.userGold = 12;
+            profile.remainingTime = 125;
+
+            PlayerLoop.Step();
+
+            Assert.Equal("77", Text("HomeCanvas/HomeOffset/Header/Star/Text"));
+            Assert.Equal("12", Text("HomeCanvas/HomeOffset/Header/Gold/Text"));
+            Assert.Equal("02:05", Text("HomeCanvas/HomeOffset/Header/Vitality/Time"));
+        }
+
+        [Fact]
+        public void TheFirstLoginOfTheDayShowsTheBonusThenTheNoticeOnceADay()
+        {
+            game.ReachHome();
+
+            Assert.True(Shown(RootBaseModel.loginBonusCanvas));
+            Assert.False(RootBaseModel.homeUiCanvas.GetComponent<GraphicRaycaster>().enabled);
+            Assert.Equal("×100", Text("LoginBonusCanvas/Offset/Window/Content/Icons/Item1/Number"));
+            Assert.True(Shown(RootBaseModel.loginBonusCanvas.Find("Offset/Window/Content/Icons/Item1/GetMark")));
+            Assert.False(Shown(RootBaseModel.webviewCanvas));
+
+            Program.Click("HomeView.OnLoginBonusClose", null);
+
+            Assert.False(Shown(RootBaseModel.loginBonusCanvas));
+            Assert.True(Shown(RootBaseModel.webviewCanvas));
+            Assert.Equal("http://127.0.0.1/notice", MonoSingleton<UniWebUtils>.Instance.CurrentUrl);
+            Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), PlayerPrefs.GetString("InsertingNewsOpenTime"));
+
+            game.ReachHome();
+
+            Assert.False(Shown(RootBaseModel.loginBonusCanvas));
+            Assert.False(Shown(RootBaseModel.webviewCanvas));
+            Assert.True(RootBaseModel.homeUiCanvas.GetComponent<GraphicRaycaster>().enabled);
+        }
+
+        [Fact]
+        public void TheReviewPromptComesAfterTheNoticeAndSendsTheChosenFlag()
+        {
+            user.ReviewFlag = 1;
+            game.ReachHome();
+            Transform review = RootBaseModel.homeUiCanvas.Find("ReviewPopUp");
+            Program.Click("HomeView.OnLoginBonusClose", null);
+            Assert.False(Shown(review));
+
+            Program.Click("HomeView.OnNewsClose", null);
+            Assert.True(Shown(review));
+            Program.Click("HomeView.OnReviewButton", "0");
+
+            Assert.False(Shown(review));
+            Assert.True(game.StepUntil(() => user.ReviewFlag == 0));
+        }
+
+        [Fact]
+        public void ACoursesStartLoadsTheRaceOnThatCourse()
+        {
+            game.ReachHome();
+            CloseBonusAndNotice();
+            Program.Click("HomeMapAreaView.OnCourseMove", "1");
+
+            Program.Click("HomeMapAreaView.OnPlayStart", null);
+
+            Assert.True(game.StepUntil(() => game.AskedFor("PlayManage")));
+            CourseInfo course = PlayManageSingleton.Instance().courseInfo;
+            Assert.Equal(HomeManageSingleton.Instance().homeManageModel.playMapModelInfo.courseInfoList[1].keyName, course.keyName);
+            Assert.Equal(PlayModelType.Normal, PlayManageSingleton.Instance().playModelType);
+        }
+
+        [Theory]
+        [InlineData("BGMOnOff", "BGMSwitch")]
+        [InlineData("SEOnOff", "SESwitch")]
+        [InlineData("VoiceOnOff", "VoiceSwitch")]
+        public void AnOptionSoundSwitchStoresItsKeyAndMutesItsSound(string button, string key)
+        {
+            game.ReachHome();
+            CloseBonusAndNotice();
+            Program.Click("HomeOptionView." + button, null);
+            PlayerLoop.Step();
+
+            Assert.Equal(0, PlayerPrefs.GetInt(key));
+            AudioSource bgm = GameObject.Find(SoundItems.BGM_Manager).GetComponent<AudioSource>();
+            Assert.Equal(key != "BGMSwitch", bgm.isPlaying);
+
+            Program.Click("HomeOptionView." + button, null);
+            PlayerLoop.Step();
+
+            Assert.Equal(1, PlayerPrefs.GetInt(key));
+            Assert.True(bgm.isPlaying);
+        }
+
+        // Rules the jobs rest on.
+
+        [Theory]
+        [InlineData(-1, 1, "", true)]
+        [InlineData(1, 2, "", false)]
+        [InlineData(-3, -1, "", false)]
+        [InlineData(-1, 1, "today", false)]
+        public void TheNoticeShowsOnlyInsideItsDatesAndOnceADay(int startDays, int endDays, string openedOn, bool shown)
+        {
+            game.ReachHome();
+            Program.Click("HomeView.OnLoginBonusClose", null);
+            Program.Click("HomeView.OnNewsClose", null);
+            HomeManageSingleton.Instance().homeManageModel.profileInfo.reviewFlag = 1;
+            DateTime now = DateTime.Now;
+            PlayerPrefs.SetString("InsertingNewsOpenTime", openedOn == "today" ? now.ToString("yyyy-MM-dd") : "2000-01-01");
+            NoticeInfo notice = new NoticeInfo
+            {
+                url = "http://127.0.0.1/news",
+                startDate = now.AddDays(startDays).ToString("yyyy-MM-dd HH:mm:ss"),
+                endDate = now.AddDays(endDays).ToString("yyyy-MM-dd HH:mm:ss"),
+                serverDate = now.ToString("yyyy-MM-dd HH:mm:ss")
+            };
+
+            View.NoticInfoDisplay(new List<NoticeInfo> { notice });
+
+            Assert.Equal(shown, Shown(RootBaseModel.webviewCanvas));
+            Assert.Equal(!shown, Shown(RootBaseModel.homeUiCanvas.Find("ReviewPopUp")));
+        }
+
+        [Theory]
+        [InlineData(true, 3, "Item3", "Item4")]
+        [InlineData(false, 7, "Item7", null)]
+        public void TheLoginBonusCalendarStampsTheClaimedDays(bool firstWeek, int today, string stamped, string tomorrow)
+        {
+            game.ReachHome();
+            Program.Click("HomeView.OnLoginBonusClose", null);
+            List<CommonBonus> week = new List<CommonBonus>();
+            for (int day = 1; day <= 7; day++)
+            {
+                week.Add(new CommonBonus { day = day, itemType = (int)PresentCategory.Gold, itemName = "Gold", number = day * 10, getFlag = day <= today ? 1 : 0 });
+            }
+            LoginBonusModel bonus = new LoginBonusModel();
+            if (firstWeek)
+            {
+                bonus.firstSevenDayBonusList = week;
+            }
+            else
+            {
+                bonus.firstSevenDayBonusList = new List<CommonBonus>();
+                bonus.loopWeekBonusList = week;
+            }
+            Transform icons = RootBaseModel.loginBonusCanvas.Find("Offset/Window/Content/Icons");
+
+            View.LoginBonusDisplay(bonus);
+
+            Assert.True(Shown(RootBaseModel.loginBonusCanvas));
+            Assert.True(Shown(icons.Find(stamped + "/GetMark")));
+            Assert.Equal("×" + today * 10, Text("LoginBonusCanvas/Offset/Window/Content/TodayLoginItem/Back/Number"));
+            Assert.Equal(!firstWeek, Shown(icons.Find("Item1/Month")));
+            if (tomorrow != null)
+            {
+                Assert.True(Shown(icons.Find(tomorrow + "/NextInfo")));
+            }
+        }
+
+        [Theory]
+        [InlineData(0, false, "HomeManage")]
+        [InlineData(409, false, "HomeManage")]
+        [InlineData(500, true, "Title")]
+        public void APendingReceiptIsSentBeforeHomeAndDeletedWhenTheServerTookIt(int status, bool kept, string scene)
+        {
+            IAPWrapper.SaveReceipt("star_100", "receipt-1");
+            if (status != 0)
+            {
+                game.Server.FailNext("buyShopItem", status);
+            }
+            game.Boot();
+
+            Program.Click("TitleView.OnGamestart", null);
+
+            Assert.True(game.StepUntil(() => game.AskedFor(scene) && (kept || !IAPPlugin.SavedReceiptExists())));
+            Assert.Equal(kept, IAPPlugin.SavedReceiptExists());
+            Assert.Equal(status == 0 ? 100 : 0, user.BuyStar);
+        }
+    }
+}
