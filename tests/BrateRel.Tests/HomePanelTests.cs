@@ -1,0 +1,236 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using BrateRel.Player;
+using BrateRel.vt.root;
+using Ralbenor;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace BrateRel.Tests
+{
+    // Home panels (J36-J40): missions, ranking, friends, inbox and presents, campaign and
+    // invitation, opened from home by a user past the tutorial.
+    [Collection("Unity")]
+    public class HomePanelTests : IDisposable
+    {
+        private readonly GameHarness game = new GameHarness();
+        private GameServer.User user;
+
+        public HomePanelTests()
+        {
+            HomeBaseView.DbRequestIng = false;
+            NavigationDialogUtils.StopActiveIndicator();
+        }
+
+        public void Dispose()
+        {
+            game.Dispose();
+        }
+
+        private static ProfileInfo Profile
+        {
+            get { return HomeManageSingleton.Instance().homeManageModel.profileInfo; }
+        }
+
+        private void Home(Action<GameServer.User> setUp = null)
+        {
+            user = game.UserPastTutorial();
+            if (setUp != null)
+            {
+                setUp(user);
+            }
+            game.ReachHome();
+        }
+
+        /// <summary>
+        /// Taps the button (a public method of the active component) and waits as Wait does.
+        /// </summary>
+        private void Tap(string target, Func<bool> until)
+        {
+            Program.Click(target, null);
+            Wait(until, target);
+        }
+
+        /// <summary>
+        /// Steps until the condition holds and no request keeps the busy indicator up.
+        /// </summary>
+        private void Wait(Func<bool> until, string what = "wait")
+        {
+            Assert.True(game.StepUntil(() => until() && !NavigationDialogUtils.IsIndicatorActive), what + " did not lead on:" + Environment.NewLine + string.Join(Environment.NewLine, game.Logs));
+        }
+
+        private static Text TextAt(Transform root, string path)
+        {
+            return root.FindChild(path).GetComponent<Text>();
+        }
+
+        private static T[] Active<T>() where T : Component
+        {
+            return UnityEngine.Object.FindObjectsOfType<T>();
+        }
+
+        private static bool Shown(Transform t)
+        {
+            return t.gameObject.activeInHierarchy;
+        }
+
+        private void AddMissions(int count)
+        {
+            JsonObject model = game.Server.State.Missions[0];
+            for (int i = 0; i < count; i++)
+            {
+                JsonObject copy = (JsonObject)model.DeepClone();
+                copy["missionId"] = "MX" + i;
+                copy["reachMaxValue"] = 100;
+                game.Server.State.Missions.Add(copy);
+            }
+        }
+
+        // J36: the mission list opens on page 1; a finished mission's reward goes to the inbox.
+        [Fact]
+        public void AFinishedMissionsRewardIsClaimedAndTheMailCountRises()
+        {
+            Home(u => u.Races = 1);
+            int mails = Profile.mailCount;
+            Text page = TextAt(RootBaseModel.GarageMissionCanvas, "Offset/BackGround/Contents/Page/Window/Text");
+            Tap("HomeView.OnMissionButton", () => page.text == "1/1");
+
+            Transform first = RootBaseModel.GarageMissionCanvas.FindChild("Offset/BackGround/Contents/list/BackGround/Window/ScrollRect").GetChild(0);
+            Assert.Equal("Finish 1 race", TextAt(first, "Window/ConditionsTitle").text);
+            first.FindChild("Window/Buttons/ReceiveButton").GetComponent<Button>().onClick.Invoke();
+
+            Wait(() => Profile.mailCount == mails + 1);
+            Assert.Contains("MS01", user.MissionsDone);
+            Assert.Equal(0, Profile.missionFinishCount);
+            Assert.Equal(mails + 1, user.Presents.Count);
+        }
+
+        // J37: the ranking opens on the friends, with the period; the world list has everyone.
+        [Fact]
+        public void TheRankingShowsFriendAndWorldListsWithThePeriod()
+        {
+            Home(u => u.BestScore = 15000);
+            Transform window = RootBaseModel.rankingWorldCanvas.FindChild("Offset/Window/Window");
+            Transform world = window.FindChild("WorldRankingList/WorldScrollRect");
+            Tap("HomeView.OnRankingButton", () => world.childCount == 4);
+
+            HomeRankingView view = Active<HomeRankingView>()[0];
+            Transform friends = window.FindChild("FriendRankingList/FriendScrollRect");
+            Assert.Equal(new[] { "Player0001", "Aki" }, Enumerable.Range(0, friends.childCount).Select(i => TextAt(friends.GetChild(i), "UserProfile/BackGround/Name").text));
+            DateTime monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            Assert.Equal(monday.ToString("MM/dd") + " - " + monday.AddDays(6).ToString("MM/dd"), TextAt(window, "Info/Text").text);
+
+            Tap("HomeRankingView.OnRankingWorldButtonClick", () => Shown(world));
+            Assert.Equal(new[] { "Chika", "Ben", "Player0001", "Aki" }, Enumerable.Range(0, 4).Select(i => TextAt(world.GetChild(i), "UserProfile/BackGround/Name").text));
+            Assert.Equal(3, view.SelfOrderPos);
+            view.OnGetFriendInfoButtonClick("U9003", RankingProfile.WorldRankingInfo);
+            Assert.True(Shown(RootBaseModel.rankingUserProfileCanvas));
+            Assert.Equal("Chika", TextAt(RootBaseModel.rankingUserProfileCanvas, "Offset/Background/Contents/Bottom/UserInfo/Name/Title/Pram").text);
+        }
+
+        // J38: a player is searched for and applied for; an application is accepted, the rest
+        // refused at once.
+        [Fact]
+        public void AFriendIsSearchedAppliedForAndAcceptedAndTheOtherApplicationsRefused()
+        {
+            Home(u => u.Applies.Add("U9003"));
+            HomeFriendView friends = Active<HomeFriendView>()[0];
+
+            Tap("HomeView.OnFriendSearchOpen", () => Shown(RootBaseModel.FriendSearchBeforeCanvas));
+            TextAt(RootBaseModel.FriendSearchBeforeCanvas, "Offset/Background/Center/FriendSearchWindow/InputField/Text").text = "chi";
+            Tap("HomeView.OnFriendSearch", () => Active<FriendFindDataHandle>().Length == 1);
+            Tap("FriendFindDataHandle.OnFriendApplyView", () => Shown(RootBaseModel.friendPopUpCanvas));
+            Assert.Equal("Chika is now your friend.", TextAt(RootBaseModel.friendPopUpCanvas, "Offset/Background/Center/Window/Info").text);
+            Assert.Contains("U9003", user.Friends);
+
+            Tap("HomeView.OnFriendApplyButton", () => Active<FriendInboxDataHandle>().Length == 2);
+            FriendInboxDataHandle ben = Active<FriendInboxDataHandle>().First(h => h.userId == "U9002");
+            ben.OnClickOkButton();
+            Wait(() => HomeManageSingleton.Instance().homeManageModel.friendShowInfo.friendList.Count == 3);
+            Assert.Contains("U9002", user.Friends);
+
+            user.Applies.Add("U9001");
+            Tap("HomeView.OnFriendApplyButton", () => Active<FriendInboxDataHandle>().Length == 2);
+            Tap("HomeFriendView.OnRefuseAllFriendApplyButtonClick", () => user.Applies.Count == 0);
+            Wait(() => Active<FriendInboxDataHandle>().Length == 0);
+            Assert.Same(friends, Active<HomeFriendView>()[0]);
+        }
+
+        // J38: from the friend list a friend gets vitality, the own name changes and a friend
+        // is removed.
+        [Fact]
+        public void AFriendGetsVitalityTheNameChangesAndTheFriendIsDeleted()
+        {
+            Home(u => u.Friends.Add("U9002"));
+            Tap("HomeView.OnFriendButton", () => Active<FriendHomeListHandle>().Length == 2 && Shown(RootBaseModel.FriendListCanvas));
+
+            Active<FriendHomeListHandle>().First(h => h.userId == "U9001").OnGiveOneFriendVitality();
+            Wait(() => user.VitalitySent.Contains("U9001"));
+            Tap("HomeView.OnGiveMoreFriendVitality", () => user.VitalitySent.Contains("U9002"));
+
+            Tap("HomeView.OnSelfInfoButton", () => Shown(RootBaseModel.userProfileCanvas));
+            Program.Click("HomeFriendView.OnUserNameView", null);
+            TextAt(RootBaseModel.userNameViewCanvas, "Offset/Background/Center/Window/Contents/NameInput/Input/InputField/Text").text = " Racer ";
+            Program.Click("HomeFriendView.RalbenorRequestCheckText", null);
+            new GameObject("Native").AddComponent<RalbenorPlugin>().ReceiveCheckText("0");
+            Assert.True(Shown(RootBaseModel.userReNameResultsCanvas));
+            Tap("HomeFriendView.OnReNameChangeExcute", () => Profile.userName == "Racer");
+            Assert.Equal("Racer", user.Name);
+
+            Active<FriendHomeListHandle>().First(h => h.userId == "U9002").OnUserInfoView();
+            Wait(() => Shown(RootBaseModel.userProfileCanvas));
+            Program.Click("HomeFriendView.OnDeleleFriend", null);
+            Tap("HomeFriendView.OnDeleteFriendConfirmOK", () => !user.Friends.Contains("U9002"));
+            Wait(() => Active<FriendHomeListHandle>().Length == 1);
+            Assert.False(Shown(RootBaseModel.userProfileCanvas));
+        }
+
+        // J39: the inbox shows the presents; receiving them adds currencies and the part.
+        [Fact]
+        public void PresentsAreReceivedIntoTheCurrenciesAndTheOwnedParts()
+        {
+            Home();
+            int parts = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo.allPartsList.Count;
+            int gold = Profile.userGold;
+            int stars = Profile.userStar;
+            Tap("HomeView.OnPresentButton", () => Active<GiftInboxDataHandle>().Length == 3);
+
+            Active<GiftInboxDataHandle>()[0].OnPresentGetButton();
+            Wait(() => Profile.userStar == stars + 50);
+            Wait(() => Active<GiftInboxDataHandle>().Length == 2);
+            Assert.Equal(2, Profile.mailCount);
+
+            Tap("HomeInboxView.OnGetAllPresentButtonClick", () => Profile.mailCount == 0);
+            Assert.Equal(gold + 3000, Profile.userGold);
+            Assert.Equal(parts + 1, HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo.allPartsList.Count);
+            Assert.Empty(user.Presents);
+            Wait(() => Active<GiftInboxDataHandle>().Length == 0);
+        }
+
+        // J40: a serial code and an invitation code are checked; the notice says how it went.
+        [Fact]
+        public void ASerialCodeAndAnInvitationCodeAreChecked()
+        {
+            GameServer.User inviter = game.Server.State.Register();
+            Home();
+            Text notice = TextAt(RootBaseModel.campaignNoticeCanvas, "Offset/Background/Center/Window/Notice/Main");
+
+            Tap("HomeCampaignView.OnSerialCodeButtonClick", () => Shown(RootBaseModel.serialCodeCanvas));
+            RootBaseModel.serialCodeCanvas.FindChild("Offset/Background/Center/Window/Contents/IdInputArea/InputField").GetComponent<InputField>().text = "S001";
+            Tap("HomeCampaignView.SendSerialCodeId", () => Shown(RootBaseModel.campaignNoticeCanvas));
+            Assert.Equal("The code was accepted.", notice.text);
+            Assert.Contains("S001", user.UsedSerials);
+
+            Program.Click("HomeCampaignView.CloseNotice", null);
+            Tap("HomeCampaignView.OnCampaignButtonClick", () => Shown(RootBaseModel.campaignCanvas));
+            RootBaseModel.campaignCanvas.FindChild("Offset/Background/Center/Contents/Left/BackGround/InputField").GetComponent<InputField>().text = "INV" + inviter.Id;
+            Tap("HomeCampaignView.SendInvitationId", () => Shown(RootBaseModel.campaignNoticeCanvas));
+            Assert.Equal("The code was accepted.", notice.text);
+            Assert.Equal(1, Profile.invitedReceiveResponse);
+            Assert.False(RootBaseModel.campaignCanvas.FindChild("Offset/Background/Center/Contents/Left/BackGround/SendButton").GetComponent<Button>().enabled);
+            Assert.Single(inviter.Presents, p => (string)p["name"] == "Invitation");
+        }
+    }
+}
