@@ -39,6 +39,11 @@ namespace BrateRel.vt.root
         public ShopConfirmParams shopConfirmParam = new ShopConfirmParams();
 
         /// <summary>
+        /// The gacha draw being bought: the pressed button's type, pattern, price and count.
+        /// </summary>
+        public GachaUpdateModel gachaUpdateModel = new GachaUpdateModel();
+
+        /// <summary>
         /// The friend and present requests in progress: whom or which page the next friend or
         /// inbox command asks the server about.
         /// </summary>

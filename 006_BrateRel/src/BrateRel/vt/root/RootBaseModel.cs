@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace BrateRel.vt.root
 {
@@ -97,6 +98,39 @@ namespace BrateRel.vt.root
         public static Transform CarComposeMatScrollData;
         public static Transform CarComposeMatLeftButton;
         public static Transform CarComposeMatRightButton;
+
+        // Gacha (HomeGacha scene, under GachaContextRoot).
+        public static Transform GachaContextRoot;
+        public static Transform NormalGachaSelectCanvas;
+        public static Transform PremiumGachaSelectCanvas;
+        public static Transform EventGachaSelectCanvas;
+        public static RectTransform NormalGachaWebView;
+        public static RectTransform PremiumGachaWebView;
+        public static RectTransform EventGachaWebView;
+        public static Transform BuyPopUpCanvas;
+        public static Transform OnceGachaResultCanvas;
+        public static Transform ContinuityGachaResultCanvas;
+        public static Transform GachaAnimationCavas;
+        public static Transform MessageGachaCanvas;
+        public static MessageGacha messageGacha = new MessageGacha();
+
+        // Shop (HomeShop scene, under ShopContextRoot).
+        public static Transform ShopCanvas;
+        public static Transform AgeVerificationCanvas;
+        public static Transform PurchaseConfirmCanvas;
+        public static Transform BuyResultCanvas;
+        public static Transform FundsPactCanvas;
+        public static Transform GemLackCanvas;
+        public static Transform ErrorCanvas;
+
+        /// <summary>
+        /// The texts of the gacha's notice (MessageGachaCanvas): its message and button.
+        /// </summary>
+        public class MessageGacha
+        {
+            public Text messageText;
+            public Text messageButtonText;
+        }
 
         /// <summary>
         /// Finds the home scene's objects: HomeManageRoot (homeRoot) holds the canvases, with the
@@ -205,6 +239,49 @@ namespace BrateRel.vt.root
             CarComposeMatScrollData = Child(CarComposeMatScrollView, "SelectCarsData");
             CarComposeMatLeftButton = Child(window, "LeftButton");
             CarComposeMatRightButton = Child(window, "RightButton");
+        }
+
+        /// <summary>
+        /// Finds the gacha's objects: GachaContextRoot holds the views (View) and the canvases,
+        /// each named as its field; each select canvas holds its rule page's rect (WebView), the
+        /// notice canvas its texts (Offset/Background/Center/Text, .../Bottom/Button/Text).
+        /// </summary>
+        public static void GachaCommonCanvas()
+        {
+            GachaContextRoot = FindRoot("GachaContextRoot");
+            NormalGachaSelectCanvas = Child(GachaContextRoot, "NormalGachaSelectCanvas");
+            PremiumGachaSelectCanvas = Child(GachaContextRoot, "PremiumGachaSelectCanvas");
+            EventGachaSelectCanvas = Child(GachaContextRoot, "EventGachaSelectCanvas");
+            NormalGachaWebView = Child(NormalGachaSelectCanvas, "WebView") as RectTransform;
+            PremiumGachaWebView = Child(PremiumGachaSelectCanvas, "WebView") as RectTransform;
+            EventGachaWebView = Child(EventGachaSelectCanvas, "WebView") as RectTransform;
+            BuyPopUpCanvas = Child(GachaContextRoot, "BuyPopUpCanvas");
+            OnceGachaResultCanvas = Child(GachaContextRoot, "OnceGachaResultCanvas");
+            ContinuityGachaResultCanvas = Child(GachaContextRoot, "ContinuityGachaResultCanvas");
+            GachaAnimationCavas = Child(GachaContextRoot, "GachaAnimationCavas");
+            MessageGachaCanvas = Child(GachaContextRoot, "MessageGachaCanvas");
+            messageGacha.messageText = Text(Child(MessageGachaCanvas, "Offset/Background/Center/Text"));
+            messageGacha.messageButtonText = Text(Child(MessageGachaCanvas, "Offset/Background/Bottom/Button/Text"));
+        }
+
+        /// <summary>
+        /// Finds the shop's canvases under ShopContextRoot, each named as its field.
+        /// </summary>
+        public static void commInitShop()
+        {
+            Transform shopRoot = FindRoot("ShopContextRoot");
+            ShopCanvas = Child(shopRoot, "ShopCanvas");
+            AgeVerificationCanvas = Child(shopRoot, "AgeVerificationCanvas");
+            PurchaseConfirmCanvas = Child(shopRoot, "PurchaseConfirmCanvas");
+            BuyResultCanvas = Child(shopRoot, "BuyResultCanvas");
+            FundsPactCanvas = Child(shopRoot, "FundsPactCanvas");
+            GemLackCanvas = Child(shopRoot, "GemLackCanvas");
+            ErrorCanvas = Child(shopRoot, "ErrorCanvas");
+        }
+
+        private static Text Text(Transform transform)
+        {
+            return transform == null ? null : transform.GetComponent<Text>();
         }
 
         private static Transform FindRoot(string name)
