@@ -1,3 +1,4 @@
+using System.Reflection;
 using BrateRel.vt.root;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -25,6 +26,8 @@ namespace BrateRel.Player
         {
             SceneManager.RegisterBuilder("_Starter", BuildStarter);
             SceneManager.RegisterBuilder("Title", BuildTitle);
+            SceneManager.RegisterBuilder("HomeGacha", BuildHomeGacha);
+            SceneManager.RegisterBuilder("HomeShop", BuildHomeShop);
             SceneManager.RegisterBuilder("PlayManage", BuildPlayManage);
             SceneManager.RegisterBuilder("GameResult", BuildGameResult);
             SceneManager.RegisterBuilder("HomeManage", BuildHomeManage);
@@ -274,6 +277,81 @@ namespace BrateRel.Player
             Child(views, "GarageSaleView").AddComponent<GarageSaleView>();
             Child(views, "GarageLibraryView").AddComponent<GarageLibraryView>();
             Child(views, "GarageMissionView").AddComponent<GarageMissionView>();
+        }
+
+        /// <summary>
+        /// The gacha scene (loaded over home): GachaContextRoot (GachaContext) holds View with the
+        /// select, purchase popup and result views, and the canvases RootBaseModel.GachaCommonCanvas
+        /// finds; each select canvas carries its rule page's rect (WebView). Popups, results, the
+        /// draw animation and the notice start hidden.
+        /// </summary>
+        public static void BuildHomeGacha()
+        {
+            GameObject root = new GameObject("GachaContextRoot");
+            root.AddComponent<GachaRoot>();
+            string[] selects = { "NormalGachaSelectCanvas", "PremiumGachaSelectCanvas", "EventGachaSelectCanvas" };
+            foreach (string name in selects)
+            {
+                GameObject select = Canvas(root, name, true);
+                Child(select, "WebView").AddComponent<RectTransform>();
+            }
+            string[] hidden = { "BuyPopUpCanvas", "OnceGachaResultCanvas", "ContinuityGachaResultCanvas", "GachaAnimationCavas", "MessageGachaCanvas" };
+            foreach (string name in hidden)
+            {
+                Canvas(root, name, false);
+            }
+            GameObject view = Child(root, "View");
+            Child(view, "GachaView").AddComponent<GachaView>();
+            Child(view, "BuyPopUpView").AddComponent<BuyPopUpView>();
+            Child(view, "GachaResultView").AddComponent<GachaResultView>();
+        }
+
+        /// <summary>
+        /// The shop scene (loaded over home): ShopContextRoot (ShopContext) holds View with the
+        /// shop view and its popups' views side by side, and the canvases RootBaseModel.commInitShop
+        /// finds (the shop's own shown, the popups hidden). The item buttons are the prefabs
+        /// Prefabs/Shop/{Star,Gold,Vitality}BuyButton, whose ShopButtonHandle knows its goods type.
+        /// </summary>
+        public static void BuildHomeShop()
+        {
+            GameObject root = new GameObject("ShopContextRoot");
+            root.AddComponent<ShopRoot>();
+            Canvas(root, "ShopCanvas", true);
+            string[] hidden = { "AgeVerificationCanvas", "PurchaseConfirmCanvas", "BuyResultCanvas", "FundsPactCanvas", "GemLackCanvas", "ErrorCanvas" };
+            foreach (string name in hidden)
+            {
+                Canvas(root, name, false);
+            }
+            GameObject view = Child(root, "View");
+            Child(view, "ShopView").AddComponent<ShopView>();
+            Child(view, "FundsPactView").AddComponent<FundsPactView>();
+            Child(view, "PurchaseConfirmView").AddComponent<PurchaseConfirmView>();
+            Child(view, "AgeVerificationView").AddComponent<AgeVerificationView>();
+            Child(view, "GemLackView").AddComponent<GemLackView>();
+            Child(view, "BuyResultView").AddComponent<BuyResultView>();
+            Child(view, "ErrorView").AddComponent<ErrorView>();
+
+            ShopButtonPrefab("Prefabs/Shop/StarBuyButton", GoodsType.Star);
+            ShopButtonPrefab("Prefabs/Shop/GoldBuyButton", GoodsType.Medal);
+            ShopButtonPrefab("Prefabs/Shop/VitalityBuyButton", GoodsType.Vitality);
+        }
+
+        /// <summary>
+        /// The goods type the prefab's ShopButtonHandle was given in the Inspector.
+        /// </summary>
+        private static void ShopButtonPrefab(string path, GoodsType goodsType)
+        {
+            ShopButtonHandle handle = ((GameObject)Resources.Load(path)).GetComponent<ShopButtonHandle>();
+            typeof(ShopButtonHandle).GetField("goodsType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(handle, goodsType);
+        }
+
+        private static GameObject Canvas(GameObject parent, string name, bool active)
+        {
+            GameObject canvas = Child(parent, name);
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<GraphicRaycaster>();
+            canvas.SetActive(active);
+            return canvas;
         }
 
         private static GameObject Child(GameObject parent, string name)

@@ -15,17 +15,24 @@ namespace GameServer
         }
 
         /// <summary>
-        /// content machine / parts: premium draws of machines / parts for stars (preMGInfoList /
-        /// prePGInfoList); empty: the normal draw of parts for gold (normalCostList), the first
-        /// single one free. The cost is the list entry whose gachaNumbers is count.
+        /// type 0 (normal): parts for gold from normalCostList, the first single draw free; type 1
+        /// (premium) / 2 (limited): content machine / parts for stars from preMGInfoList /
+        /// prePGInfoList (limitGachaInfo's limitMGInfoList / limitPGInfoList). The cost is the list
+        /// entry whose gachaNumbers is count; a premium draw's first time costs
+        /// currencyNumberFirstTime.
         /// </summary>
         private static object Gacha(Call call)
         {
             var user = call.User;
+            var type = call.Int("type");
             var content = call.Str("content");
             var count = Math.Max(1, call.Int("count", 1));
-            var list = content == "machine" ? "preMGInfoList" : content == "parts" ? "prePGInfoList" : "normalCostList";
-            var cost = call.State.Gacha[list].AsArray().FirstOrDefault(c => (int)c["gachaNumbers"] == count);
+            var machine = content == "machine";
+            var list = type == 0 ? call.State.Gacha["normalCostList"]
+                : type == 1 && (machine || content == "parts") ? call.State.Gacha[machine ? "preMGInfoList" : "prePGInfoList"]
+                : type == 2 && (machine || content == "parts") ? call.State.Gacha["limitGachaInfo"][machine ? "limitMGInfoList" : "limitPGInfoList"]
+                : null;
+            var cost = list == null ? null : list.AsArray().FirstOrDefault(c => (int)c["gachaNumbers"] == count);
 
             if (cost == null)
             {
@@ -33,23 +40,34 @@ namespace GameServer
             }
 
             var price = (int)cost["currencyNumber"];
+            var first = type == 1 ? FirstDrawKey(content, cost.GetElementIndex()) : null;
 
-            if (content == string.Empty && count == 1 && !user.FreeGachaUsed)
+            if (type == 0 && count == 1 && !user.FreeGachaUsed)
             {
-                user.FreeGachaUsed = true;
                 price = 0;
             }
+            else if (first != null && !user.FirstDraws.Contains(first))
+            {
+                price = (int)cost["currencyNumberFirstTime"];
+            }
 
-            var paid = (int)cost["currencyType"] == 3 ? user.Gold >= price : user.PayStars(price);
+            var gold = (int)cost["currencyType"] == 3;
 
-            if (!paid)
+            if (gold ? user.Gold < price : !user.PayStars(price))
             {
                 throw new ServerError(406, "not enough currency");
             }
 
-            if ((int)cost["currencyType"] == 3)
+            if (gold)
             {
                 user.Gold -= price;
+            }
+
+            user.FreeGachaUsed |= type == 0 && count == 1;
+
+            if (first != null)
+            {
+                user.FirstDraws.Add(first);
             }
 
             var machines = new JsonArray();
@@ -57,7 +75,7 @@ namespace GameServer
 
             for (var n = 0; n < count; n++)
             {
-                if (content == "machine")
+                if (machine)
                 {
                     machines.Add(State.Copy(call.State.GiveMachine(user, (string)call.State.Machines[call.State.Next(call.State.Machines.Count)]["machineId"])));
                 }
@@ -75,6 +93,20 @@ namespace GameServer
                 ["missionFinishCount"] = HomeHandlers.MissionFinishCount(call),
                 ["starLatestRecord"] = HomeHandlers.StarRecord(user, string.Empty)
             };
+        }
+
+        /// <summary>
+        /// 1 once the user drew this premium draw (machine / parts, entry 0 once, 1 continuity),
+        /// so the first-time price is gone: the profile's first*GachaFlag.
+        /// </summary>
+        public static int FirstDrawFlag(User user, string content, int entry)
+        {
+            return user.FirstDraws.Contains(FirstDrawKey(content, entry)) ? 1 : 0;
+        }
+
+        private static string FirstDrawKey(string content, int entry)
+        {
+            return content + entry;
         }
 
         /// <summary>

@@ -26,6 +26,7 @@ namespace GameServer
         public HashSet<string> MissionsDone = new HashSet<string>();
         public HashSet<string> UsedSerials = new HashSet<string>();
         public HashSet<string> UsedReceipts = new HashSet<string>();
+        public HashSet<string> FirstDraws = new HashSet<string>();
         public int NextId;
 
         public string NewId(string prefix)

@@ -1,7 +1,8 @@
 // Stand-in for the Unibill in-app billing plugin: no store behind it. Initialise reads the
 // product ids from the game's inventory resource (Resources/unibillInventory.json:
 // {"purchasableItems":[{"id":"..."}]}) and reports ready; a purchase of a listed product is
-// answered unpaid (failed) unless the host has set Paid, which completes it with a new receipt.
+// answered unpaid (failed, or as the host's Unpaid says: cancelled or deferred) unless the host
+// has set Paid, which completes it with a new receipt.
 using System;
 using System.Linq;
 using System.Text.Json;
@@ -12,6 +13,16 @@ public enum UnibillState
     SUCCESS,
     SUCCESS_WITH_ERRORS,
     CRITICAL_ERROR
+}
+
+/// <summary>
+/// How the store answers a purchase that is not paid.
+/// </summary>
+public enum UnpaidAnswer
+{
+    Failed,
+    Cancelled,
+    Deferred
 }
 
 public class PurchasableItem
@@ -33,6 +44,11 @@ public static class Unibiller
     /// Host switch (tests): true makes purchases complete as paid; false (the default) fails them.
     /// </summary>
     public static bool Paid { get; set; }
+
+    /// <summary>
+    /// Host switch (tests): the answer to an unpaid purchase; Failed by default.
+    /// </summary>
+    public static UnpaidAnswer Unpaid { get; set; }
 
     public static bool Initialised { get; private set; }
 
@@ -67,9 +83,11 @@ public static class Unibiller
     {
         if (!Paid)
         {
-            if (onPurchaseFailed != null)
+            Action<PurchasableItem> answer = Unpaid == UnpaidAnswer.Cancelled ? onPurchaseCancelled
+                : Unpaid == UnpaidAnswer.Deferred ? onPurchaseDeferred : onPurchaseFailed;
+            if (answer != null)
             {
-                onPurchaseFailed(item);
+                answer(item);
             }
             return;
         }
