@@ -294,6 +294,7 @@ namespace BrateRel.Player
             {
                 GameObject select = Canvas(root, name, true);
                 Child(select, "WebView").AddComponent<RectTransform>();
+                select.transform.Find("Offset/Background/Top/TabButton/Limited").gameObject.SetActive(false);
             }
             string[] hidden = { "BuyPopUpCanvas", "OnceGachaResultCanvas", "ContinuityGachaResultCanvas", "GachaAnimationCavas", "MessageGachaCanvas" };
             foreach (string name in hidden)
@@ -309,21 +310,31 @@ namespace BrateRel.Player
         /// <summary>
         /// The shop scene (loaded over home): ShopContextRoot (ShopContext) holds View with the
         /// shop view and its popups' views side by side, and the canvases RootBaseModel.commInitShop
-        /// finds (the shop's own shown, the popups hidden). The item buttons are the prefabs
+        /// finds (the shop's own shown, the popups hidden); the item lists (StarItems, GoldItems,
+        /// VitalityItems, SetItems) sit in the scrolling Center. The item buttons are the prefabs
         /// Prefabs/Shop/{Star,Gold,Vitality}BuyButton, whose ShopButtonHandle knows its goods type.
         /// </summary>
         public static void BuildHomeShop()
         {
             GameObject root = new GameObject("ShopContextRoot");
             root.AddComponent<ShopRoot>();
-            Canvas(root, "ShopCanvas", true);
+            GameObject shop = Canvas(root, "ShopCanvas", true);
+            GameObject center = shop.transform.Find("Offset/Center/Window/Center").gameObject;
+            center.AddComponent<ScrollRect>();
+            foreach (string list in new[] { "StarItems", "GoldItems", "VitalityItems", "SetItems" })
+            {
+                Child(center, list).AddComponent<RectTransform>();
+            }
             string[] hidden = { "AgeVerificationCanvas", "PurchaseConfirmCanvas", "BuyResultCanvas", "FundsPactCanvas", "GemLackCanvas", "ErrorCanvas" };
             foreach (string name in hidden)
             {
                 Canvas(root, name, false);
             }
             GameObject view = Child(root, "View");
-            Child(view, "ShopView").AddComponent<ShopView>();
+            ShopView shopView = Child(view, "ShopView").AddComponent<ShopView>();
+            Wire(shopView, "tabButtons", shop.transform.Find("Offset/Center/Window/Top/TabButtons"));
+            Wire(shopView, "itemListPanel", center.transform);
+            Wire(shopView, "gemHelpButtons", shop.transform.Find("Offset/Center/Window/Bottom"));
             Child(view, "FundsPactView").AddComponent<FundsPactView>();
             Child(view, "PurchaseConfirmView").AddComponent<PurchaseConfirmView>();
             Child(view, "AgeVerificationView").AddComponent<AgeVerificationView>();
@@ -341,8 +352,15 @@ namespace BrateRel.Player
         /// </summary>
         private static void ShopButtonPrefab(string path, GoodsType goodsType)
         {
-            ShopButtonHandle handle = ((GameObject)Resources.Load(path)).GetComponent<ShopButtonHandle>();
-            typeof(ShopButtonHandle).GetField("goodsType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(handle, goodsType);
+            Wire(((GameObject)Resources.Load(path)).GetComponent<ShopButtonHandle>(), "goodsType", goodsType);
+        }
+
+        /// <summary>
+        /// A serialized field of a component set as the scene's Inspector set it.
+        /// </summary>
+        private static void Wire(Component component, string field, object value)
+        {
+            component.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, value);
         }
 
         private static GameObject Canvas(GameObject parent, string name, bool active)

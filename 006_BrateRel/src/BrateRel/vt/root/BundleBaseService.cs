@@ -29,7 +29,11 @@ namespace BrateRel.vt.root
         public IEventDispatcher dispatcher { get; set; }
 
         public AssetBundleManager assetBundleManage;
-        public string AssetBundleUrl;
+        /// <summary>
+        /// The bundle server's address (the asset info's); a service made after the asset info
+        /// came (the gacha context's own) starts with it.
+        /// </summary>
+        public string AssetBundleUrl = RootManageSingleton.Instance().AssetBunleAllInfo.assetBundleUrl;
         public string BundleOS;
 
         public Dictionary<string, string> ServerBundlePathList = new Dictionary<string, string>();

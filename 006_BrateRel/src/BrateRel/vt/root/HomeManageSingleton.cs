@@ -74,6 +74,7 @@ namespace BrateRel.vt.root
         {
             homeManageModel = JsonMapper.ToObject<HomeManageModel>(json);
             newEventAddFlag = false;
+            gachaUpdateModel = new GachaUpdateModel();
         }
 
         /// <summary>
