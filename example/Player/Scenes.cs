@@ -26,11 +26,11 @@ namespace BrateRel.Player
         {
             SceneManager.RegisterBuilder("_Starter", BuildStarter);
             SceneManager.RegisterBuilder("Title", BuildTitle);
-            SceneManager.RegisterBuilder("HomeGacha", BuildHomeGacha);
-            SceneManager.RegisterBuilder("HomeShop", BuildHomeShop);
             SceneManager.RegisterBuilder("PlayManage", BuildPlayManage);
             SceneManager.RegisterBuilder("GameResult", BuildGameResult);
             SceneManager.RegisterBuilder("HomeManage", BuildHomeManage);
+            SceneManager.RegisterBuilder("HomeGacha", BuildHomeGacha);
+            SceneManager.RegisterBuilder("HomeShop", BuildHomeShop);
         }
 
         /// <summary>
