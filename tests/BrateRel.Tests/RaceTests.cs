@@ -194,6 +194,25 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void TheGearTakenIntoTheRaceSpeedsTheCarUpForItsTime()
+        {
+            StartRace();
+            PlayManageSingleton.Instance().gainItemInfoDic["1"] = true;
+            CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
+            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun));
+
+            Program.Click("UIView.OnItemButton", null);
+
+            Assert.Equal(CarRunUp.Iteming, car.carSpeedUp);
+            Assert.Equal(car.carParameter.defaultRunSpeed * 1.5f, car.carParameter.currentRunSpeed, 3);
+            Program.Click("UIView.OnItemButton", null);
+            Assert.True(car.itemParameter.isUsedGear);
+            PlayerLoop.Step(60 * 5 + 10);
+            Assert.Equal(CarRunUp.Nothing, car.carSpeedUp);
+            Assert.Equal(car.carParameter.defaultRunSpeed, car.carParameter.currentRunSpeed);
+        }
+
+        [Fact]
         public void AMedalOnTheCourseIsPickedUpForScoreAndCount()
         {
             StartRace();
