@@ -100,6 +100,23 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void ADeckTheServerRefusesIsNotKept()
+        {
+            OpenGarage(new[] { "M002" });
+            string current = Owned.carInfo.deckMachine.uniqueId;
+            game.Server.FailNext("setDecks", 400);
+            OpenMachineList();
+
+            TapCard(RootBaseModel.GarageMachineScrollData, MachineUid("M002"), "BackGround/MachineSelect");
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen), Log());
+            Assert.Equal(current, Owned.carInfo.deckMachine.uniqueId);
+            Assert.Equal(current, user.DeckMachine);
+
+            NavigationDialogUtils.PressButton();
+            Assert.True(game.StepUntil(() => game.AskedFor("Title")), Log());
+        }
+
+        [Fact]
         public void ChangingAPartOfTheDeckIsSavedBySetDecks()
         {
             OpenGarage(null, new[] { "P502" });
