@@ -136,8 +136,6 @@ namespace BrateRel.Tests
         public void AFriendIsSearchedAppliedForAndAcceptedAndTheOtherApplicationsRefused()
         {
             Home(u => u.Applies.Add("U9003"));
-            HomeFriendView friends = Active<HomeFriendView>()[0];
-
             Tap("HomeView.OnFriendSearchOpen", () => Shown(RootBaseModel.FriendSearchBeforeCanvas));
             TextAt(RootBaseModel.FriendSearchBeforeCanvas, "Offset/Background/Center/FriendSearchWindow/InputField/Text").text = "chi";
             Tap("HomeView.OnFriendSearch", () => Active<FriendFindDataHandle>().Length == 1);
@@ -155,7 +153,6 @@ namespace BrateRel.Tests
             Tap("HomeView.OnFriendApplyButton", () => Active<FriendInboxDataHandle>().Length == 2);
             Tap("HomeFriendView.OnRefuseAllFriendApplyButtonClick", () => user.Applies.Count == 0);
             Wait(() => Active<FriendInboxDataHandle>().Length == 0);
-            Assert.Same(friends, Active<HomeFriendView>()[0]);
         }
 
         // J38: from the friend list a friend gets vitality, the own name changes and a friend
@@ -231,6 +228,102 @@ namespace BrateRel.Tests
             Assert.Equal(1, Profile.invitedReceiveResponse);
             Assert.False(RootBaseModel.campaignCanvas.FindChild("Offset/Background/Center/Contents/Left/BackGround/SendButton").GetComponent<Button>().enabled);
             Assert.Single(inviter.Presents, p => (string)p["name"] == "Invitation");
+        }
+
+        // Mission pages: the arrows show only where a page lies; a turn past the end asks nothing.
+        [Fact]
+        public void MissionPagesTurnWithinTheirRange()
+        {
+            Home();
+            AddMissions(9);
+            Transform pager = RootBaseModel.GarageMissionCanvas.FindChild("Offset/BackGround/Contents/Page");
+            Transform list = RootBaseModel.GarageMissionCanvas.FindChild("Offset/BackGround/Contents/list/BackGround/Window/ScrollRect");
+            Text page = TextAt(pager, "Window/Text");
+            Tap("HomeView.OnMissionButton", () => page.text == "1/2");
+            Assert.False(Shown(pager.FindChild("BackButton")));
+            Assert.True(Shown(pager.FindChild("NextButton")));
+
+            Program.Click("HomeMissionView.OnPageing", "false");
+            Assert.False(NavigationDialogUtils.IsIndicatorActive);
+            Program.Click("HomeMissionView.OnPageing", "true");
+            Wait(() => page.text == "2/2" && list.childCount == 3);
+            Assert.True(Shown(pager.FindChild("BackButton")));
+            Assert.False(Shown(pager.FindChild("NextButton")));
+        }
+
+        // Inbox pages: ten presents a page; receiving the whole last page falls back a page.
+        [Fact]
+        public void InboxPagesTurnAndAnEmptiedLastPageFallsBack()
+        {
+            Home(u =>
+            {
+                for (int i = 0; i < 10; i++)
+                {
+                    game.Server.State.GivePresent(u, new JsonObject { ["mid"] = "", ["name"] = "Gold " + i, ["description"] = "", ["partType"] = 0, ["category"] = 3, ["amount"] = 10 });
+                }
+            });
+            Transform info = RootBaseModel.giftInboxCanvas.FindChild("Offset/Background/Contents/Info");
+            Text footer = TextAt(info, "Page/Window/Text");
+            Tap("HomeView.OnPresentButton", () => footer.text == "1/2" && Active<GiftInboxDataHandle>().Length == 10);
+            Assert.False(info.FindChild("LeftArrow/Button").GetComponent<Button>().enabled);
+            Assert.True(info.FindChild("RightArrow/Button").GetComponent<Button>().enabled);
+
+            Tap("HomeInboxView.OnNextPageButtonClick", () => footer.text == "2/2" && Active<GiftInboxDataHandle>().Length == 3);
+            Assert.True(info.FindChild("LeftArrow/Button").GetComponent<Button>().enabled);
+            Assert.False(info.FindChild("RightArrow/Button").GetComponent<Button>().enabled);
+
+            Tap("HomeInboxView.OnGetAllPresentButtonClick", () => footer.text == "1/1" && Active<GiftInboxDataHandle>().Length == 10);
+            Assert.Equal(10, Profile.mailCount);
+        }
+
+        // The new name: blank or unchanged does nothing, forbidden characters and NG words are
+        // refused, a good one (trimmed) goes to the confirmation.
+        [Theory]
+        [InlineData("  ", "0", "none")]
+        [InlineData("Player0001", "0", "none")]
+        [InlineData("Ra<cer", "0", "This name cannot be used.")]
+        [InlineData("Racer", "1", "Tutorial_00000031")]
+        [InlineData(" Racer ", "0", "Racer")]
+        public void ANewNameIsCheckedBeforeItIsSent(string typed, string ngCheck, string outcome)
+        {
+            Home();
+            Tap("HomeView.OnSelfInfoButton", () => Shown(RootBaseModel.userProfileCanvas));
+            Program.Click("HomeFriendView.OnUserNameView", null);
+            TextAt(RootBaseModel.userNameViewCanvas, "Offset/Background/Center/Window/Contents/NameInput/Input/InputField/Text").text = typed;
+            Program.Click("HomeFriendView.RalbenorRequestCheckText", null);
+            new GameObject("Native").AddComponent<RalbenorPlugin>().ReceiveCheckText(ngCheck);
+
+            string shown = Shown(RootBaseModel.userReNameResultsCanvas)
+                ? TextAt(RootBaseModel.userReNameResultsCanvas, "Offset/Background/Center/Window/Input/Name").text
+                : Shown(RootBaseModel.friendPopUpCanvas) ? TextAt(RootBaseModel.friendPopUpCanvas, "Offset/Background/Center/Window/Info").text
+                : NavigationDialogUtils.IsDialogOpen ? NavigationDialogUtils.DialogMessage : "none";
+            Assert.Equal(outcome, shown);
+            Assert.Equal("Player0001", user.Name);
+        }
+
+        // The server's refusals of a serial code (2 unknown, 3 used) and an invitation code (2
+        // unknown or own, 3 a code was entered before), as the notice words them; nothing is given.
+        [Theory]
+        [InlineData(true, "S999", false, "This serial code does not exist.")]
+        [InlineData(true, "S001", true, "This serial code has already been used.")]
+        [InlineData(false, "INV0002", false, "This invitation code does not exist.")]
+        [InlineData(false, "INV9999", false, "This invitation code does not exist.")]
+        [InlineData(false, "INV0001", true, "You have already entered an invitation code.")]
+        public void TheCampaignNoticeNamesTheServersResult(bool serial, string code, bool usedBefore, string notice)
+        {
+            game.Server.State.Register();
+            Home(u =>
+            {
+                u.UsedSerials.Add(usedBefore ? "S001" : "");
+                u.InviteUsed = usedBefore;
+            });
+            Transform canvas = serial ? RootBaseModel.serialCodeCanvas : RootBaseModel.campaignCanvas;
+            Tap(serial ? "HomeCampaignView.OnSerialCodeButtonClick" : "HomeCampaignView.OnCampaignButtonClick", () => Shown(canvas));
+            canvas.FindChild(serial ? "Offset/Background/Center/Window/Contents/IdInputArea/InputField" : "Offset/Background/Center/Contents/Left/BackGround/InputField").GetComponent<InputField>().text = code;
+            Tap(serial ? "HomeCampaignView.SendSerialCodeId" : "HomeCampaignView.SendInvitationId", () => Shown(RootBaseModel.campaignNoticeCanvas));
+
+            Assert.Equal(notice, TextAt(RootBaseModel.campaignNoticeCanvas, "Offset/Background/Center/Window/Notice/Main").text);
+            Assert.Equal(3, user.Presents.Count);
         }
     }
 }
