@@ -142,6 +142,29 @@ namespace BrateRel.Tests
         }
 
         [Theory]
+        [InlineData(0, 5000, 0, "Not enough vitality to race.")]
+        [InlineData(3, 50, 1, "Not enough gold for the chosen items.")]
+        public void ACourseDoesNotStartWithoutVitalityOrTheGoldForTheItems(int vitality, int gold, int item, string message)
+        {
+            game.ReachHome();
+            CloseBonusAndNotice();
+            ProfileInfo profile = HomeManageSingleton.Instance().homeManageModel.profileInfo;
+            profile.vitality = vitality;
+            profile.userGold = gold;
+            if (item > 0)
+            {
+                Program.Click("HomeMapAreaView.OnItemCheck", item.ToString());
+            }
+
+            Program.Click("HomeMapAreaView.OnPlayStart", null);
+            PlayerLoop.Step(30);
+
+            Assert.Equal(message, NavigationDialogUtils.DialogMessage);
+            Assert.Equal("HomeManage", SceneManager.GetActiveScene().name);
+            Assert.False(HomeBaseView.DbRequestIng);
+        }
+
+        [Theory]
         [InlineData("BGMOnOff", "BGMSwitch")]
         [InlineData("SEOnOff", "SESwitch")]
         [InlineData("VoiceOnOff", "VoiceSwitch")]

@@ -26,6 +26,8 @@ namespace BrateRel.vt.root
 
         public void init()
         {
+            // A new home screen has no request running (a race start left the flag set).
+            DbRequestIng = false;
             RootBaseModel.HomeCommenCanvas();
             bonusMenu = new BonusMenu();
             sevenDayBonusPopUp = new BonusPopUp();
