@@ -120,6 +120,25 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void InAnNpcRaceBothCarsRun()
+        {
+            game.Boot();
+            Program.Click("TitleView.OnGamestart", null);
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
+            PlayManageSingleton.Instance().playModelType = PlayModelType.EventNPC;
+            PlayManageSingleton.Instance().eventInfo = new EventInfo { eventId = "E002", playType = PlayModelType.EventNPC };
+            Root.Dispatch(SceneLoadEvent.LoadPlayScene);
+            Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMatchView") != null && Find<CarMainView>("CarContextRoot/CarMatchView").npcCar != null));
+            CarMainView npc = Find<CarMainView>("CarContextRoot/CarMatchView");
+
+            PlayerLoop.Step(300);
+
+            Assert.Equal(CarState.CarRun, npc.carState);
+            Assert.True(npc.transform.position.x > 100f);
+            Assert.Same(npc.gameObject, PlayManageSingleton.Instance().PlayNPCCarModelGb);
+        }
+
+        [Fact]
         public void ReachingTheGoalEndsTheRunWithTheGoalPicture()
         {
             game.Server.State.Play["mapInfoObject"]["goalMileage"] = 300;

@@ -67,6 +67,7 @@ namespace BrateRel.vt.root
             }
             else
             {
+                uiContextView = GameObject.Find("UIContextRoot/UIView").GetComponent<UIView>();
                 npcCar = new NpcCar(this);
             }
             carParameter.currentRunSpeed = carParameter.defaultRunSpeed;
@@ -253,6 +254,13 @@ namespace BrateRel.vt.root
             {
                 NPCCarStop = true;
                 return;
+            }
+            if (PlayManageSingleton.Instance().playModelType == PlayModelType.EventNPC)
+            {
+                // Against the NPC the main car wins when it ends its run in order and ahead.
+                GameObject npc = PlayManageSingleton.Instance().PlayNPCCarModelGb;
+                bool ahead = npc == null || transform.position.x >= npc.transform.position.x;
+                GameState = carOverType == CarGameOverType.None && ahead ? GameState.CarMainWinOver : GameState.CarMainFaildOver;
             }
             int endFlag = carOverType == CarGameOverType.CarBatteryEmpty ? 1 : carOverType == CarGameOverType.CarOutside ? 2 : 0;
             dicInfo.Clear();
