@@ -186,6 +186,36 @@ namespace BrateRel.Tests
             Assert.True(bgm.isPlaying);
         }
 
+        [Fact]
+        public void TheOptionShowsTheRecordsAndPurchasesKeepsTheHandAndReopensTheNotice()
+        {
+            user.BestScore = 4321;
+            user.Races = 7;
+            user.ReviewFlag = 1;
+            game.ReachHome();
+            Program.Click("HomeView.OnLoginBonusClose", null);
+            Program.Click("HomeView.OnNewsClose", null);
+            Program.Click("HomeView.OnReviewButton", "1");
+
+            Program.Click("HomeOptionView.OnOptionStart", null);
+            Program.Click("HomeOptionView.OnTravelingDistanceStart", null);
+
+            Assert.True(Shown(RootBaseModel.travelingDistanceCanvas));
+            Assert.Equal("4321", Text("TravelingDistanceCanvas/Offset/Background/Bottom/Window/BestRecord/Pram/Text"));
+            Assert.Equal("7", Text("TravelingDistanceCanvas/Offset/Background/Bottom/Window/PlayConut/Pram/Text"));
+            Assert.Equal(user.FreeStar.ToString(), Text("PurchaseInformationCanvas/Offset/Background/Center/Window/Item/Free/Pram"));
+
+            Program.Click("HomeOptionView.OnLeftRightSwith", "true");
+            Assert.Equal(1, PlayerPrefs.GetInt("LRSwitch"));
+
+            Program.Click("HomeOptionView.OnNoticeStart", null);
+            Assert.True(Shown(RootBaseModel.webviewCanvas));
+            Assert.Equal("http://127.0.0.1/notice", MonoSingleton<UniWebUtils>.Instance.CurrentUrl);
+            Program.Click("HomeView.OnNewsClose", null);
+            Assert.False(Shown(RootBaseModel.webviewCanvas));
+            Assert.False(Shown(RootBaseModel.homeUiCanvas.Find("ReviewPopUp")));
+        }
+
         // Rules the jobs rest on.
 
         [Theory]
