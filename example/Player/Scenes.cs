@@ -1,5 +1,6 @@
 using System.Reflection;
 using BrateRel.vt.root;
+using Ralbenor;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -31,6 +32,8 @@ namespace BrateRel.Player
             SceneManager.RegisterBuilder("HomeManage", BuildHomeManage);
             SceneManager.RegisterBuilder("HomeGacha", BuildHomeGacha);
             SceneManager.RegisterBuilder("HomeShop", BuildHomeShop);
+            SceneManager.RegisterBuilder("Movie", BuildMovie);
+            SceneManager.RegisterBuilder("Tutorial", BuildTutorial);
         }
 
         /// <summary>
@@ -50,6 +53,7 @@ namespace BrateRel.Player
             Child(manager, SoundItems.SE_Manager).AddComponent<AudioSource>();
             Child(manager, SoundItems.Voice_Manager).AddComponent<AudioSource>();
             Child(start, "ECPNManager").AddComponent<ECPNManager>();
+            Child(start, "RalbenorPlugin").AddComponent<RalbenorPlugin>();
 
             DebugRoot debug = new GameObject("DebugRoot").AddComponent<DebugRoot>();
             debug.playDataBaseMode = DebugRoot.PlayDataBaseMode.testing;
@@ -370,6 +374,37 @@ namespace BrateRel.Player
             canvas.AddComponent<GraphicRaycaster>();
             canvas.SetActive(active);
             return canvas;
+        }
+
+        /// <summary>
+        /// The movie scene: its context root with MovieView, which plays the opening movie.
+        /// </summary>
+        public static void BuildMovie()
+        {
+            GameObject root = new GameObject("MovieContextRoot");
+            root.AddComponent<MovieRoot>();
+            Child(root, "MovieView").AddComponent<MovieView>();
+        }
+
+        /// <summary>
+        /// The tutorial scene: TutorialContextView (kept through the tutorial race) with the
+        /// agreement canvas showing and the name, confirmation and notification canvases hidden,
+        /// TutorialView, and TutorialManageView with the race's pause and replay buttons; the
+        /// scene's main camera beside it.
+        /// </summary>
+        public static void BuildTutorial()
+        {
+            GameObject root = new GameObject("TutorialContextView");
+            root.AddComponent<TutorialRoot>();
+            Child(root, "AgreementCanvas");
+            Child(root, "InputNameCanvas").SetActive(false);
+            Child(root, "ConfirmationCanvas").SetActive(false);
+            Child(root, "NotificationCanvas").SetActive(false);
+            Child(root, "TutorialView").AddComponent<TutorialView>();
+            Child(root, "TutorialManageView").AddComponent<TutorialManageView>();
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
         }
 
         private static GameObject Child(GameObject parent, string name)
