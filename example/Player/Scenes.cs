@@ -38,7 +38,8 @@ namespace BrateRel.Player
 
         /// <summary>
         /// The start scene: Root (first context, kept across loads) with the sound objects under it,
-        /// the push manager ECPNManager, and DebugRoot with its Inspector settings.
+        /// the push manager ECPNManager, the Ralbenor SDK's plugin object, and DebugRoot with its
+        /// Inspector settings and DebugView (its window hidden).
         /// </summary>
         public static void BuildStarter()
         {
@@ -60,6 +61,9 @@ namespace BrateRel.Player
             debug.mobileVersion = "1.1.0";
             debug.courseId = 1;
             debug.serviceBaseUrl = Server ?? string.Empty;
+            GameObject debugView = Child(debug.gameObject, "DebugView");
+            debugView.AddComponent<DebugView>();
+            Child(debugView, "DebugWindow").SetActive(false);
         }
 
         /// <summary>

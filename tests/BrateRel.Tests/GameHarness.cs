@@ -123,7 +123,7 @@ namespace BrateRel.Tests
 
         /// <summary>
         /// A fresh engine, and the game's static state a run leaves behind (an open dialog or busy
-        /// indicator, a maintenance mark) cleared.
+        /// indicator, a maintenance mark, a tutorial race) cleared.
         /// </summary>
         private static void Reset()
         {
@@ -132,6 +132,7 @@ namespace BrateRel.Tests
             NavigationDialogUtils.CloseCustomMessageBox();
             NavigationDialogUtils.StopActiveIndicator();
             DataMainService.ErrCode = 200;
+            TutorialManageView.Tutorial = false;
         }
     }
 }

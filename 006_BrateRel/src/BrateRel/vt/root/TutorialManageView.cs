@@ -5,8 +5,8 @@ namespace BrateRel.vt.root
 {
     /// <summary>
     /// The tutorial's managing view: it lives with the tutorial's context view through the tutorial
-    /// race and holds the race's pause and replay buttons. Tutorial is true while the tutorial runs
-    /// (from this view's start until the race result ends it).
+    /// race and holds the race's pause and replay buttons. Tutorial is true while the tutorial race
+    /// runs (TutorialPlayCommand sets it; the race result ends it).
     /// </summary>
     public class TutorialManageView : EventView
     {
@@ -17,7 +17,6 @@ namespace BrateRel.vt.root
 
         internal void init()
         {
-            Tutorial = true;
             pauseButton.SetActive(false);
             replayButton.SetActive(false);
         }

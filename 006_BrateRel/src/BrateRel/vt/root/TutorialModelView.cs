@@ -1,21 +1,23 @@
-using UnityEngine;
-
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// The tutorial hints shown over a screen (a hint names the screen step, e.g.
-    /// "garagePartComposeView5"). Their prefab does not ship: a hint is logged.
+    /// The tutorial hint overlays shown over a screen; a hint is named by its screen step, the
+    /// PlayerPrefs key and prefab name of TutorialLoad (e.g. "garagePartComposeView5").
     /// </summary>
     public static class TutorialModelView
     {
         /// <summary>
-        /// True while a hint pop-up window is open.
+        /// True while a hint pop-up window is open: set by the last hint asked for.
         /// </summary>
         public static bool pupUpWondow;
 
+        /// <summary>
+        /// Shows the hint when its key is on (TutorialLoad.CheckIsOn); the overlay clears a
+        /// one-shot key as it appears.
+        /// </summary>
         public static void TutorialView(string viewName)
         {
-            Debug.Log("Tutorial hint: " + viewName);
+            pupUpWondow = TutorialLoad.CheckIsOn(viewName) && TutorialLoad.SetInstantTotorialObject(viewName) != null;
         }
     }
 }

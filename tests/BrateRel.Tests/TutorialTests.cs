@@ -1,0 +1,282 @@
+using System;
+using System.Linq;
+using BrateRel.Player;
+using BrateRel.vt.root;
+using strange.extensions.context.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace BrateRel.Tests
+{
+    // The movie, the tutorial (name entry, race, hint overlays) and the debug view (J8-J12, Debug).
+    [Collection("Unity")]
+    public class TutorialTests : IDisposable
+    {
+        private const string Canvases = "TutorialContextView/";
+        private const string NameField = Canvases + "InputNameCanvas/Offset/Window/InputName/InputField";
+
+        private readonly GameHarness game = new GameHarness();
+
+        public TutorialTests()
+        {
+            PlayManageSingleton.Instance().Reset();
+            EasyHillManager.Instance().ResetEasyHillManager();
+        }
+
+        public void Dispose()
+        {
+            Time.timeScale = 1f;
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            game.Dispose();
+        }
+
+        private static IEventDispatcher Root
+        {
+            get { return ((MVCSContext)Context.firstContext).dispatcher; }
+        }
+
+        private static bool Active(string path)
+        {
+            GameObject found = GameObject.Find(path);
+            return found != null && found.activeInHierarchy;
+        }
+
+        private static T Find<T>(string path) where T : Component
+        {
+            return GameObject.Find(path).GetComponent<T>();
+        }
+
+        // A new player taps start on the title; after the download the tutorial opens on its
+        // agreement.
+        private void OpenTutorial()
+        {
+            game.Boot();
+            Program.Click("TitleView.OnGamestart", null);
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
+            PlayerLoop.Step(2);
+            Assert.True(Active(Canvases + "AgreementCanvas"));
+        }
+
+        // Agreeing opens the name entry, with a suggested name; returns the suggestion.
+        private string OpenNameEntry()
+        {
+            OpenTutorial();
+            Program.Click("TutorialView.OnInputNameActive", null);
+            return Find<Text>(NameField + "/Placeholder").text;
+        }
+
+        // Types the name and confirms it; the Ralbenor SDK answers the NG-word check as its native
+        // side does (a message to the plugin object).
+        private void EnterName(string name, string check)
+        {
+            Find<InputField>(NameField).text = name;
+            Program.Click("TutorialView.OnConfirmationActive", null);
+            if (check != null)
+            {
+                Program.Click("RalbenorPlugin.ReceiveCheckText", check);
+            }
+        }
+
+        // From the name entry into the tutorial race, until the car runs.
+        private CarMainView StartTutorialRace()
+        {
+            OpenNameEntry();
+            EnterName("Alice", "0");
+            Program.Click("TutorialView.OnTutorialstart", null);
+            Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMainView") != null));
+            CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
+            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun));
+            return car;
+        }
+
+        [Fact]
+        public void ANewPlayerNamesTheRacerAndTheTutorialRaceStartsUnderThatName()
+        {
+            string placeholder = OpenNameEntry();
+            Assert.True(Active(Canvases + "InputNameCanvas"));
+            Assert.False(Active(Canvases + "AgreementCanvas"));
+            Assert.Contains(placeholder, Enumerable.Range(26, 5).Select(i => LabelUtils.GetLabel("Tutorial_000000" + i)));
+
+            EnterName(" Alice ", "0");
+
+            Assert.True(Active(Canvases + "ConfirmationCanvas"));
+            Assert.Equal("Alice", Find<Text>(Canvases + "ConfirmationCanvas/Offset/Window/InputName/TextField/Text").text);
+
+            Program.Click("TutorialView.OnTutorialstart", null);
+
+            Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMainView") != null));
+            Assert.Equal("Alice", game.Server.State.Users.Single().Name);
+            Assert.True(TutorialManageView.Tutorial);
+            Assert.Equal("Alice", HomeManageSingleton.Instance().homeManageModel.profileInfo.userName);
+        }
+    
+        [Fact]
+        public void TheTutorialRacePausesAndReplaysAndItsResultEndsTheTutorialAtHome()
+        {
+            game.Server.State.Play["mapInfoObject"]["goalMileage"] = 300;
+            CarMainView car = StartTutorialRace();
+            const string controls = Canvases + "TutorialManageView/";
+            Assert.True(Active(controls + "pauseButton"));
+
+            Program.Click("TutorialManageView.OnPause", null);
+            PlayerLoop.Step();
+            float x = car.transform.position.x;
+            PlayerLoop.Step(30);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.False(GameLoop.GameUpdates);
+            Assert.Equal(x, car.transform.position.x);
+            Assert.True(Active(controls + "replayButton"));
+
+            Program.Click("TutorialManageView.OnReplay", null);
+            PlayerLoop.Step(30);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(car.transform.position.x > x);
+
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot/ResultView") != null, 30));
+            Program.Click("ResultView.OnClickResultButton", null);
+            Program.Click("ResultView.OnClickLevelupButton", null);
+            Assert.True(game.StepUntil(() => game.AskedFor("HomeManage")));
+            Assert.False(TutorialManageView.Tutorial);
+            Assert.Null(GameObject.Find("TutorialContextView"));
+            Assert.Equal(0, game.Server.State.Users.Single().Races);
+        }
+    
+        // After the race, the tutorial's skip branch: without the name mark (TutorialName 0, the
+        // title's debug skip) the tutorial hides its canvases and starts the race a second later,
+        // unnamed.
+        [Fact]
+        public void WithoutTheNameMarkTheTutorialGoesStraightToTheRaceUnnamed()
+        {
+            OpenTutorial();
+            string name = game.Server.State.Users.Single().Name;
+            TutorialLoad.setDebugTotorialSkip();
+            Program.Click("TutorialView.OnTutorialStartOption", null);
+
+            Assert.False(Active(Canvases + "AgreementCanvas"));
+            Assert.Null(Camera.main);
+            PlayerLoop.Step(30);
+            Assert.Null(GameObject.Find("CarContextRoot"));
+            Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMainView") != null));
+            Assert.True(TutorialManageView.Tutorial);
+            Assert.Equal(name, game.Server.State.Users.Single().Name);
+        }
+
+        [Theory]
+        [InlineData("<Bob>", "0", false, null)]
+        [InlineData("Bob", "1", false, "Tutorial_00000031")]
+        [InlineData("Bob", "-1", false, "Tutorial_00000032")]
+        [InlineData("Bob", null, false, "Tutorial_00000032")]
+        [InlineData("  ", "0", true, null)]
+        public void TheNameIsCheckedForNgWordsAndIllegalCharactersAnEmptyOneTakesTheSuggestion(string name, string check, bool confirmed, string message)
+        {
+            string placeholder = OpenNameEntry();
+            if (check == null)
+            {
+                Application.internetReachability = NetworkReachability.NotReachable;
+            }
+            EnterName(name, check);
+
+            Assert.Equal(confirmed, Active(Canvases + "ConfirmationCanvas"));
+            Assert.Equal(!confirmed, Active(Canvases + "InputNameCanvas"));
+            Assert.Equal(message != null, NavigationDialogUtils.IsDialogOpen);
+            Assert.Equal(check != null, game.Logged("call RequestCheckText"));
+            if (message != null)
+            {
+                Assert.Equal(LabelUtils.GetLabel(message), NavigationDialogUtils.DialogMessage);
+            }
+            if (confirmed)
+            {
+                Assert.Equal(placeholder, Find<Text>(Canvases + "ConfirmationCanvas/Offset/Window/InputName/TextField/Text").text);
+            }
+        }
+
+        // J10: the take-over button shows for a player never linked to a Ralbenor account; without
+        // the Ralbenor SDK on this platform its login never starts, so the player stays. Once
+        // linked (RalbenorLoginFlag set) the button is hidden.
+        [Fact]
+        public void TheTakeOverShowsUntilLinkedAndWithoutTheSdkKeepsThePlayerInTheTutorial()
+        {
+            const string window = Canvases + "AgreementCanvas/Offset/Window";
+            OpenTutorial();
+            Assert.True(GameObject.Find(window).transform.Find("Takeover").gameObject.activeSelf);
+            string session = game.Server.State.Users.Single().SessionToken;
+
+            Program.Click("TutorialView.OnTakeover", null);
+            PlayerLoop.Step(60);
+            Assert.NotNull(GameObject.Find("TutorialContextView"));
+            Assert.Equal(session, game.Server.State.Users.Single().SessionToken);
+
+            PlayerPrefs.SetInt("RalbenorLoginFlag", 1);
+            OpenTutorial();
+            Assert.False(GameObject.Find(window).transform.Find("Takeover").gameObject.activeSelf);
+        }
+
+        // J9 "game start": the tutorial's start button goes home with the player's first data; the
+        // debug view over it then sets gold, vitality and stars (a zero or empty field is kept).
+        [Fact]
+        public void TheTutorialsGameStartGoesHomeWhereTheDebugViewSetsGoldVitalityAndStars()
+        {
+            OpenTutorial();
+            Program.Click("TutorialView.OnGamestart", null);
+            Assert.True(game.StepUntil(() => game.AskedFor("HomeManage")));
+            ProfileInfo profile = HomeManageSingleton.Instance().homeManageModel.profileInfo;
+            Assert.NotNull(profile);
+            int vitality = profile.vitality;
+
+            Program.Click("DebugView.OnClickOpenDebug", null);
+            Assert.True(Active("DebugRoot/DebugView/DebugWindow"));
+            DebugView debug = UnityEngine.Object.FindObjectOfType<DebugView>();
+            debug.gold.text = "5000";
+            debug.vitality.text = "0";
+            debug.start.text = "30";
+            Program.Click("DebugView.OnClickUpdateResources", null);
+
+            Assert.Equal(5000, profile.userGold);
+            Assert.Equal(vitality, profile.vitality);
+            Assert.Equal(30, profile.userStar);
+        }
+
+        // J12: a hint shows while its key is on; a one-shot hint clears its key as it shows, a
+        // step hint keeps it until its group is done (here the title's debug skip), the race
+        // hints run1-6 are never switched on.
+        [Theory]
+        [InlineData("shopView", false, true, 0)]
+        [InlineData("GachaView", false, true, 1)]
+        [InlineData("GachaView", true, false, 0)]
+        [InlineData("shopView", true, true, 0)]
+        [InlineData("run1", false, false, 0)]
+        public void AHintOverlayFollowsItsKey(string key, bool skipped, bool shown, int keyAfter)
+        {
+            TutorialLoad.InitTotorialLoad();
+            if (skipped)
+            {
+                TutorialLoad.setDebugTotorialSkip();
+            }
+
+            TutorialModelView.TutorialView(key);
+
+            Assert.Equal(shown, TutorialModelView.pupUpWondow);
+            Assert.Equal(shown, GameObject.Find(key) != null);
+            Assert.Equal(keyAfter, PlayerPrefs.GetInt(key));
+        }
+
+        // No code loads the movie scene; loaded once the player is in, it plays the movie through
+        // the engine's full-screen player and opens the tutorial.
+        [Fact]
+        public void TheMoviePlaysAndOpensTheTutorial()
+        {
+            OpenTutorial();
+            UnityEngine.Object.DestroyImmediate(GameObject.Find("TutorialContextView"));
+            SceneManager.LoadScene("Movie");
+
+            Assert.True(game.StepUntil(() => game.Logged("Handheld.PlayFullScreenMovie: Sample.mp4")));
+            Assert.True(game.StepUntil(() => GameObject.Find("TutorialContextView") != null));
+            PlayerLoop.Step(2);
+            Assert.True(Active(Canvases + "AgreementCanvas"));
+            Assert.Null(GameObject.Find("MovieContextRoot"));
+        }
+    }
+}
