@@ -228,6 +228,9 @@ namespace BrateRel.Tests
             Assert.Equal(1, Profile.invitedReceiveResponse);
             Assert.False(RootBaseModel.campaignCanvas.FindChild("Offset/Background/Center/Contents/Left/BackGround/SendButton").GetComponent<Button>().enabled);
             Assert.Single(inviter.Presents, p => (string)p["name"] == "Invitation");
+
+            Program.Click("HomeCampaignView.SendTwitter", null);
+            Assert.Equal("Play BrateRel with me! My invitation code: INV" + user.Id, SocialConnector.LastMessage);
         }
 
         // Mission pages: the arrows show only where a page lies; a turn past the end asks nothing.
@@ -324,6 +327,26 @@ namespace BrateRel.Tests
 
             Assert.Equal(notice, TextAt(RootBaseModel.campaignNoticeCanvas, "Offset/Background/Center/Window/Notice/Main").text);
             Assert.Equal(3, user.Presents.Count);
+        }
+    
+
+        // A panel's request refused by the server (400): the error dialog's button sends the
+        // player back to the title.
+        [Theory]
+        [InlineData("getPageMissionList", "HomeView.OnMissionButton")]
+        [InlineData("getRanking", "HomeView.OnRankingButton")]
+        [InlineData("getPageFriendList", "HomeView.OnFriendButton")]
+        [InlineData("getPageApplyList", "HomeView.OnFriendApplyButton")]
+        [InlineData("getPagePresentList", "HomeView.OnPresentButton")]
+        public void ARefusedPanelRequestReturnsToTheTitle(string endpoint, string button)
+        {
+            Home();
+            game.Server.FailNext(endpoint, 400);
+            Program.Click(button, null);
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
+            Assert.Equal("The request failed. (400)", NavigationDialogUtils.DialogMessage);
+            NavigationDialogUtils.PressButton();
+            Assert.True(game.StepUntil(() => game.AskedFor("Title")), string.Join(Environment.NewLine, game.Logs));
         }
     }
 }
