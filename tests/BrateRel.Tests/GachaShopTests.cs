@@ -191,6 +191,41 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void AFullGarageStopsAPartsDrawWithANotice()
+        {
+            Home();
+            OpenGacha();
+            HomeManageModel model = HomeManageSingleton.Instance().homeManageModel;
+            model.masterModel.masterConstData.partsMaxNumber = model.homeCarModelInfo.allPartsList.Count;
+
+            Program.Click("GachaView.OnClickGoldFreeGacha", null);
+
+            Assert.True(RootBaseModel.MessageGachaCanvas.gameObject.activeSelf);
+            Assert.False(RootBaseModel.BuyPopUpCanvas.gameObject.activeSelf);
+            Assert.False(RootBaseModel.NormalGachaSelectCanvas.GetComponent<GraphicRaycaster>().enabled);
+            Program.Click("GachaView.OnclickOnCloseMessageCanvas", null);
+            Assert.False(RootBaseModel.MessageGachaCanvas.gameObject.activeSelf);
+            Assert.True(RootBaseModel.NormalGachaSelectCanvas.GetComponent<GraphicRaycaster>().enabled);
+        }
+
+        [Fact]
+        public void ARefusedDrawReturnsToTheTitle()
+        {
+            Home();
+            OpenGacha();
+            game.Server.FailNext("gatcha", 500);
+
+            Program.Click("GachaView.OnClickGoldFreeGacha", null);
+            Program.Click("BuyPopUpView.OnBuyGachaStart", null);
+
+            Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
+            Assert.Equal("A server error occurred. Returning to the title.", NavigationDialogUtils.DialogMessage);
+            NavigationDialogUtils.PressButton();
+            Assert.True(game.StepUntil(() => GameObject.Find("TitleContextRoot") != null));
+            Assert.False(user.FreeGachaUsed);
+        }
+
+        [Fact]
         public void TheShopOpensFromHomeWithItsListsAndLeavesBackHome()
         {
             Home();
