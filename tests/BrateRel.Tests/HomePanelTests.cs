@@ -285,7 +285,7 @@ namespace BrateRel.Tests
         [InlineData("  ", "0", "none")]
         [InlineData("Player0001", "0", "none")]
         [InlineData("Ra<cer", "0", "This name cannot be used.")]
-        [InlineData("Racer", "1", "Tutorial_00000031")]
+        [InlineData("Racer", "1", "This name cannot be used. Please enter another one.")]
         [InlineData(" Racer ", "0", "Racer")]
         public void ANewNameIsCheckedBeforeItIsSent(string typed, string ngCheck, string outcome)
         {
