@@ -300,7 +300,7 @@ namespace BrateRel.Tests
                 ? TextAt(RootBaseModel.userReNameResultsCanvas, "Offset/Background/Center/Window/Input/Name").text
                 : Shown(RootBaseModel.friendPopUpCanvas) ? TextAt(RootBaseModel.friendPopUpCanvas, "Offset/Background/Center/Window/Info").text
                 : NavigationDialogUtils.IsDialogOpen ? NavigationDialogUtils.DialogMessage : "none";
-            Assert.Equal(outcome, shown);
+            Assert.Equal(LabelUtils.GetLabel(outcome), shown);
             Assert.Equal("Player0001", user.Name);
         }
 
