@@ -281,6 +281,24 @@ namespace BrateRel.Tests
             }
         }
 
+        [Fact]
+        public void TheSeventhLoginDayShowsItsPopupBeforeTheNotice()
+        {
+            user.LoginDays = 6;
+            game.ReachHome();
+            Transform popup = RootBaseModel.loginBonusCanvas.Find("SevenDayLoginOffset");
+            Assert.Equal("×700", Text("LoginBonusCanvas/Offset/Window/Content/TodayLoginItem/Back/Number"));
+
+            Program.Click("HomeView.OnLoginBonusClose", null);
+
+            Assert.True(Shown(popup));
+            Assert.Equal("Seven days in a row! You got Star.", Text("LoginBonusCanvas/SevenDayLoginOffset/BackgroundWindow/Contents"));
+            Assert.False(Shown(RootBaseModel.webviewCanvas));
+            Program.Click("HomeView.OnBonusPopUpClose", null);
+            Assert.False(Shown(RootBaseModel.loginBonusCanvas));
+            Assert.True(Shown(RootBaseModel.webviewCanvas));
+        }
+
         [Theory]
         [InlineData(0, false, "HomeManage")]
         [InlineData(409, false, "HomeManage")]
