@@ -161,7 +161,7 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void FreeAndFirstTimeDrawsAreUsedOnceAndAShortBalanceAsksForTheShop()
+        public void FreeAndFirstTimeDrawsAreUsedOnceAndAShortBalanceLeadsToTheShop()
         {
             Home(stars: 40);
             OpenGacha();
@@ -188,6 +188,11 @@ namespace BrateRel.Tests
             Assert.Equal("Not enough stars.", NavigationDialogUtils.DialogMessage);
             Assert.False(RootBaseModel.BuyPopUpCanvas.gameObject.activeSelf);
             Assert.Equal(25, user.Stars);
+
+            NavigationDialogUtils.PressButton();
+            Assert.True(game.StepUntil(() => Shown("ShopContextRoot/ShopCanvas")), "shop not open");
+            Assert.Null(GameObject.Find("GachaContextRoot"));
+            Assert.True(RootBaseModel.ShopCanvas.Find("Offset/Center/Window/Center/GoldItems").gameObject.activeSelf);
         }
 
         [Fact]
