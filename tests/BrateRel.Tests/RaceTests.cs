@@ -36,15 +36,18 @@ namespace BrateRel.Tests
             get { return ((MVCSContext)Context.firstContext).dispatcher; }
         }
 
-        // Boots, logs in from the title against the server stand-in, then starts a course as home
-        // does (SceneLoadEvent.LoadPlayScene) and steps until the race scene runs.
-        private void StartRace()
+        // From home (a user past the tutorial, logged in against the server stand-in), the player
+        // taps the course's start (after checking the gear, if asked); steps until the race scene
+        // runs.
+        private void StartRace(bool gear = false)
         {
-            game.Boot();
-            Program.Click("TitleView.OnGamestart", null);
-            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
-            HomeManageSingleton.Instance().homeManageModel.profileInfo = new ProfileInfo { userGold = 1200 };
-            Root.Dispatch(SceneLoadEvent.LoadPlayScene);
+            game.UserPastTutorial();
+            game.ReachHome();
+            if (gear)
+            {
+                Program.Click("HomeMapAreaView.OnItemCheck", "1");
+            }
+            Program.Click("HomeMapAreaView.OnPlayStart", null);
             Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMainView") != null && Find<CarMainView>("CarContextRoot/CarMainView").carParameter.rbCarBody != null));
         }
 
@@ -122,9 +125,8 @@ namespace BrateRel.Tests
         [Fact]
         public void InAnNpcRaceBothCarsRun()
         {
-            game.Boot();
-            Program.Click("TitleView.OnGamestart", null);
-            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
+            game.UserPastTutorial();
+            game.ReachHome();
             PlayManageSingleton.Instance().playModelType = PlayModelType.EventNPC;
             PlayManageSingleton.Instance().eventInfo = new EventInfo { eventId = "E002", playType = PlayModelType.EventNPC };
             Root.Dispatch(SceneLoadEvent.LoadPlayScene);
@@ -172,14 +174,13 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void WithoutVitalityTheRaceIsRefusedAndThePlayerSentToTheTitle()
+        public void WhenTheServerRefusesTheRaceThePlayerIsSentToTheTitle()
         {
-            game.Boot();
-            Program.Click("TitleView.OnGamestart", null);
-            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
+            game.UserPastTutorial();
+            game.ReachHome();
             game.Server.State.Users.Single().Vitality = 0;
             TitleView title = UnityEngine.Object.FindObjectOfType<TitleView>();
-            Root.Dispatch(SceneLoadEvent.LoadPlayScene);
+            Program.Click("HomeMapAreaView.OnPlayStart", null);
 
             Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
             Program.Click("NavigationDialogUtils.PressButton", null);
@@ -215,8 +216,8 @@ namespace BrateRel.Tests
         [Fact]
         public void TheGearTakenIntoTheRaceSpeedsTheCarUpForItsTime()
         {
-            StartRace();
-            PlayManageSingleton.Instance().gainItemInfoDic["1"] = true;
+            StartRace(true);
+            Assert.True(PlayManageSingleton.Instance().gainItemInfoDic["1"]);
             CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
             Assert.True(game.StepUntil(() => car.carState == CarState.CarRun));
 
