@@ -1,3 +1,4 @@
+using BrateRel.vt.root;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
