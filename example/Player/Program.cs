@@ -17,6 +17,7 @@ namespace BrateRel.Player
     /// Does Unity's part for a player build: sets the data folder, registers the scenes, loads
     /// "_Starter" and steps frames, then takes the player's typed commands from standard input:
     ///   click Component.Method [arg]   calls a public method of the active component (a button)
+    ///   type Object/Path text          types into the active input field at that path
     ///   frames N                       steps N frames in real time (1/60 s each)
     ///   dump [object]                  prints the active objects with their Text values
     ///   quit                           ends (so does the end of input)
@@ -91,6 +92,9 @@ namespace BrateRel.Player
                     break;
                 case "click":
                     Click(words[1], words.Length > 2 ? words[2] : null);
+                    break;
+                case "type":
+                    Type(words[1], words.Length > 2 ? words[2] : string.Empty);
                     break;
                 default:
                     Console.WriteLine("unknown command: " + words[0]);
@@ -171,6 +175,35 @@ namespace BrateRel.Player
             }
             object[] values = arg == null ? new object[0] : new[] { Parse(arg, method.GetParameters()[0].ParameterType) };
             return method.Invoke(instance, values);
+        }
+
+        /// <summary>
+        /// Types the text into the active input field (or text) at the object path, as a player's
+        /// keyboard does; the field's Text child shows it.
+        /// </summary>
+        public static void Type(string path, string text)
+        {
+            GameObject found = GameObject.Find(path);
+            if (found == null)
+            {
+                throw new InvalidOperationException("no active object " + path);
+            }
+            // A Text is typed into as it is; anything else is an input field (a placeholder gains
+            // one), whose Text child shows what was typed.
+            Text own = found.GetComponents<Text>().FirstOrDefault();
+            if (own != null)
+            {
+                own.text = text;
+                return;
+            }
+            InputField field = found.GetComponent<InputField>();
+            field.text = text;
+            Text shown = Enumerable.Range(0, found.transform.childCount).Select(i => found.transform.GetChild(i))
+                .Where(c => c.name == "Text").SelectMany(c => c.GetComponents<Text>()).FirstOrDefault();
+            if (shown != null && field.textComponent == null)
+            {
+                shown.text = text;
+            }
         }
 
         private static object Parse(string text, Type type)
