@@ -58,7 +58,6 @@ namespace BrateRel.Tests
 
             Assert.Equal("HomeManage", SceneManager.GetActiveScene().name);
             Assert.Equal(user.Stars.ToString(), Text("HomeCanvas/HomeOffset/Header/Star/Text"));
-            Assert.Equal("5100", Text("HomeCanvas/HomeOffset/Header/Gold/Text"));
             Assert.Equal(user.Gold.ToString(), Text("HomeCanvas/HomeOffset/Header/Gold/Text"));
             Assert.Equal(user.Vitality.ToString(), Text("HomeCanvas/HomeOffset/Header/Vitality/Text"));
             Assert.Equal(user.Name, Text("HomeCanvas/HomeOffset/Header/UserName/Text"));
@@ -193,8 +192,7 @@ namespace BrateRel.Tests
             user.Races = 7;
             user.ReviewFlag = 1;
             game.ReachHome();
-            Program.Click("HomeView.OnLoginBonusClose", null);
-            Program.Click("HomeView.OnNewsClose", null);
+            CloseBonusAndNotice();
             Program.Click("HomeView.OnReviewButton", "1");
 
             Program.Click("HomeOptionView.OnOptionStart", null);
@@ -226,8 +224,7 @@ namespace BrateRel.Tests
         public void TheNoticeShowsOnlyInsideItsDatesAndOnceADay(int startDays, int endDays, string openedOn, bool shown)
         {
             game.ReachHome();
-            Program.Click("HomeView.OnLoginBonusClose", null);
-            Program.Click("HomeView.OnNewsClose", null);
+            CloseBonusAndNotice();
             HomeManageSingleton.Instance().homeManageModel.profileInfo.reviewFlag = 1;
             DateTime now = DateTime.Now;
             PlayerPrefs.SetString("InsertingNewsOpenTime", openedOn == "today" ? now.ToString("yyyy-MM-dd") : "2000-01-01");
