@@ -240,6 +240,8 @@ namespace BrateRel.Tests
             Assert.Equal(2, center.Find("StarItems").childCount);
             Assert.Equal(2, center.Find("GoldItems").childCount);
             Assert.Equal(1, center.Find("VitalityItems").childCount);
+            Assert.True(center.Find("StarItems").gameObject.activeSelf);
+            Assert.False(center.Find("GoldItems").gameObject.activeSelf);
             Assert.Equal("1000 gold", TextAt(center.Find("GoldItems").GetChild(0), "Background/ItemName"));
 
             Program.Click("ShopView.OnBackHomeStart", null);

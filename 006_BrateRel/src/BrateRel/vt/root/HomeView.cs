@@ -337,6 +337,8 @@ namespace BrateRel.vt.root
         {
             if (!DbRequestIng)
             {
+                // The shop opens on its star tab.
+                HomeManageSingleton.Instance().shopConfirmParam.firstShopChangeType = 1;
                 dispatcher.Dispatch("LoadHomeShop", HomeSceneEvent.LoadShopScene);
             }
         }
