@@ -112,7 +112,7 @@ namespace BrateRel.Tests
             Assert.True(TutorialManageView.Tutorial);
             Assert.Equal("Alice", HomeManageSingleton.Instance().homeManageModel.profileInfo.userName);
         }
-    
+
         [Fact]
         public void TheTutorialRacePausesAndReplaysAndItsResultEndsTheTutorialAtHome()
         {
@@ -137,16 +137,16 @@ namespace BrateRel.Tests
 
             Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot/ResultView") != null, 30));
             Program.Click("ResultView.OnClickResultButton", null);
+            Assert.NotNull(GameObject.Find("RunResult"));
             Program.Click("ResultView.OnClickLevelupButton", null);
             Assert.True(game.StepUntil(() => game.AskedFor("HomeManage")));
             Assert.False(TutorialManageView.Tutorial);
             Assert.Null(GameObject.Find("TutorialContextView"));
             Assert.Equal(0, game.Server.State.Users.Single().Races);
         }
-    
-        // After the race, the tutorial's skip branch: without the name mark (TutorialName 0, the
-        // title's debug skip) the tutorial hides its canvases and starts the race a second later,
-        // unnamed.
+
+        // The tutorial's skip branch: without the name mark (TutorialName 0, the title's debug
+        // skip) the tutorial hides its canvases and starts the race a second later, unnamed.
         [Fact]
         public void WithoutTheNameMarkTheTutorialGoesStraightToTheRaceUnnamed()
         {
