@@ -207,7 +207,7 @@ namespace BrateRel.Player
                 "NotRalbenorCanvas", "RalbenorCanvas", "HandednessSettingCanvas", "SerialCodeCanvas", "CampaignCanvas",
                 "CampaignNoticeCanvas", "RankingCanvas", "RankingWorldCanvas", "RankingUserProfileCanvas", "InboxRoot",
                 "GiftInboxCanvas", "ErrorCanvas", "FriendMainCanvas", "FriendSearchCanvas", "FriendErrorCanvas",
-                "FriendPopUpCanvas", "FriendSearchBeforeCanvas", "FriendRequestCanvas",
+                "FriendPopUpCanvas", "FriendSearchBeforeCanvas", "FriendRequestCanvas", "FriendListCanvas",
                 "UserProfileCanvas", "UserNameViewCanvas", "UserReNameResultsCanvas"
             };
             foreach (string name in hidden)
@@ -216,10 +216,8 @@ namespace BrateRel.Player
                 canvas.AddComponent<GraphicRaycaster>();
                 canvas.SetActive(false);
             }
-
-            // The friend list stays active: its rows are prefabs the stand-in adds their component
-            // to when asked, and a row under an inactive canvas would not wake up to find its texts.
-            Child(manage, "FriendListCanvas").AddComponent<GraphicRaycaster>();
+            // The ranking's "100+" window opens over the world list only when the own rank is asked for.
+            Child(Child(Child(manage.transform.Find("RankingWorldCanvas").gameObject, "Offset"), "Window"), "Rank100Over").SetActive(false);
 
             GameObject contextRoot = new GameObject("HomeContextRoot");
             contextRoot.AddComponent<HomeRoot>();

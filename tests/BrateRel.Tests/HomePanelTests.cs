@@ -348,5 +348,40 @@ namespace BrateRel.Tests
             NavigationDialogUtils.PressButton();
             Assert.True(game.StepUntil(() => game.AskedFor("Title")), string.Join(Environment.NewLine, game.Logs));
         }
+    
+
+        // The own rank on the world list: within the first 100 the list scrolls to it, further
+        // down the "100+" window shows it.
+        [Theory]
+        [InlineData(15000, 0, false)]
+        [InlineData(10, 101, true)]
+        public void TheOwnWorldRankIsScrolledToOrShownBeyondTheHundredth(int bestScore, int others, bool beyond)
+        {
+            Home(u => u.BestScore = bestScore);
+            for (int i = 0; i < others; i++)
+            {
+                JsonObject npc = (JsonObject)game.Server.State.Npcs[0].DeepClone();
+                npc["userInfo"]["userId"] = "U8" + i.ToString("D3");
+                npc["userInfo"]["runMaxScore"] = (20000 + i).ToString();
+                game.Server.State.Npcs.Add(npc);
+            }
+            Transform world = RootBaseModel.rankingWorldCanvas.FindChild("Offset/Window/Window/WorldRankingList/WorldScrollRect");
+            Tap("HomeView.OnRankingButton", () => world.childCount == Math.Min(100, others + 4));
+            Program.Click("HomeRankingView.OnRankingWorldButtonClick", null);
+            Wait(() => Active<HomeRankingView>()[0].SelfOrderPos != 0);
+
+            Program.Click("HomeRankingView.OnSelfRankingInfoView", null);
+            Transform over = RootBaseModel.rankingWorldCanvas.FindChild("Offset/Window/Rank100Over");
+            Assert.Equal(beyond, Shown(over));
+            if (beyond)
+            {
+                Assert.Equal("Player0001", TextAt(over, "Window/Contents/UserName/Text").text);
+                Assert.Equal(0f, world.GetComponent<RectTransform>().anchoredPosition.y);
+            }
+            else
+            {
+                Assert.Equal(2 * 166.35f, world.GetComponent<RectTransform>().anchoredPosition.y, 2);
+            }
+        }
     }
 }
