@@ -384,7 +384,7 @@ namespace BrateRel.vt.root
         }
 
         /// <summary>
-        /// True when a time-limited gacha runs and its end time has passed by the server's time.
+        /// True while a time-limited gacha runs: its end time has not passed by the server's time.
         /// </summary>
         public static bool GachaHomeTimeCalculate()
         {
@@ -400,7 +400,7 @@ namespace BrateRel.vt.root
             {
                 return false;
             }
-            return now >= end;
+            return now < end;
         }
     }
 }
