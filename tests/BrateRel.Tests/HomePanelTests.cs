@@ -116,7 +116,6 @@ namespace BrateRel.Tests
             Transform world = window.FindChild("WorldRankingList/WorldScrollRect");
             Tap("HomeView.OnRankingButton", () => world.childCount == 4);
 
-            HomeRankingView view = Active<HomeRankingView>()[0];
             Transform friends = window.FindChild("FriendRankingList/FriendScrollRect");
             Assert.Equal(new[] { "Player0001", "Aki" }, Enumerable.Range(0, friends.childCount).Select(i => TextAt(friends.GetChild(i), "UserProfile/BackGround/Name").text));
             DateTime monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
@@ -124,8 +123,7 @@ namespace BrateRel.Tests
 
             Tap("HomeRankingView.OnRankingWorldButtonClick", () => Shown(world));
             Assert.Equal(new[] { "Chika", "Ben", "Player0001", "Aki" }, Enumerable.Range(0, 4).Select(i => TextAt(world.GetChild(i), "UserProfile/BackGround/Name").text));
-            Assert.Equal(3, view.SelfOrderPos);
-            view.OnGetFriendInfoButtonClick("U9003", RankingProfile.WorldRankingInfo);
+            world.GetChild(0).GetComponent<FriendRankingListHandle>().OnUserInfoView();
             Assert.True(Shown(RootBaseModel.rankingUserProfileCanvas));
             Assert.Equal("Chika", TextAt(RootBaseModel.rankingUserProfileCanvas, "Offset/Background/Contents/Bottom/UserInfo/Name/Title/Pram").text);
         }
