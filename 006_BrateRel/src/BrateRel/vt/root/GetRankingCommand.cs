@@ -67,13 +67,12 @@ namespace BrateRel.vt.root
 
 		private void SetGetRankingInboxFaild (IEvent evt)
 		{
-			GetDataLinsener (false, SetGetRankingInboxSuccess, SetGetRankingInboxFaild);
 			int eve = (int)evt.data;
-			// On retry the get listener has already been removed above, so the retried request's
-			// result has no handler here.
+			// On retry the get listeners stay attached, so the retried request's result is handled.
 			if (eve == -1) {
 				dataServer.OnGetTableValues ("getRanking");
 			} else {
+				GetDataLinsener (false, SetGetRankingInboxSuccess, SetGetRankingInboxFaild);
 				dispatcher.Dispatch (SceneLoadEvent.LoadTitleScene);
 				NavigationDialogUtils.StopActiveIndicator ();
 			}
