@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using BrateRel.vt.root;
 using Ralbenor;
@@ -39,7 +40,8 @@ namespace BrateRel.Player
         /// <summary>
         /// The start scene: Root (first context, kept across loads) with the sound objects under it,
         /// the push manager ECPNManager, the Ralbenor SDK's plugin object, and DebugRoot with its
-        /// Inspector settings and DebugView (its window hidden).
+        /// Inspector settings and DebugView (its window hidden; the sprite preview's list names the
+        /// part kinds).
         /// </summary>
         public static void BuildStarter()
         {
@@ -63,7 +65,11 @@ namespace BrateRel.Player
             debug.serviceBaseUrl = Server ?? string.Empty;
             GameObject debugView = Child(debug.gameObject, "DebugView");
             debugView.AddComponent<DebugView>();
-            Child(debugView, "DebugWindow").SetActive(false);
+            GameObject debugWindow = Child(debugView, "DebugWindow");
+            debugWindow.SetActive(false);
+            ComboBox sprites = Child(Child(Child(debugWindow, "Background"), "SpriteShow"), "ComboBox").AddComponent<ComboBox>();
+            sprites.Items = new[] { "Motor", "Bumper", "Roller", "Bearing", "Tire", "Wheel", "Machine", "Loago" }
+                .Select(caption => new ComboBoxItem { Caption = caption }).ToArray();
         }
 
         /// <summary>

@@ -215,9 +215,10 @@ namespace BrateRel.Tests
         }
 
         // J9 "game start": the tutorial's start button goes home with the player's first data; the
-        // debug view over it then sets gold, vitality and stars (a zero or empty field is kept).
+        // debug view over it then sets gold, vitality and stars (a zero or empty field is kept) and
+        // shows a machine's sprite.
         [Fact]
-        public void TheTutorialsGameStartGoesHomeWhereTheDebugViewSetsGoldVitalityAndStars()
+        public void TheTutorialsGameStartGoesHomeWhereTheDebugViewSetsGoldVitalityAndStarsAndShowsSprites()
         {
             OpenTutorial();
             Program.Click("TutorialView.OnGamestart", null);
@@ -237,6 +238,12 @@ namespace BrateRel.Tests
             Assert.Equal(5000, profile.userGold);
             Assert.Equal(vitality, profile.vitality);
             Assert.Equal(30, profile.userStar);
+
+            string machine = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo.carInfo.deckMachine.machineId;
+            debug.MasterId.text = machine;
+            Find<ComboBox>("DebugRoot/DebugView/DebugWindow/Background/SpriteShow/ComboBox").SelectedIndex = 6;
+            Program.Click("DebugView.OnClickSpiteShow", null);
+            Assert.Equal(RootManageSingleton.Instance().GetCarSprite(machine, "sprite", 7).name, debug.spiteImage.sprite.name);
         }
 
         // J12: a hint shows while its key is on; a one-shot hint clears its key as it shows, a
