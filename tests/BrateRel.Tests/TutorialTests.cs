@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using BrateRel.Player;
 using BrateRel.vt.root;
-using strange.extensions.context.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -31,11 +29,6 @@ namespace BrateRel.Tests
             Time.timeScale = 1f;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             game.Dispose();
-        }
-
-        private static IEventDispatcher Root
-        {
-            get { return ((MVCSContext)Context.firstContext).dispatcher; }
         }
 
         private static bool Active(string path)
