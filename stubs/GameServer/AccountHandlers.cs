@@ -45,7 +45,7 @@ namespace GameServer
 
             return new JsonObject
             {
-                ["invitedCodeID"] = "INV" + user.Id,
+                ["invitedCodeID"] = user.InviteCode,
                 ["moveToScenes"] = user.TutorialDone ? 1 : 0,
                 ["assetBundleUrl"] = call.BaseUrl.Substring(0, call.BaseUrl.Length - "/rest".Length) + "/assets/",
                 ["iosAppVersion"] = "1.0.0",

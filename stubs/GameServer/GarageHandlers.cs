@@ -8,7 +8,7 @@ namespace GameServer
 
     public static class GarageHandlers
     {
-        private static readonly string[] Stats = { "maxSpeed", "weight", "accelerate", "batteryFuel", "maxTapSpeed", "maxTapAccelerate", "cornering" };
+        internal static readonly string[] Stats = { "maxSpeed", "weight", "accelerate", "batteryFuel", "maxTapSpeed", "maxTapAccelerate", "cornering" };
         private static readonly string[] DeckKeys = { null, "motor", "bumper", "roller", "bearing", "tire", "wheel" };
 
         public static void Register(Dictionary<string, Func<Call, object>> routes)
@@ -99,12 +99,12 @@ namespace GameServer
             var user = call.User;
             var owned = machines ? user.Machines : user.Parts;
             var prefix = machines ? "machine" : "parts";
-            var baseItem = owned.FirstOrDefault(i => (string)i["uniqueId"] == call.Str(machines ? "baseMachine" : "baseParts"));
+            var baseItem = User.Find(owned, call.Str(machines ? "baseMachine" : "baseParts"));
             var materials = new List<JsonObject>();
 
             for (var n = 1; call.Query[prefix + n] != null; n++)
             {
-                var item = owned.FirstOrDefault(i => (string)i["uniqueId"] == call.Str(prefix + n));
+                var item = User.Find(owned, call.Str(prefix + n));
 
                 if (item == null || item == baseItem || user.InDeck((string)item["uniqueId"]) || materials.Contains(item))
                 {
@@ -184,7 +184,7 @@ namespace GameServer
         {
             var user = call.User;
             var owned = call.Int("type") == 1 ? user.Machines : user.Parts;
-            var sold = call.Values("sale").Select(id => owned.FirstOrDefault(i => (string)i["uniqueId"] == id)).ToList();
+            var sold = call.Values("sale").Select(id => User.Find(owned, id)).ToList();
 
             if (sold.Count == 0 || sold.Any(i => i == null || user.InDeck((string)i["uniqueId"])) || sold.Distinct().Count() != sold.Count)
             {

@@ -112,6 +112,23 @@ namespace GameServer
         public static JsonObject HomeCar(Call call)
         {
             var user = call.User;
+            string[] libraryOnly = { "uniqueId", "level", "exp", "masterType", "price", "exceedCnt", "bumperPosition", "logoId", "defaultPartsList" };
+
+            return new JsonObject
+            {
+                ["carInfo"] = DeckCar(user),
+                ["allMachineList"] = new JsonArray(user.Machines.Select(m => (JsonNode)State.Copy(m)).ToArray()),
+                ["allPartsList"] = new JsonArray(user.Parts.Select(p => (JsonNode)State.Copy(p)).ToArray()),
+                ["userMachineList"] = new JsonArray(call.State.Machines.Select(m => (JsonNode)Without(m, libraryOnly)).ToArray()),
+                ["userPartsList"] = new JsonArray(call.State.Parts.Select(p => (JsonNode)Without(p, libraryOnly)).ToArray())
+            };
+        }
+
+        /// <summary>
+        /// The deck: its machine and its parts by slot.
+        /// </summary>
+        public static JsonObject DeckCar(User user)
+        {
             var machine = user.Machine(user.DeckMachine);
             var deckParts = new JsonArray(user.DeckParts.OrderBy(p => p.Key).Select(p => (JsonNode)new JsonObject
             {
@@ -119,19 +136,11 @@ namespace GameServer
                 ["partsId"] = (string)user.Part(p.Value)["partsId"],
                 ["type"] = p.Key
             }).ToArray());
-            string[] libraryOnly = { "uniqueId", "level", "exp", "masterType", "price", "exceedCnt", "bumperPosition", "logoId", "defaultPartsList" };
 
             return new JsonObject
             {
-                ["carInfo"] = new JsonObject
-                {
-                    ["deckMachine"] = new JsonObject { ["uniqueId"] = user.DeckMachine, ["machineId"] = (string)machine["machineId"] },
-                    ["deckPartsList"] = deckParts
-                },
-                ["allMachineList"] = new JsonArray(user.Machines.Select(m => (JsonNode)State.Copy(m)).ToArray()),
-                ["allPartsList"] = new JsonArray(user.Parts.Select(p => (JsonNode)State.Copy(p)).ToArray()),
-                ["userMachineList"] = new JsonArray(call.State.Machines.Select(m => (JsonNode)Without(m, libraryOnly)).ToArray()),
-                ["userPartsList"] = new JsonArray(call.State.Parts.Select(p => (JsonNode)Without(p, libraryOnly)).ToArray())
+                ["deckMachine"] = new JsonObject { ["uniqueId"] = user.DeckMachine, ["machineId"] = (string)machine["machineId"] },
+                ["deckPartsList"] = deckParts
             };
         }
 
@@ -171,7 +180,7 @@ namespace GameServer
                 ["firstPartsOnceGachaFlag"] = ShopHandlers.FirstDrawFlag(user, "parts", 0),
                 ["firstPartsContinuityGachaFlag"] = ShopHandlers.FirstDrawFlag(user, "parts", 1),
                 ["invitedReceiveResponse"] = user.InviteUsed ? 1 : 0,
-                ["invitedCodeID"] = "INV" + user.Id,
+                ["invitedCodeID"] = user.InviteCode,
                 ["invitationFlag"] = 0,
                 ["nowServerTime"] = State.Now()
             };
@@ -293,7 +302,7 @@ namespace GameServer
         private static object CheckInvite(Call call)
         {
             var code = call.Str("invitedCodeID");
-            var inviter = call.State.Users.FirstOrDefault(u => "INV" + u.Id == code && u != call.User);
+            var inviter = call.State.Users.FirstOrDefault(u => u.InviteCode == code && u != call.User);
             var result = inviter == null ? 2 : call.User.InviteUsed ? 3 : 1;
 
             if (result == 1)

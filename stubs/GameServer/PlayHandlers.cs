@@ -9,8 +9,6 @@ namespace GameServer
 
     public static class PlayHandlers
     {
-        private static readonly string[] Stats = { "maxSpeed", "weight", "accelerate", "batteryFuel", "maxTapSpeed", "maxTapAccelerate", "cornering" };
-
         public static void Register(Dictionary<string, Func<Call, object>> routes)
         {
             routes["runStart"] = RunStart;
@@ -37,9 +35,9 @@ namespace GameServer
             play["mapInfoObject"]["isPlayFlag"] = canPlay ? 1 : 0;
 
             var car = play["carInfoObject"].AsObject();
-            var home = HomeHandlers.HomeCar(call);
-            car["machineObject"] = State.Copy(home["carInfo"]["deckMachine"]);
-            car["partsList"] = State.Copy(home["carInfo"]["deckPartsList"]);
+            var deck = HomeHandlers.DeckCar(user);
+            car["machineObject"] = State.Copy(deck["deckMachine"]);
+            car["partsList"] = State.Copy(deck["deckPartsList"]);
 
             var npcMachine = State.Copy(call.State.Machines[call.State.Next(call.State.Machines.Count)]);
             var npc = play["npcInfoObject"].AsObject();
@@ -89,7 +87,7 @@ namespace GameServer
             var machine = user.Machine(call.Str("machineUniqueId")) ?? user.Machine(user.DeckMachine);
             var levelUp = new JsonObject { ["carID"] = (string)machine["machineId"], ["carUniqueId"] = (string)machine["uniqueId"] };
 
-            foreach (var stat in Stats)
+            foreach (var stat in GarageHandlers.Stats)
             {
                 levelUp[stat + "Old"] = (double)machine[stat];
             }
@@ -97,7 +95,7 @@ namespace GameServer
             var oldLevel = (int)machine["level"];
             GarageHandlers.AddExp(call.State, machine, point, false);
 
-            foreach (var stat in Stats)
+            foreach (var stat in GarageHandlers.Stats)
             {
                 levelUp[stat + "New"] = (double)machine[stat];
             }

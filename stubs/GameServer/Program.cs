@@ -55,11 +55,10 @@ namespace GameServer
     }
 
     /// <summary>
-    /// One request: the endpoint, its query parameters and the user its token names.
+    /// One request: its query parameters and the user its token names.
     /// </summary>
     public class Call
     {
-        public string Endpoint;
         public NameValueCollection Query;
         public User User;
         public State State;
@@ -243,7 +242,7 @@ namespace GameServer
                     throw new ServerError(forced, "forced by the test");
                 }
 
-                var call = new Call { Endpoint = endpoint, Query = request.QueryString, State = this.State, BaseUrl = this.BaseUrl };
+                var call = new Call { Query = request.QueryString, State = this.State, BaseUrl = this.BaseUrl };
                 var token = OAuthToken(request.Headers["Authorization"]);
                 var auth = endpoint == "register" ? Auth.None : (endpoint == "login" || endpoint == "associate") ? Auth.Register : Auth.Session;
 

@@ -50,7 +50,7 @@ namespace GameServer
 
             foreach (var id in ids)
             {
-                var npc = call.State.Npcs.FirstOrDefault(n => (string)n["userInfo"]["userId"] == id);
+                var npc = call.State.Npc(id);
 
                 if (npc != null)
                 {
@@ -79,7 +79,7 @@ namespace GameServer
         private static object ApplyFriend(Call call)
         {
             var id = call.Str("userId");
-            var known = call.State.Npcs.Any(n => (string)n["userInfo"]["userId"] == id);
+            var known = call.State.Npc(id) != null;
             var result = !known ? 4 : call.User.Friends.Count >= MaxFriends(call) ? 2 : 1;
 
             if (result == 1 && !call.User.Friends.Contains(id))
@@ -93,9 +93,10 @@ namespace GameServer
         private static object SearchFriends(Call call)
         {
             var key = call.Str("findKey");
-            var found = call.State.Npcs.Select(n => (string)n["userInfo"]["userId"])
-                .Where(id => !call.User.Friends.Contains(id) && key.Length > 0
-                    && (id.Contains(key, StringComparison.OrdinalIgnoreCase) || ((string)call.State.Npcs.First(n => (string)n["userInfo"]["userId"] == id)["userInfo"]["userName"]).Contains(key, StringComparison.OrdinalIgnoreCase)));
+            var found = call.State.Npcs
+                .Where(n => !call.User.Friends.Contains((string)n["userInfo"]["userId"]) && key.Length > 0
+                    && (((string)n["userInfo"]["userId"]).Contains(key, StringComparison.OrdinalIgnoreCase) || ((string)n["userInfo"]["userName"]).Contains(key, StringComparison.OrdinalIgnoreCase)))
+                .Select(n => (string)n["userInfo"]["userId"]);
             var view = FriendView(call);
             view["friendFindList"] = Users(call, found);
             return view;
@@ -225,7 +226,7 @@ namespace GameServer
         {
             var user = call.User;
             var machine = user.Machine(user.DeckMachine);
-            var me = Entry("INV" + user.Id, user.Name, user.Level, user.BestScore, (string)machine["machineId"], (string)machine["name"], (int)machine["rarity"], (int)machine["level"], (string)machine["racerId"]);
+            var me = Entry(user.InviteCode, user.Name, user.Level, user.BestScore, (string)machine["machineId"], (string)machine["name"], (int)machine["rarity"], (int)machine["level"], (string)machine["racerId"]);
             Func<JsonObject, JsonObject> npc = n => Entry((string)n["userInfo"]["userId"], (string)n["userInfo"]["userName"], (int)n["userInfo"]["userLevel"],
                 int.Parse((string)n["userInfo"]["runMaxScore"]), (string)n["carInfo"]["deckMachine"]["machineId"], (string)n["carInfo"]["deckMachine"]["name"],
                 (int)n["carInfo"]["deckMachine"]["rarity"], (int)n["carInfo"]["deckMachine"]["level"], (string)n["carInfo"]["deckMachine"]["racerId"]);

@@ -34,14 +34,24 @@ namespace GameServer
             return prefix + this.Id + "-" + (++this.NextId);
         }
 
+        public string InviteCode
+        {
+            get { return "INV" + this.Id; }
+        }
+
+        public static JsonObject Find(List<JsonObject> items, string uniqueId)
+        {
+            return items.FirstOrDefault(i => (string)i["uniqueId"] == uniqueId);
+        }
+
         public JsonObject Machine(string uniqueId)
         {
-            return this.Machines.FirstOrDefault(m => (string)m["uniqueId"] == uniqueId);
+            return Find(this.Machines, uniqueId);
         }
 
         public JsonObject Part(string uniqueId)
         {
-            return this.Parts.FirstOrDefault(p => (string)p["uniqueId"] == uniqueId);
+            return Find(this.Parts, uniqueId);
         }
 
         public bool InDeck(string uniqueId)
@@ -94,6 +104,11 @@ namespace GameServer
 
         public List<JsonObject> Machines, Parts, Missions, Presents, Npcs;
         public JsonObject Courses, Home, Gacha, Shop, Play;
+
+        public JsonObject Npc(string userId)
+        {
+            return this.Npcs.FirstOrDefault(n => (string)n["userInfo"]["userId"] == userId);
+        }
 
         /// <summary>
         /// What getAssetBundle tells every player: NoticeFlag 1 shows the serious notice before
@@ -165,17 +180,6 @@ namespace GameServer
             user.SessionToken = this.Token();
             user.SessionSecret = this.Token();
             this.sessions[user.SessionToken] = user;
-        }
-
-        /// <summary>
-        /// Forgets every session token, so the next call of each client gets 401 and logs in again.
-        /// </summary>
-        public void ExpireSessions()
-        {
-            lock (this)
-            {
-                this.sessions.Clear();
-            }
         }
 
         public User ByRegisterToken(string token)
