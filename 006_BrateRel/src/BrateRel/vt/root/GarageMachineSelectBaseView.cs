@@ -10,18 +10,15 @@ namespace BrateRel.vt.root
     public class GarageMachineSelectBaseView : BaseGarageMachineListView
     {
         /// <summary>
-        /// A tab of the machine list: its button and the "no machine" note of its list.
+        /// A tab of the machine list: the "no machine" note of its list.
         /// </summary>
         public class MachineTab
         {
-            public Transform tabButton;
             public Transform selectNoMachine;
         }
 
         public MachineTab machineChangeTab = new MachineTab();
         public MachineTab machineSaleComposeTab = new MachineTab();
-        public MachineTab machineLimitTab = new MachineTab();
-        public MachineTab machineComposeTab = new MachineTab();
 
         /// <summary>
         /// The card each listed machine is made from.
@@ -68,13 +65,6 @@ namespace BrateRel.vt.root
 
             machineChangeTab.selectNoMachine = change.FindChild(list + "NoMachine");
             machineSaleComposeTab.selectNoMachine = sale.FindChild(list + "NoMachine");
-            foreach (Transform canvas in new Transform[] { change, sale })
-            {
-                machineChangeTab.tabButton = canvas.FindChild("Offset/Top/TabButton/Change");
-                machineSaleComposeTab.tabButton = canvas.FindChild("Offset/Top/TabButton/Sell");
-                machineLimitTab.tabButton = canvas.FindChild("Offset/Top/TabButton/LimitBreak");
-                machineComposeTab.tabButton = canvas.FindChild("Offset/Top/TabButton/Compose");
-            }
 
             detailButtonText = LabelUtils.GetLabel("Garage_00000036");
             setButtonText = LabelUtils.GetLabel("Garage_00000037");
