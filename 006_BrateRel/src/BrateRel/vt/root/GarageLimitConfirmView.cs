@@ -36,12 +36,11 @@ namespace BrateRel.vt.root
             resultModel.limitParam = confirmModel.limitParam;
             resultModel.limitMachine = confirmModel.BaseMachine;
             int gold = HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold;
-            cost = HomeManageSingleton.Instance().homeManageModel.masterModel.machineLBParam.First(x => x.rarity == confirmModel.BaseMachine.rarity).limitBreakCost;
+            MachineLimitBreakParam param = HomeManageSingleton.Instance().homeManageModel.masterModel.machineLBParam.First(x => x.rarity == confirmModel.BaseMachine.rarity);
+            cost = param.limitBreakCost;
             resultModel.userGold = gold - cost;
             resultModel.fromMaxLevel = GetLimitMachineMaxLv(confirmModel.BaseMachine);
-            confirmModel.BaseMachine.exceedCnt++;
-            resultModel.toMaxLevel = GetLimitMachineMaxLv(confirmModel.BaseMachine);
-            confirmModel.BaseMachine.exceedCnt--;
+            resultModel.toMaxLevel = resultModel.fromMaxLevel + param.maxLvUp;
 
             baseName.text = confirmModel.BaseMachine.name;
             materialName.text = confirmModel.MaterialMachine.name;
