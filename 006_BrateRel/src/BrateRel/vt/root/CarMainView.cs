@@ -12,6 +12,7 @@ namespace BrateRel.vt.root
     {
         private const float Gravity = -300f;
         private const float GroundProbeHeight = 200f;
+        private static readonly int DefaultLayerMask = 1 << LayerMask.NameToLayer("Default");
         private const float FallOutDepth = -200f;
 
         public GameDifficulty gameDifficulty;
@@ -88,9 +89,10 @@ namespace BrateRel.vt.root
             }
             gameDifficulty.CheckMapDifficulty();
             UpdateStateToUI();
-            if (GetCarSpeed() > uiContextView.recordParam.runMaxSpeed)
+            int speed = GetCarSpeed();
+            if (speed > uiContextView.recordParam.runMaxSpeed)
             {
-                uiContextView.recordParam.runMaxSpeed = GetCarSpeed();
+                uiContextView.recordParam.runMaxSpeed = speed;
             }
             if (PlayManageSingleton.Instance().goalIn && carState != CarState.CarReadyStop)
             {
@@ -184,7 +186,7 @@ namespace BrateRel.vt.root
             }
 
             Vector3 position = transform.position;
-            RaycastHit2D ground = Physics2D.Raycast(new Vector2(position.x, position.y + GroundProbeHeight), -Vector2.up, GroundProbeHeight * 2f, 1 << LayerMask.NameToLayer("Default"));
+            RaycastHit2D ground = Physics2D.Raycast(new Vector2(position.x, position.y + GroundProbeHeight), -Vector2.up, GroundProbeHeight * 2f, DefaultLayerMask);
             bool hasGround = ground && ground.collider.CompareTag("EarthMapNode");
             float groundY = hasGround ? ground.point.y : float.MinValue;
             bool wasGrounded = IsGrounded();
@@ -234,7 +236,7 @@ namespace BrateRel.vt.root
         /// </summary>
         private void HitObstacles(Vector3 position, float dx)
         {
-            RaycastHit2D ahead = Physics2D.Raycast(new Vector2(position.x, position.y + 1f), Vector2.right, Mathf.Max(0f, dx) + CarBodyLength, 1 << LayerMask.NameToLayer("Default"));
+            RaycastHit2D ahead = Physics2D.Raycast(new Vector2(position.x, position.y + 1f), Vector2.right, Mathf.Max(0f, dx) + CarBodyLength, DefaultLayerMask);
             if (ahead && ahead.collider.tag.IndexOf("Obstacle") >= 0 && ahead.transform != lastObstacle)
             {
                 lastObstacle = ahead.transform;
