@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using BrateRel.Player;
 using BrateRel.vt.root;
-using strange.extensions.context.impl;
 using strange.extensions.dispatcher.eventdispatcher.impl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -16,34 +14,17 @@ namespace BrateRel.Tests
     [Collection("Unity")]
     public class GameStartTests : IDisposable
     {
-        private readonly string data = Path.Combine(Path.GetTempPath(), "BrateRelStart" + Guid.NewGuid().ToString("N"));
-
-        public GameStartTests()
-        {
-            PlayerLoop.Reset();
-            Context.firstContext = null;
-            Directory.CreateDirectory(data);
-            Application.persistentDataPath = data;
-            Scenes.RegisterAll();
-        }
+        private readonly GameHarness game = new GameHarness();
 
         public void Dispose()
         {
-            PlayerLoop.Reset();
-            Context.firstContext = null;
-            Directory.Delete(data, true);
-        }
-
-        private static void Start()
-        {
-            SceneManager.LoadScene("_Starter");
-            PlayerLoop.Step(10);
+            game.Dispose();
         }
 
         [Fact]
         public void StartThroughRootOpensTheTitleWithItsVersion()
         {
-            Start();
+            game.Boot();
 
             Assert.Equal("Title", SceneManager.GetActiveScene().name);
             Assert.Equal(30, Application.targetFrameRate);
@@ -58,7 +39,7 @@ namespace BrateRel.Tests
         [InlineData("VoiceSwitch", "MuteVoice")]
         public void ASwitchStoredAsZeroMutesItsSound(string key, string muteEvent)
         {
-            Start();
+            game.Boot();
             PlayerPrefs.SetInt(key, 0);
             List<object> sent = new List<object>();
             EventDispatcher dispatcher = new EventDispatcher();
