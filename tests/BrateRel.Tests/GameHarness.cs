@@ -123,7 +123,8 @@ namespace BrateRel.Tests
 
         /// <summary>
         /// A fresh engine, and the game's static state a run leaves behind (an open dialog or busy
-        /// indicator, a maintenance mark, a tutorial race) cleared.
+        /// indicator, a maintenance mark, a tutorial race, a pending home request, the race and
+        /// easy-hill singletons) cleared.
         /// </summary>
         private static void Reset()
         {
@@ -133,6 +134,9 @@ namespace BrateRel.Tests
             NavigationDialogUtils.StopActiveIndicator();
             DataMainService.ErrCode = 200;
             TutorialManageView.Tutorial = false;
+            HomeBaseView.DbRequestIng = false;
+            PlayManageSingleton.Instance().Reset();
+            EasyHillManager.Instance().ResetEasyHillManager();
         }
     }
 }

@@ -16,13 +16,6 @@ namespace BrateRel.Tests
         private readonly GameHarness game = new GameHarness();
         private GameServer.User user;
 
-        public GarageTests()
-        {
-            // Flags a garage request keeps while it waits for the server.
-            HomeBaseView.DbRequestIng = false;
-            NavigationDialogUtils.StopActiveIndicator();
-        }
-
         public void Dispose()
         {
             game.Dispose();

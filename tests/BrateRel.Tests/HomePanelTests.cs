@@ -18,12 +18,6 @@ namespace BrateRel.Tests
         private readonly GameHarness game = new GameHarness();
         private GameServer.User user;
 
-        public HomePanelTests()
-        {
-            HomeBaseView.DbRequestIng = false;
-            NavigationDialogUtils.StopActiveIndicator();
-        }
-
         public void Dispose()
         {
             game.Dispose();

@@ -19,15 +19,8 @@ namespace BrateRel.Tests
     {
         private readonly GameHarness game = new GameHarness();
 
-        public RaceTests()
-        {
-            PlayManageSingleton.Instance().Reset();
-            EasyHillManager.Instance().ResetEasyHillManager();
-        }
-
         public void Dispose()
         {
-            Time.timeScale = 1f;
             game.Dispose();
         }
 

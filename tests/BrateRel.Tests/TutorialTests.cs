@@ -18,15 +18,8 @@ namespace BrateRel.Tests
 
         private readonly GameHarness game = new GameHarness();
 
-        public TutorialTests()
-        {
-            PlayManageSingleton.Instance().Reset();
-            EasyHillManager.Instance().ResetEasyHillManager();
-        }
-
         public void Dispose()
         {
-            Time.timeScale = 1f;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             game.Dispose();
         }
