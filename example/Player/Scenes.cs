@@ -82,9 +82,7 @@ namespace BrateRel.Player
             root.AddComponent<TitleRoot>();
             GameObject view = Child(root, "TitleView");
             view.AddComponent<TitleView>();
-            GameObject canvas = Child(view, "Canvas");
-            canvas.AddComponent<Canvas>();
-            canvas.AddComponent<GraphicRaycaster>();
+            GameObject canvas = Canvas(view, "Canvas", true);
             GameObject offset = Child(canvas, "Offset");
             Child(offset, "SkipButton").SetActive(false);
             Child(offset, "CacheClearWindow").SetActive(false);
@@ -177,9 +175,7 @@ namespace BrateRel.Player
         {
             GameObject manage = new GameObject("HomeManageRoot");
             manage.AddComponent<HomeManageRoot>();
-            GameObject home = Child(manage, "HomeCanvas");
-            home.AddComponent<Canvas>();
-            home.AddComponent<GraphicRaycaster>();
+            GameObject home = Canvas(manage, "HomeCanvas", true);
             Child(home, "HomeOffset");
             GameObject recommend = Child(Child(home, "MapAreaOffset"), "RecommendOffset");
             Child(recommend, "CourseSelectWindow").SetActive(false);
@@ -262,10 +258,7 @@ namespace BrateRel.Player
             };
             foreach (string name in canvases)
             {
-                GameObject canvas = Child(root, name);
-                canvas.AddComponent<Canvas>();
-                canvas.AddComponent<GraphicRaycaster>();
-                canvas.SetActive(false);
+                Canvas(root, name, false);
             }
             Child(root, "GarageUICamera").SetActive(false);
 
