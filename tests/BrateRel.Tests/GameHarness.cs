@@ -52,6 +52,23 @@ namespace BrateRel.Tests
         }
 
         /// <summary>
+        /// Starts the game and taps start on the title.
+        /// </summary>
+        public void TapStart()
+        {
+            Boot();
+            BrateRel.Player.Program.Click("TitleView.OnGamestart", null);
+        }
+
+        /// <summary>
+        /// True while the home screen runs: the HomeManage scene is active and its HomeView exists.
+        /// </summary>
+        public bool AtHome
+        {
+            get { return SceneManager.GetActiveScene().name == "HomeManage" && GameObject.Find("HomeContextRoot/HomeView") != null; }
+        }
+
+        /// <summary>
         /// A user registered earlier who has finished the tutorial: the server knows the user and
         /// the device keeps its registration token, so the start logs in and goes home.
         /// </summary>
@@ -71,9 +88,8 @@ namespace BrateRel.Tests
         /// </summary>
         public void ReachHome()
         {
-            Boot();
-            BrateRel.Player.Program.Click("TitleView.OnGamestart", null);
-            if (!StepUntil(() => SceneManager.GetActiveScene().name == "HomeManage" && GameObject.Find("HomeContextRoot/HomeView") != null, 20))
+            TapStart();
+            if (!StepUntil(() => AtHome, 20))
             {
                 throw new InvalidOperationException("home not reached:" + Environment.NewLine + string.Join(Environment.NewLine, Logs));
             }

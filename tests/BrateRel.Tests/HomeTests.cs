@@ -307,9 +307,8 @@ namespace BrateRel.Tests
             {
                 game.Server.FailNext("buyShopItem", status);
             }
-            game.Boot();
 
-            Program.Click("TitleView.OnGamestart", null);
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => game.AskedFor(scene) && (kept || !IAPPlugin.SavedReceiptExists())));
             Assert.Equal(kept, IAPPlugin.SavedReceiptExists());

@@ -91,13 +91,12 @@ namespace BrateRel.Tests
             Assert.Equal(result.playPoint + result.bonusPoint, user.TotalPoint);
             Assert.Equal(user.Level > 1, view.isRankUp);
 
-            Func<bool> home = () => SceneManager.GetActiveScene().name == "HomeManage" && GameObject.Find("HomeContextRoot/HomeView") != null;
-            for (int i = 0; i < 4 && !home(); i++)
+            for (int i = 0; i < 4 && !game.AtHome; i++)
             {
                 Program.Click("ResultView.OnClickResultButton", null);
-                game.StepUntil(home, 3);
+                game.StepUntil(() => game.AtHome, 3);
             }
-            Assert.True(home());
+            Assert.True(game.AtHome);
             Assert.Null(GameObject.Find("GameResultContexRoot"));
             Assert.Null(GameObject.Find("CarContextRoot"));
         }
@@ -364,7 +363,7 @@ namespace BrateRel.Tests
             Program.Click("UIView.OnBackHomeButton", null);
 
             Assert.Equal(1f, Time.timeScale);
-            Assert.True(game.StepUntil(() => SceneManager.GetActiveScene().name == "HomeManage" && GameObject.Find("HomeContextRoot/HomeView") != null));
+            Assert.True(game.StepUntil(() => game.AtHome));
             Assert.Null(GameObject.Find("CarContextRoot"));
         }
 

@@ -20,12 +20,6 @@ namespace BrateRel.Tests
             game.Dispose();
         }
 
-        private void TapStart()
-        {
-            game.Boot();
-            Program.Click("TitleView.OnGamestart", null);
-        }
-
         private int Count(string text)
         {
             return game.Logs.Count(l => l.Contains(text));
@@ -34,7 +28,7 @@ namespace BrateRel.Tests
         [Fact]
         public void FirstStartRegistersLogsInLoadsTheAssetsAndAsksForTheTutorial()
         {
-            TapStart();
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             GameServer.User user = game.Server.State.Users.Single();
@@ -49,13 +43,13 @@ namespace BrateRel.Tests
         [Fact]
         public void SecondStartWithTheSavedTokenOnlyLogsInAndGoesWhereTheServerSays()
         {
-            TapStart();
+            game.TapStart();
             Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             GameServer.User user = game.Server.State.Users.Single();
             string firstSession = user.SessionToken;
             user.TutorialDone = true;
 
-            TapStart();
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => game.AskedFor("HomeManage")));
             Assert.Single(game.Server.State.Users);
@@ -67,7 +61,7 @@ namespace BrateRel.Tests
         public void AnUnauthorizedReplyMakesTheClientRegisterAgainAndRetry()
         {
             game.Server.FailNext("getAssetBundle", 401);
-            TapStart();
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             Assert.Equal(2, Count("Success to login."));
@@ -78,7 +72,7 @@ namespace BrateRel.Tests
         public void MaintenanceSendsThePlayerBackToTheTitleWithTheMaintenancePage()
         {
             game.Server.FailNext("register", 503);
-            TapStart();
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => UniWebUtils.Instance.CurrentUrl != null));
             Assert.EndsWith("maintenance/maintenance.html", UniWebUtils.Instance.CurrentUrl);
@@ -94,7 +88,7 @@ namespace BrateRel.Tests
         public void PleaseUpdateAppAsksToUpdateThenOpensTheStore()
         {
             game.Server.FailNext("login", (int)Telravel.OpenAuth1.HttpStatusCode.PleaseUpdateApp);
-            TapStart();
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
             Assert.Equal(LabelUtils.GetLabel("ErrMsg_00000005"), NavigationDialogUtils.DialogMessage);
@@ -111,7 +105,7 @@ namespace BrateRel.Tests
         public void TheSeriousNoticeShowsThePlayersAccountAndClosingItStartsTheDownload()
         {
             game.Server.State.NoticeFlag = 1;
-            TapStart();
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => UniWebUtils.Instance.CurrentUrl != null));
             Assert.EndsWith("close_announce.html", UniWebUtils.Instance.CurrentUrl);
@@ -132,7 +126,7 @@ namespace BrateRel.Tests
         public void AnAppUpdateNamedInTheAssetInfoStopsBeforeTheDownloadAndOpensTheStore()
         {
             game.Server.State.AppDownload = 1;
-            TapStart();
+            game.TapStart();
 
             Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
             Assert.Equal(LabelUtils.GetLabel("ErrMsg_00000005"), NavigationDialogUtils.DialogMessage);
@@ -166,7 +160,7 @@ namespace BrateRel.Tests
         [Fact]
         public void BundlesThatFailThreeTimesEndInAMessageAndTheTitle()
         {
-            TapStart();
+            game.TapStart();
             Assert.True(game.StepUntil(() => game.Logged("AssetsBundleAllDownload")));
             game.Server.Stop();
 

@@ -39,8 +39,7 @@ namespace BrateRel.Tests
         // agreement.
         private void OpenTutorial()
         {
-            game.Boot();
-            Program.Click("TitleView.OnGamestart", null);
+            game.TapStart();
             Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
             PlayerLoop.Step(2);
             Assert.True(Active(Canvases + "AgreementCanvas"));
