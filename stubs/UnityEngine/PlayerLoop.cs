@@ -87,7 +87,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         private static readonly List<DestroyEntry> pendingDestroys = new List<DestroyEntry>();
-        private static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
         internal static bool inFrame;
         private static bool inEndOfFrame;
         internal static int buildDepth;
@@ -164,7 +164,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+            (Type, string, int) key = (type, name, argCount);
             MethodInfo found;
             if (methodCache.TryGetValue(key, out found))
             {
