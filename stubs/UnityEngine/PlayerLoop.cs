@@ -139,13 +139,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (!go.destroyed && ReferenceEquals(go.transform.parentValue, null))
-                {
-                    DestroyNow(go);
-                }
-            }
+            DestroyRoots(false);
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
@@ -158,6 +152,18 @@ namespace UnityEngine
             Scenes.Reset();
             PlayerPrefs.ResetCache();
             Resources.ResetCache();
+        }
+
+        // Destroys every live root object at once; with spareKept, DontDestroyOnLoad objects stay.
+        internal static void DestroyRoots(bool spareKept)
+        {
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (!go.destroyed && ReferenceEquals(go.transform.parentValue, null) && !(spareKept && go.keepOnLoad))
+                {
+                    DestroyNow(go);
+                }
+            }
         }
 
         // ---- messages ----
@@ -638,9 +644,15 @@ namespace UnityEngine
             }
             if (!ReferenceEquals(mb, null))
             {
-                behaviours.Remove(mb);
-                invokes.RemoveAll(e => ReferenceEquals(e.owner, mb));
+                Unregister(mb);
             }
+        }
+
+        // Drops a destroyed MonoBehaviour from the per-frame message list and its pending Invokes.
+        private static void Unregister(MonoBehaviour mb)
+        {
+            behaviours.Remove(mb);
+            invokes.RemoveAll(e => ReferenceEquals(e.owner, mb));
         }
 
         private static void Retire(MonoBehaviour mb)
@@ -707,8 +719,7 @@ namespace UnityEngine
                     MonoBehaviour mb = c as MonoBehaviour;
                     if (!ReferenceEquals(mb, null))
                     {
-                        behaviours.Remove(mb);
-                        invokes.RemoveAll(e => ReferenceEquals(e.owner, mb));
+                        Unregister(mb);
                     }
                 }
                 objects.Remove(go);

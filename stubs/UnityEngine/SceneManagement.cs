@@ -164,13 +164,7 @@ namespace UnityEngine
         {
             if (!additive)
             {
-                foreach (GameObject go in Engine.objects.ToArray())
-                {
-                    if (!go.destroyed && ReferenceEquals(go.transform.parentValue, null) && !go.keepOnLoad)
-                    {
-                        Engine.DestroyNow(go);
-                    }
-                }
+                Engine.DestroyRoots(true);
                 activeName = name;
                 activeIndex = names.IndexOf(name);
                 Engine.levelLoadTime = Time.time;
