@@ -300,16 +300,6 @@ namespace UnityEngine
             return Cast<T>(result.ToArray());
         }
 
-        internal static T[] Cast<T>(Component[] found)
-        {
-            T[] result = new T[found.Length];
-            for (int i = 0; i < found.Length; i++)
-            {
-                result[i] = (T)(object)found[i];
-            }
-            return result;
-        }
-
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);

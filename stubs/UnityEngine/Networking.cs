@@ -121,15 +121,7 @@ namespace UnityEngine
         public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
         public int bytesDownloaded { get { return bytes.Length; } }
 
-        public string text
-        {
-            get
-            {
-                byte[] b = bytes;
-                string s = Encoding.UTF8.GetString(b);
-                return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
-            }
-        }
+        public string text { get { return TextAsset.Utf8Text(bytes); } }
 
         public Dictionary<string, string> responseHeaders
         {

@@ -216,11 +216,16 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            Object[] found = FindObjectsOfType(typeof(T));
+            return Cast<T>(FindObjectsOfType(typeof(T)));
+        }
+
+        // The typed copy of a lookup's result (GetComponents<T>, FindObjectsOfType<T>, LoadAll<T>).
+        internal static T[] Cast<T>(Object[] found)
+        {
             T[] result = new T[found.Length];
             for (int i = 0; i < found.Length; i++)
             {
-                result[i] = (T)found[i];
+                result[i] = (T)(object)found[i];
             }
             return result;
         }

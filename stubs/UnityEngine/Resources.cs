@@ -26,14 +26,13 @@ namespace UnityEngine
             this.data = data;
         }
 
-        // UTF-8 text without a byte order mark.
-        public string text
+        public string text { get { return Utf8Text(data); } }
+
+        // UTF-8 text without a byte order mark (TextAsset.text, WWW.text).
+        internal static string Utf8Text(byte[] data)
         {
-            get
-            {
-                string s = Encoding.UTF8.GetString(data);
-                return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
-            }
+            string s = Encoding.UTF8.GetString(data);
+            return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
         }
 
         public byte[] bytes { get { return data; } }
@@ -135,13 +134,7 @@ namespace UnityEngine
 
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            Object[] all = LoadAll(path, typeof(T));
-            T[] result = new T[all.Length];
-            for (int i = 0; i < all.Length; i++)
-            {
-                result[i] = (T)all[i];
-            }
-            return result;
+            return Object.Cast<T>(LoadAll(path, typeof(T)));
         }
 
         // One object per file in the folder (named after the file), or none when it is missing.
