@@ -11,12 +11,6 @@ namespace UnityEngine
         public int frequency { get; set; }
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; }
-        public static bool pause { get; set; }
-    }
-
     // Play sets isPlaying, Stop and Pause clear it; a clip never ends by itself.
     public class AudioSource : Behaviour
     {

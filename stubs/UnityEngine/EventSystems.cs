@@ -164,10 +164,6 @@ namespace UnityEngine.EventSystems
     {
     }
 
-    public class PhysicsRaycaster : BaseRaycaster
-    {
-    }
-
     public enum EventTriggerType
     {
         PointerEnter = 0,

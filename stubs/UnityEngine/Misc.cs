@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: attributes, Input (no device: nothing pressed), Android bridge
-// types (only reached behind Application.platform == Android checks) and small leftovers.
+// Stand-in for the Unity engine: attributes, Input (no device: nothing pressed) and Android bridge
+// types (only reached behind Application.platform == Android checks).
 using System;
 
 namespace UnityEngine
@@ -71,11 +71,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class MultilineAttribute : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
@@ -100,16 +95,6 @@ namespace UnityEngine
             m_Type1 = requiredComponent2;
             m_Type2 = requiredComponent3;
         }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -217,17 +202,5 @@ namespace UnityEngine
     {
         public static int AttachCurrentThread() { return 0; }
         public static int DetachCurrentThread() { return 0; }
-    }
-
-    public static class GUIUtility
-    {
-        public static string systemCopyBuffer { get; set; }
-    }
-
-    public static class Gizmos
-    {
-        public static Color color { get; set; }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 }

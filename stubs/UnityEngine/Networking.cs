@@ -286,6 +286,8 @@ namespace UnityEngine
     }
 }
 
+// Nothing calls these two, but the game imports this namespace (BundleMainService.cs), which must
+// therefore keep a type.
 namespace UnityEngine.Networking
 {
     public class DownloadHandler

@@ -114,21 +114,9 @@ namespace UnityEngine
         public float radius { get; set; }
     }
 
-    public class PolygonCollider2D : Collider2D
-    {
-    }
-
     public class EdgeCollider2D : Collider2D
     {
         public Vector2[] points { get; set; }
-    }
-
-    public class Joint2D : Behaviour
-    {
-    }
-
-    public class HingeJoint2D : Joint2D
-    {
     }
 
     public class Collision2D

@@ -187,19 +187,6 @@ namespace UnityEngine
         public bool flipY { get; set; }
     }
 
-    public class MeshRenderer : Renderer
-    {
-    }
-
-    public class LineRenderer : Renderer
-    {
-    }
-
-    public class TrailRenderer : Renderer
-    {
-        public float time { get; set; }
-    }
-
     public enum CameraClearFlags
     {
         Skybox = 1,
@@ -261,32 +248,6 @@ namespace UnityEngine
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
         public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } set { } }
-
-        // Orthographic mapping of world units to screen pixels around the camera's position.
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            float unitsToPixels = Screen.height / (2f * orthographicSize);
-            Vector3 d = position - transform.position;
-            return new Vector3(Screen.width / 2f + d.x * unitsToPixels, Screen.height / 2f + d.y * unitsToPixels, d.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            float pixelsToUnits = 2f * orthographicSize / Screen.height;
-            Vector3 c = transform.position;
-            return new Vector3(c.x + (position.x - Screen.width / 2f) * pixelsToUnits, c.y + (position.y - Screen.height / 2f) * pixelsToUnits, c.z + position.z);
-        }
-
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 s = WorldToScreenPoint(position);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
-        }
     }
 
     // Play/Stop/Pause set the playing state; particles are not simulated.
@@ -409,28 +370,9 @@ namespace UnityEngine
         public float length { get; set; }
     }
 
-    public struct AnimatorStateInfo
-    {
-        internal int nameHash;
-        internal float normalized;
-
-        public float normalizedTime { get { return normalized; } }
-        public float length { get { return 1f; } }
-        public int shortNameHash { get { return nameHash; } }
-        public int fullPathHash { get { return nameHash; } }
-
-        public bool IsName(string name)
-        {
-            return Animator.StringToHash(name) == nameHash;
-        }
-    }
-
-    // Holds parameters and the last state played; no state machine runs.
+    // Parameters and Play are accepted and not kept (nothing reads them back); no state machine runs.
     public class Animator : Behaviour
     {
-        private readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-        private int stateHash;
-
         public Animator()
         {
             speed = 1f;
@@ -439,17 +381,6 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; }
         public bool applyRootMotion { get; set; }
-        public string lastPlayedState { get; private set; }
-
-        public static int StringToHash(string name)
-        {
-            int h = 17;
-            foreach (char c in name ?? string.Empty)
-            {
-                h = h * 31 + c;
-            }
-            return h;
-        }
 
         public void Play(string stateName)
         {
@@ -463,13 +394,10 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            lastPlayedState = stateName;
-            stateHash = StringToHash(stateName);
         }
 
         public void Play(int stateNameHash)
         {
-            stateHash = stateNameHash;
         }
 
         public void CrossFade(string stateName, float transitionDuration)
@@ -477,38 +405,15 @@ namespace UnityEngine
             Play(stateName);
         }
 
-        public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(StringToHash(name)); }
-        public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
-        public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
-        public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
-        public void SetBool(int id, bool value) { parameters[id] = value; }
-        public void SetInteger(int id, int value) { parameters[id] = value; }
-        public void SetFloat(int id, float value) { parameters[id] = value; }
-        public void SetTrigger(int id) { parameters[id] = true; }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return parameters.TryGetValue(StringToHash(name), out v) && v is bool && (bool)v;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return parameters.TryGetValue(StringToHash(name), out v) && v is int ? (int)v : 0;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return parameters.TryGetValue(StringToHash(name), out v) && v is float ? (float)v : 0f;
-        }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            return new AnimatorStateInfo { nameHash = stateHash, normalized = 1f };
-        }
+        public void SetTrigger(string name) { }
+        public void ResetTrigger(string name) { }
+        public void SetBool(string name, bool value) { }
+        public void SetInteger(string name, int value) { }
+        public void SetFloat(string name, float value) { }
+        public void SetBool(int id, bool value) { }
+        public void SetInteger(int id, int value) { }
+        public void SetFloat(int id, float value) { }
+        public void SetTrigger(int id) { }
     }
 
     public class Animation : Behaviour, System.Collections.IEnumerable

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Transform and RectTransform (hierarchy, Find by path, positions, rotation, scale).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -117,47 +116,6 @@ namespace UnityEngine
         public int GetSiblingIndex()
         {
             return ReferenceEquals(parentValue, null) ? 0 : parentValue.children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (ReferenceEquals(parentValue, null))
-            {
-                return;
-            }
-            List<Transform> list = parentValue.children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToArray())
-            {
-                child.SetParent(null, true);
-            }
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; !ReferenceEquals(t, null); t = t.parentValue)
-            {
-                if (ReferenceEquals(t, p))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         // Path "a/b" among children, inactive ones included. Under a placeholder object a missing
@@ -304,41 +262,6 @@ namespace UnityEngine
         {
             Translate(new Vector3(x, y, z), Space.Self);
         }
-
-        public void Rotate(Vector3 eulerAngles)
-        {
-            Rotate(eulerAngles, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            Quaternion r = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotationValue * r;
-            }
-            else
-            {
-                rotation = r * rotation;
-            }
-        }
-
-        public void Rotate(float x, float y, float z)
-        {
-            Rotate(new Vector3(x, y, z), Space.Self);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 d = (worldPosition - position).normalized;
-            if (d == Vector3.zero)
-            {
-                return;
-            }
-            float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
-            float pitch = -(float)Math.Asin(d.y) * Mathf.Rad2Deg;
-            rotation = Quaternion.Euler(pitch, yaw, 0f);
-        }
     }
 
     public enum Space
@@ -360,14 +283,6 @@ namespace UnityEngine
         {
             Horizontal = 0,
             Vertical = 1
-        }
-
-        public enum Edge
-        {
-            Left = 0,
-            Right = 1,
-            Top = 2,
-            Bottom = 3
         }
 
         public Vector2 anchoredPosition

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.UI (and the Canvas types in UnityEngine). The classes
 // hold their state and raise their events; nothing is drawn.
 using System;
-using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -45,13 +44,6 @@ namespace UnityEngine
         public bool interactable { get; set; }
         public bool blocksRaycasts { get; set; }
         public bool ignoreParentGroups { get; set; }
-    }
-
-    public class CanvasRenderer : Component
-    {
-        public void SetAlpha(float alpha)
-        {
-        }
     }
 
     public enum TextAnchor
@@ -288,17 +280,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture { get; set; }
-        public Rect uvRect { get; set; }
-
-        public override Texture mainTexture
-        {
-            get { return texture; }
-        }
-    }
-
     public class Selectable : UIBehaviour
     {
         public enum Transition
@@ -322,28 +303,6 @@ namespace UnityEngine.UI
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public Animator animator { get { return GetComponent<Animator>(); } }
 
-        // Interactable here and in every CanvasGroup above.
-        public virtual bool IsInteractable()
-        {
-            if (!interactableValue)
-            {
-                return false;
-            }
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                CanvasGroup g = t.gameObject.GetComponentNoCreate(typeof(CanvasGroup)) as CanvasGroup;
-                if (g != null && !g.interactable)
-                {
-                    return false;
-                }
-                if (g != null && g.ignoreParentGroups)
-                {
-                    break;
-                }
-            }
-            return true;
-        }
-
         public virtual void Select()
         {
             if (EventSystem.current != null)
@@ -361,7 +320,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent
@@ -375,76 +334,9 @@ namespace UnityEngine.UI
             get { return clicked; }
             set { clicked = value; }
         }
-
-        // A click counts only on an active, interactable button.
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && IsInteractable())
-            {
-                clicked.Invoke();
-            }
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            OnPointerClick(null);
-        }
     }
 
-    public class ToggleGroup : UIBehaviour
-    {
-        private readonly List<Toggle> toggles = new List<Toggle>();
-
-        public bool allowSwitchOff { get; set; }
-
-        public void RegisterToggle(Toggle toggle)
-        {
-            if (!toggles.Contains(toggle))
-            {
-                toggles.Add(toggle);
-            }
-        }
-
-        public void UnregisterToggle(Toggle toggle)
-        {
-            toggles.Remove(toggle);
-        }
-
-        // Turns every other toggle of the group off.
-        public void NotifyToggleOn(Toggle toggle)
-        {
-            foreach (Toggle t in toggles.ToArray())
-            {
-                if (!ReferenceEquals(t, toggle))
-                {
-                    t.isOn = false;
-                }
-            }
-        }
-
-        public bool AnyTogglesOn()
-        {
-            return toggles.Exists(t => t.isOn);
-        }
-
-        public IEnumerable<Toggle> ActiveToggles()
-        {
-            return toggles.FindAll(t => t.isOn);
-        }
-
-        public void SetAllTogglesOff()
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (Toggle t in toggles.ToArray())
-            {
-                t.isOn = false;
-            }
-            allowSwitchOff = old;
-        }
-    }
-
-    public class Toggle : Selectable, IPointerClickHandler
+    public class Toggle : Selectable
     {
         [Serializable]
         public class ToggleEvent : UnityEvent<bool>
@@ -452,32 +344,9 @@ namespace UnityEngine.UI
         }
 
         private bool isOnValue;
-        private ToggleGroup groupValue;
         public ToggleEvent onValueChanged = new ToggleEvent();
         public Graphic graphic;
 
-        public ToggleGroup group
-        {
-            get { return groupValue; }
-            set
-            {
-                if (groupValue != null)
-                {
-                    groupValue.UnregisterToggle(this);
-                }
-                groupValue = value;
-                if (groupValue != null)
-                {
-                    groupValue.RegisterToggle(this);
-                    if (isOnValue)
-                    {
-                        groupValue.NotifyToggleOn(this);
-                    }
-                }
-            }
-        }
-
-        // In a group that does not allow switch-off, the last toggle on stays on.
         public bool isOn
         {
             get { return isOnValue; }
@@ -487,36 +356,8 @@ namespace UnityEngine.UI
                 {
                     return;
                 }
-                if (!value && groupValue != null && !groupValue.allowSwitchOff && !AnyOtherOn())
-                {
-                    return;
-                }
                 isOnValue = value;
-                if (value && groupValue != null)
-                {
-                    groupValue.NotifyToggleOn(this);
-                }
                 onValueChanged.Invoke(value);
-            }
-        }
-
-        private bool AnyOtherOn()
-        {
-            foreach (Toggle t in groupValue.ActiveToggles())
-            {
-                if (!ReferenceEquals(t, this))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && IsInteractable())
-            {
-                isOn = !isOn;
             }
         }
     }
@@ -722,7 +563,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class InputField : Selectable, ISubmitHandler
+    public class InputField : Selectable
     {
         public enum ContentType
         {
@@ -746,28 +587,20 @@ namespace UnityEngine.UI
         }
 
         [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
-        [Serializable]
         public class OnChangeEvent : UnityEvent<string>
         {
         }
 
         private string textValue = string.Empty;
         private OnChangeEvent changed = new OnChangeEvent();
-        private SubmitEvent endEdit = new SubmitEvent();
 
         public Text textComponent { get; set; }
         public Graphic placeholder { get; set; }
         public ContentType contentType { get; set; }
         public LineType lineType { get; set; }
         public int characterLimit { get; set; }
-        public bool isFocused { get; private set; }
         public OnChangeEvent onValueChange { get { return changed; } set { changed = value; } }
         public OnChangeEvent onValueChanged { get { return changed; } set { changed = value; } }
-        public SubmitEvent onEndEdit { get { return endEdit; } set { endEdit = value; } }
 
         // Cut to characterLimit (when above 0); raises onValueChanged on change.
         public string text
@@ -792,51 +625,6 @@ namespace UnityEngine.UI
                 changed.Invoke(v);
             }
         }
-
-        public void ActivateInputField()
-        {
-            isFocused = true;
-        }
-
-        // Ending the edit raises onEndEdit with the text.
-        public void DeactivateInputField()
-        {
-            if (!isFocused)
-            {
-                return;
-            }
-            isFocused = false;
-            endEdit.Invoke(textValue);
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            isFocused = true;
-            DeactivateInputField();
-        }
-    }
-
-    public class CanvasScaler : UIBehaviour
-    {
-        public enum ScaleMode
-        {
-            ConstantPixelSize = 0,
-            ScaleWithScreenSize = 1,
-            ConstantPhysicalSize = 2
-        }
-
-        public enum ScreenMatchMode
-        {
-            MatchWidthOrHeight = 0,
-            Expand = 1,
-            Shrink = 2
-        }
-
-        public ScaleMode uiScaleMode { get; set; }
-        public Vector2 referenceResolution { get; set; }
-        public ScreenMatchMode screenMatchMode { get; set; }
-        public float matchWidthOrHeight { get; set; }
-        public float scaleFactor { get; set; }
     }
 
     public class GraphicRaycaster : BaseRaycaster
@@ -863,21 +651,6 @@ namespace UnityEngine.UI
         public virtual void SetLayoutVertical()
         {
         }
-    }
-
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        public float spacing { get; set; }
-        public bool childForceExpandWidth { get; set; }
-        public bool childForceExpandHeight { get; set; }
-    }
-
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-    }
-
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
     }
 
     public class GridLayoutGroup : LayoutGroup
@@ -916,58 +689,8 @@ namespace UnityEngine.UI
         public int constraintCount { get; set; }
     }
 
-    public class ContentSizeFitter : UIBehaviour
-    {
-        public enum FitMode
-        {
-            Unconstrained = 0,
-            MinSize = 1,
-            PreferredSize = 2
-        }
-
-        public FitMode horizontalFit { get; set; }
-        public FitMode verticalFit { get; set; }
-    }
-
-    public class LayoutElement : UIBehaviour
-    {
-        public float minWidth { get; set; }
-        public float minHeight { get; set; }
-        public float preferredWidth { get; set; }
-        public float preferredHeight { get; set; }
-        public float flexibleWidth { get; set; }
-        public float flexibleHeight { get; set; }
-        public bool ignoreLayout { get; set; }
-    }
-
     public class Mask : UIBehaviour
     {
         public bool showMaskGraphic { get; set; }
-    }
-
-    public class RectMask2D : UIBehaviour
-    {
-    }
-
-    public class BaseMeshEffect : UIBehaviour
-    {
-    }
-
-    public class Shadow : BaseMeshEffect
-    {
-        public Shadow()
-        {
-            effectColor = new Color(0f, 0f, 0f, 0.5f);
-            effectDistance = new Vector2(1f, -1f);
-            useGraphicAlpha = true;
-        }
-
-        public Color effectColor { get; set; }
-        public Vector2 effectDistance { get; set; }
-        public bool useGraphicAlpha { get; set; }
-    }
-
-    public class Outline : Shadow
-    {
     }
 }
