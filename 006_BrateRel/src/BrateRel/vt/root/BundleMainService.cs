@@ -1,4 +1,3 @@
-using UnityEngine.Networking;
 using UnityEngine;
 using System.Net.Cache;
 using strange.extensions.dispatcher.eventdispatcher.api;
