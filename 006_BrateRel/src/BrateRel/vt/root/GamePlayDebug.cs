@@ -285,6 +285,10 @@ namespace BrateRel.vt.root
 		public static bool isLoadFromResources = false;
 		public static bool isHomeFromLocalJson = false;
 		public static bool isPlayFromLocalJson = false;
+		/// <summary>
+		/// The home data's local JSON setting, under the name the mission pages read it by.
+		/// </summary>
+		public static bool isFromLocalJson { get { return isHomeFromLocalJson; } }
 
 		public static int courseId = 1;
 

@@ -9,21 +9,21 @@ namespace BrateRel.vt.root
     /// </summary>
     public class GarageGraphView : MonoBehaviour
     {
-        public float maxSpeed;
-        public float speed;
-        public float power;
-        public float maxPower;
-        public float cornering;
-        public float weight;
-        public float fuel;
+        public double maxSpeed;
+        public double speed;
+        public double power;
+        public double maxPower;
+        public double cornering;
+        public double weight;
+        public double fuel;
 
-        public float maxSpeedLimit;
-        public float speedLimit;
-        public float powerLimit;
-        public float maxPowerLimit;
-        public float corneringLimit;
-        public float weightLimit;
-        public float fuelLimit;
+        public double maxSpeedLimit;
+        public double speedLimit;
+        public double powerLimit;
+        public double maxPowerLimit;
+        public double corneringLimit;
+        public double weightLimit;
+        public double fuelLimit;
 
         /// <summary>
         /// Fills each bar with value / limit, kept within 0..1; a value without a limit stays empty.
@@ -39,13 +39,13 @@ namespace BrateRel.vt.root
             SetBar("fuel", fuel, fuelLimit);
         }
 
-        void SetBar(string name, float value, float limit)
+        void SetBar(string name, double value, double limit)
         {
             Transform bar = transform.Find(name);
             Image image = bar != null ? bar.GetComponent<Image>() : null;
             if (image != null)
             {
-                image.fillAmount = limit > 0 ? Mathf.Clamp01(value / limit) : 0f;
+                image.fillAmount = limit > 0 ? Mathf.Clamp01((float)(value / limit)) : 0f;
             }
         }
     }

@@ -21,6 +21,15 @@ namespace BrateRel.vt.root
         public MachineTab machineSaleComposeTab = new MachineTab();
 
         /// <summary>
+        /// The older list screen's sale tab (GarageMachineSelectView, canvases GarageCarSelectCanvas
+        /// and GarageCarSaleListCanvas): its list, its parts and its "no machine" notes.
+        /// </summary>
+        public Transform SelectSaleMachineData;
+        public Transform selectNoMachine;
+        public SelectMachineData saleMachine = new SelectMachineData();
+        public MachineTab machineSaleTab = new MachineTab();
+
+        /// <summary>
         /// The card each listed machine is made from.
         /// </summary>
         public GameObject MachineBaseButton;

@@ -89,21 +89,21 @@ namespace BrateRel.vt.root
 				homeParameters.fuelGraphText.text = carProp.batteryFuel.ToString();
 
 				var garageGraphViewScript = homeParameters.graphTransform.GetComponent<GarageGraphView>();
-				garageGraphViewScript.maxSpeed = (float)carProp.maxTapSpeed;
-				garageGraphViewScript.speed = (float)carProp.maxSpeed;
-				garageGraphViewScript.power = (float)carProp.accelerate;
-				garageGraphViewScript.maxPower = (float)carProp.maxTapAccelerate;
-				garageGraphViewScript.cornering = (float)carProp.cornering;
-				garageGraphViewScript.fuel = (float)carProp.batteryFuel;
+				garageGraphViewScript.maxSpeed = carProp.maxTapSpeed;
+				garageGraphViewScript.speed = carProp.maxSpeed;
+				garageGraphViewScript.power = carProp.accelerate;
+				garageGraphViewScript.maxPower = carProp.maxTapAccelerate;
+				garageGraphViewScript.cornering = carProp.cornering;
+				garageGraphViewScript.fuel = carProp.batteryFuel;
 
 				// The limits give the graph its full-scale value for each stat; the six values
 				// above are drawn against them when SetGraphShow runs.
-				garageGraphViewScript.maxSpeedLimit = (float)HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.maxTapSpeedLimit;
-				garageGraphViewScript.speedLimit = (float)HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.maxSpeedLimit;
-				garageGraphViewScript.powerLimit = (float)HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.accelerateLimit;
-				garageGraphViewScript.maxPowerLimit = (float)HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.maxTapAccelerateLimit;
-				garageGraphViewScript.corneringLimit = (float)HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.corneringLimit;
-				garageGraphViewScript.fuelLimit = (float)HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.batteryFuelLimit;
+				garageGraphViewScript.maxSpeedLimit = HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.maxTapSpeedLimit;
+				garageGraphViewScript.speedLimit = HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.maxSpeedLimit;
+				garageGraphViewScript.powerLimit = HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.accelerateLimit;
+				garageGraphViewScript.maxPowerLimit = HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.maxTapAccelerateLimit;
+				garageGraphViewScript.corneringLimit = HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.corneringLimit;
+				garageGraphViewScript.fuelLimit = HomeManageSingleton.Instance().homeManageModel.masterModel.masterConstData.batteryFuelLimit;
 
 				garageGraphViewScript.SetGraphShow();
 			}

@@ -65,7 +65,6 @@ namespace BrateRel.vt.root
             //画面を更新するため、前のゴミをきれい
             DeleteInboxListUI("InboxFriendData");
             InitFriendExcute(getFriendInbox);
-            ComponentUtils.SetActiveTransform(RootBaseModel.friendMainCanvas, true);
         }
 
         //友禁エラーダイアログの閉じるボタン 

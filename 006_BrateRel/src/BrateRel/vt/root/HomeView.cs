@@ -371,6 +371,7 @@ namespace BrateRel.vt.root
 		{
 			if (!DbRequestIng)
 			{
+				ComponentUtils.SetActiveTransform(RootBaseModel.friendMainCanvas, true);
 				dispatcher.Dispatch(HomeViewMediaEvent.GetFriendApply);
 			}
 		}

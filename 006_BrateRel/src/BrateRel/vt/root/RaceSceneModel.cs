@@ -769,7 +769,7 @@ namespace BrateRel.vt.root
 				mParames = new KeyValuePair<string, string>[1];
 				mParames[0] = new KeyValuePair<string, string>("pageIndex",categoryType.ToString());
 				
-				if(GamePlayDebug.isHomeFromLocalJson==false){
+				if(GamePlayDebug.isFromLocalJson==false){
 					dataServer.OnSetTableValues("getPageMissionList",mParames);
 				}else{
 					// On the local JSON path no server reply will arrive, so the listener is
@@ -845,7 +845,7 @@ namespace BrateRel.vt.root
 				// The first load always asks for page "1", sent as a string like every other
 				// parameter.
 				mParames[0] = new KeyValuePair<string, string>("pageIndex","1");
-				if(GamePlayDebug.isHomeFromLocalJson==false){
+				if(GamePlayDebug.isFromLocalJson==false){
 					dataServer.OnSetTableValues("getPageMissionList",mParames);
 				}else{
 					// No server reply is expected for local data, so the listener is dropped
@@ -914,7 +914,7 @@ namespace BrateRel.vt.root
 				mParames[1] = new KeyValuePair<string, string>("missionType",model.missionType.ToString());
 				mParames[2] = new KeyValuePair<string, string>("difficulty",model.difficulty.ToString());
 				mParames[3] = new KeyValuePair<string, string>("pageIndex",model.pageIndex.ToString());
-				if(GamePlayDebug.isHomeFromLocalJson==false){
+				if(GamePlayDebug.isFromLocalJson==false){
 					dataServer.OnSetTableValues("missionComplete",mParames);
 				}else{
 					// For local data the listener is removed first, and the canned MissionResult
