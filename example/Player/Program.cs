@@ -20,7 +20,7 @@ namespace BrateRel.Player
     ///   type Object/Path text          types into the active input field at that path
     ///   frames N                       steps N frames in real time (1/60 s each)
     ///   dump [object]                  prints the active objects with their Text values
-    ///   quit                           ends (so does the end of input)
+    ///   quit                           ends (so does the end of input, or the game's Application.Quit)
     /// Options: --data DIR (persistent data folder), --server URL (the game server's REST base, e.g.
     /// http://127.0.0.1:8080/rest, set on DebugRoot).
     /// </summary>
@@ -75,6 +75,10 @@ namespace BrateRel.Player
                 {
                     Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
                     Console.WriteLine("error: " + inner);
+                }
+                if (Application.isQuitting)
+                {
+                    break;
                 }
             }
             return 0;

@@ -78,7 +78,7 @@ namespace BrateRel.Player
         /// </summary>
         public static void BuildTitle()
         {
-            GameObject root = new GameObject("TitleContextRoot");
+            GameObject root = new GameObject("TitleContextView");
             root.AddComponent<TitleRoot>();
             GameObject view = Child(root, "TitleView");
             view.AddComponent<TitleView>();
@@ -167,7 +167,7 @@ namespace BrateRel.Player
 
         /// <summary>
         /// The home scene: HomeManageRoot (HomeManageContext) holds the home canvases, HomeCanvas
-        /// the home screen, and the car stand CarDetail; HomeContextRoot (HomeContext) holds the
+        /// the home screen, and the car stand CarDetail and the main camera; HomeContextRoot (HomeContext) holds the
         /// object HomeView that carries every home view. Screens opened over home start hidden;
         /// RootBaseModel.HomeCommenCanvas finds all of them by these names.
         /// </summary>
@@ -185,8 +185,13 @@ namespace BrateRel.Player
 
             GameObject car = Child(manage, "CarDetail");
             Child(car, "CarModel");
-            Child(car, "Plane");
-            Child(car, "CarParameterInfo").SetActive(false);
+            Child(car, "Plane").AddComponent<Renderer>();
+            GameObject info = Child(car, "CarParameterInfo");
+            info.AddComponent<Animator>();
+            info.SetActive(false);
+            GameObject camera = Child(manage, "Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
             Child(car, "DragPanel").SetActive(false);
 
             GameObject bonus = Child(manage, "LoginBonusCanvas");

@@ -226,7 +226,7 @@ namespace BrateRel.Tests
             Assert.True(game.StepUntil(() => NavigationDialogUtils.IsDialogOpen));
             Assert.Equal("A server error occurred. Returning to the title.", NavigationDialogUtils.DialogMessage);
             NavigationDialogUtils.PressButton();
-            Assert.True(game.StepUntil(() => GameObject.Find("TitleContextRoot") != null));
+            Assert.True(game.StepUntil(() => GameObject.Find("TitleContextView") != null));
             Assert.False(user.FreeGachaUsed);
         }
 

@@ -82,12 +82,15 @@ namespace BrateRel.Tests
             }
         }
 
-        // J36: the mission list opens on page 1; a finished mission's reward goes to the inbox.
+        // J36: the mission list opens on page 1; a finished mission's reward goes to the inbox,
+        // and home's inbox button counts it.
         [Fact]
         public void AFinishedMissionsRewardIsClaimedAndTheMailCountRises()
         {
             Home(u => u.Races = 1);
             int mails = Profile.mailCount;
+            Text badge = TextAt(RootBaseModel.homeOffset, "Top/InboxButton/Star/Text");
+            Wait(() => badge.text == mails.ToString());
             Text page = TextAt(RootBaseModel.GarageMissionCanvas, "Offset/BackGround/Contents/Page/Window/Text");
             Tap("HomeView.OnMissionButton", () => page.text == "1/1");
 
@@ -95,7 +98,7 @@ namespace BrateRel.Tests
             Assert.Equal("Finish 1 race", TextAt(first, "Window/ConditionsTitle").text);
             first.FindChild("Window/Buttons/ReceiveButton").GetComponent<Button>().onClick.Invoke();
 
-            Wait(() => Profile.mailCount == mails + 1);
+            Wait(() => badge.text == (mails + 1).ToString());
             Assert.Contains("MS01", user.MissionsDone);
             Assert.Equal(0, Profile.missionFinishCount);
             Assert.Equal(mails + 1, user.Presents.Count);

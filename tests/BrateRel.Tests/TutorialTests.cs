@@ -199,15 +199,16 @@ namespace BrateRel.Tests
             Assert.False(GameObject.Find(window).transform.Find("Takeover").gameObject.activeSelf);
         }
 
-        // J9 "game start": the tutorial's start button goes home with the player's first data; the
-        // debug view over it then sets gold, vitality and stars (a zero or empty field is kept) and
-        // shows a machine's sprite.
+        // J9 "game start": the tutorial's start button goes home with the player's first data and
+        // drops the tutorial's context; the debug view over it then sets gold, vitality and stars
+        // (a zero or empty field is kept) and shows a machine's sprite.
         [Fact]
         public void TheTutorialsGameStartGoesHomeWhereTheDebugViewSetsGoldVitalityAndStarsAndShowsSprites()
         {
             OpenTutorial();
             Program.Click("TutorialView.OnGamestart", null);
             Assert.True(game.StepUntil(() => game.AskedFor("HomeManage")));
+            Assert.Null(GameObject.Find("TutorialContextView"));
             ProfileInfo profile = HomeManageSingleton.Instance().homeManageModel.profileInfo;
             Assert.NotNull(profile);
             int vitality = profile.vitality;

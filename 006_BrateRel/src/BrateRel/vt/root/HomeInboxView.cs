@@ -154,7 +154,7 @@ namespace BrateRel.vt.root {
 			dispatcher.Dispatch(HomeInboxEvent.PresentUpdateViewSend);
 		}
 
-		private void SetMailCount(int count) {
+		public void SetMailCount(int count) {
 			HomeManageSingleton.Instance().homeManageModel.profileInfo.mailCount = count;
 			inboxCommon.mailCount.text = count.ToString();
 			ComponentUtils.SetActiveTransform(inboxCommon.mailCountTrs, count > 0);

@@ -198,6 +198,8 @@ namespace BrateRel.vt.root
 		{
 			if (!DbRequestIng)
 			{
+				// The shop opens on its star tab, as from home's shop button.
+				HomeManageSingleton.Instance().shopConfirmParam.firstShopChangeType = 1;
 				dispatcher.Dispatch("LoadHomeShop");
 			}
 		}

@@ -207,6 +207,7 @@ namespace BrateRel.vt.root
 			homeParameters.vitalityTimeText.text = DateTimeUtils.GetRemainTime(profile.remainingTime);
 			homeParameters.levelText.text = profile.userLevel.ToString();
 			homeParameters.userNameText.text = profile.userName;
+			GetComponent<HomeInboxView>().SetMailCount(profile.mailCount);
 		}
 
 		public void BcakHomeFromGacha()

@@ -45,6 +45,7 @@ namespace BrateRel.vt.root
 		{
 			// HomeSceneEvent.LoadTutorialScene travels as the payload of the home scene load.
 			dispatcher.Dispatch(SceneLoadEvent.LoadHomeScene, HomeSceneEvent.LoadTutorialScene);
+			GameObject.Destroy(GameObject.Find("TutorialContextView"));
 		}
 		
 		public void OnTutorialPlayScene(IEvent evt)
