@@ -173,7 +173,7 @@ namespace BrateRel.Tests
             Program.Click("GachaResultView.OnCloseResultClick", null);
             Transform normal = RootBaseModel.NormalGachaSelectCanvas;
             Assert.False(normal.Find("Offset/Background/Center/Window/Free").gameObject.activeSelf);
-            Assert.True(normal.Find("Offset/Background/Center/Window/Price/One").gameObject.activeSelf);
+            Assert.True(normal.Find("Offset/Background/Center/Window/Price/One").gameObject.activeInHierarchy);
 
             Program.Click("GachaView.OnPremiumTabButtonClick", null);
             Draw("OnClickFirstGemMachineOneGacha", "OnceGachaResultCanvas");

@@ -24,20 +24,14 @@ namespace BrateRel.vt.root
         }
 
         /// <summary>
-        /// Shows or hides every child of each given transform.
+        /// Shows or hides each of the given transforms (the screens a caller shows again one by
+        /// one with SetActiveTransform).
         /// </summary>
-        public static void SetTransformChildActive(Transform[] parents, bool active)
+        public static void SetTransformChildActive(Transform[] transforms, bool active)
         {
-            foreach (Transform parent in parents)
+            foreach (Transform transform in transforms)
             {
-                if (parent == null)
-                {
-                    continue;
-                }
-                for (int i = 0; i < parent.childCount; i++)
-                {
-                    parent.GetChild(i).SetActiveTransform(active);
-                }
+                SetActiveTransform(transform, active);
             }
         }
     }
