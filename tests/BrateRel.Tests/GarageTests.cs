@@ -284,6 +284,13 @@ namespace BrateRel.Tests
             // limitBreakCost of rarity 2
             Assert.Equal(gold - 2000, user.Gold);
             Assert.Equal(user.Gold, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
+
+            // Closing the result goes back to the machine list, over the garage, with its rows.
+            View<GarageLimitReusltView>().OnCloseResult();
+            PlayerLoop.Step();
+            Assert.True(RootBaseModel.GarageCanvas.gameObject.activeSelf);
+            Assert.True(RootBaseModel.GarageCarMainSelectCanvas.gameObject.activeSelf);
+            Assert.NotEqual(0, View<GarageMachineMainSelectView>().SelectChangeMachineData.childCount);
         }
 
         [Fact]

@@ -46,10 +46,14 @@ namespace BrateRel.vt.root
 			GarageViewResetFlag = GarageResetFromShop.FromMachineLimitConfirm;
 			GarageViewResetFromShop();
 			GarageViewResetFlag = GarageResetFromShop.None;
+			// The reset hid the garage and removed the list's rows: the garage stays behind the
+			// list, whose rows are made again from the owned machines.
+			ComponentUtils.SetActiveTransform(RootBaseModel.GarageCanvas, true);
+			RootBaseModel.GarageCanvas.GetComponent<GraphicRaycaster>().enabled = false;
 			GarageMachineMainSelectView selectView = RootBaseModel.GarageViewRoot.FindChild("GarageSelectView").GetComponent<GarageMachineMainSelectView>();
 			GarageMachineSelectModel selectModel = selectView.GetCarSelectedInfo();
 			selectModel.garageMachineList = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo.allMachineList;
-			selectView.ResetGarageSelectView(selectModel);
+			selectView.InitGarageMachineSelectViewData(selectModel);
 		}
 	}
 }
