@@ -144,7 +144,6 @@ namespace Telravel.Unity.Http
         public void StopServer()
         {
             CheckDisposed();
-            listener.Abort();
             listener.Stop();
         }
 

@@ -194,13 +194,22 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void HttpClient_ClosedPortGivesErrorAndNoStatus()
+        public void StopServer_EndsTheWaitAndClosedPortGivesErrorAndNoStatus()
         {
-            HttpClient client = new HttpClient(host);
-            RunToEnd(client.SendAsync(new HttpRequestMessage(Telravel.Http.HttpMethod.Get, "http://127.0.0.1:" + FreePort() + "/")));
+            string url;
+            using (HttpServer server = StartServer(out url))
+            {
+                Coroutine wait = server.GetContextAsync();
+                server.StopServer();
+                RunToEnd(wait);
+                Assert.Null(server.Context);
+                Assert.False(server.IsListening);
 
-            Assert.False(string.IsNullOrEmpty(client.Error));
-            Assert.Equal(-1, client.StatusCode);
+                HttpClient client = new HttpClient(host);
+                RunToEnd(client.SendAsync(new HttpRequestMessage(Telravel.Http.HttpMethod.Get, url)));
+                Assert.False(string.IsNullOrEmpty(client.Error));
+                Assert.Equal(-1, client.StatusCode);
+            }
         }
 
         [Fact]
