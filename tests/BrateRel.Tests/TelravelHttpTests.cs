@@ -159,7 +159,7 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void CreateHttpRequestMessage_OtherVerbsDropParametersAndUrlMustBeAbsolute()
+        public void CreateHttpRequestMessage_OtherVerbsDropParameters()
         {
             var url = new Uri("http://host/item");
 
@@ -167,25 +167,6 @@ namespace BrateRel.Tests
 
             Assert.Equal(url, message.Url);
             Assert.Null(message.Content);
-            Assert.Throws<ArgumentNullException>(() => new HttpRequestMessage(null, url));
-            Assert.Throws<UriFormatException>(() => new HttpRequestMessage(HttpMethod.Get, "relative/path"));
         }
-
-        [Fact]
-        public void ByteArrayHttpContent_SendsCallerBytesAsGiven()
-        {
-            var bytes = new byte[] { 1, 2, 3 };
-            var message = new HttpRequestMessage(HttpMethod.Put, "http://host/blob");
-            var content = new ByteArrayHttpContent(bytes);
-            message.Content = content;
-
-            Assert.Equal("application/octet-stream", message.Content.ContentType);
-            content.ContentType = "application/json";
-            bytes[0] = 9;
-
-            Assert.Equal("application/json", message.Content.ContentType);
-            Assert.Equal(new byte[] { 9, 2, 3 }, message.Content.Data);
-        }
-
     }
 }

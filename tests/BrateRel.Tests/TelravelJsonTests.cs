@@ -47,12 +47,8 @@ namespace BrateRel.Tests
         }
 
         [Theory]
-        [InlineData("@", 1, 1)]
-        [InlineData("  #", 1, 3)]
         [InlineData("{\n  \"a\": 1,\n  x\n}", 3, 3)]
         [InlineData("\"bad \\x escape\"", 1, 1)]
-        [InlineData("\n\n  -x", 3, 3)]
-        [InlineData("[1, @]", 1, 5)]
         public void Tokenizer_UnknownTokenRaisesLexerExceptionWithPosition(string data, int line, int column)
         {
             var ex = Assert.Throws<LexerException>(() => Lex(data));

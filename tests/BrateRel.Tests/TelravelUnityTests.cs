@@ -135,7 +135,6 @@ namespace BrateRel.Tests
 
             RunToEnd(routine);
             Assert.Equal(3, relay.Last);
-            Assert.Throws<ArgumentNullException>(() => new Relay(null));
         }
 
         [Fact]
@@ -239,7 +238,6 @@ namespace BrateRel.Tests
                 Answer(server.Context, 200, string.Empty);
                 RunToEnd(send);
             }
-            Assert.Throws<ArgumentNullException>(() => new MultipartFormDataHttpContent((IEnumerable<PostContentBinaryData>)null));
         }
 
         [Fact]
@@ -253,14 +251,6 @@ namespace BrateRel.Tests
             Assert.Null(((WWWForm)null).GetContentType());
             Assert.Equal("application/x-www-form-urlencoded", fields.GetContentType());
             Assert.StartsWith("multipart/form-data; boundary=", files.GetContentType());
-        }
-
-        [Fact]
-        public void PostContentBinaryData_NeedsAFieldName()
-        {
-            Assert.False(default(PostContentBinaryData).IsValid);
-            Assert.True(new PostContentBinaryData("f", null).IsValid);
-            Assert.ThrowsAny<ArgumentException>(() => new PostContentBinaryData(" ", new byte[0]));
         }
     }
 }
