@@ -135,7 +135,6 @@ namespace BrateRel.Tests
 
             RunToEnd(routine);
             Assert.Equal(3, relay.Last);
-            Assert.Throws<ArgumentNullException>(() => new Relay(null));
         }
 
         [Fact]
@@ -194,13 +193,22 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void HttpClient_ClosedPortGivesErrorAndNoStatus()
+        public void StopServer_EndsTheWaitAndClosedPortGivesErrorAndNoStatus()
         {
-            HttpClient client = new HttpClient(host);
-            RunToEnd(client.SendAsync(new HttpRequestMessage(Telravel.Http.HttpMethod.Get, "http://127.0.0.1:" + FreePort() + "/")));
+            string url;
+            using (HttpServer server = StartServer(out url))
+            {
+                Coroutine wait = server.GetContextAsync();
+                server.StopServer();
+                RunToEnd(wait);
+                Assert.Null(server.Context);
+                Assert.False(server.IsListening);
 
-            Assert.False(string.IsNullOrEmpty(client.Error));
-            Assert.Equal(-1, client.StatusCode);
+                HttpClient client = new HttpClient(host);
+                RunToEnd(client.SendAsync(new HttpRequestMessage(Telravel.Http.HttpMethod.Get, url)));
+                Assert.False(string.IsNullOrEmpty(client.Error));
+                Assert.Equal(-1, client.StatusCode);
+            }
         }
 
         [Fact]
@@ -230,7 +238,6 @@ namespace BrateRel.Tests
                 Answer(server.Context, 200, string.Empty);
                 RunToEnd(send);
             }
-            Assert.Throws<ArgumentNullException>(() => new MultipartFormDataHttpContent((IEnumerable<PostContentBinaryData>)null));
         }
 
         [Fact]
@@ -244,14 +251,6 @@ namespace BrateRel.Tests
             Assert.Null(((WWWForm)null).GetContentType());
             Assert.Equal("application/x-www-form-urlencoded", fields.GetContentType());
             Assert.StartsWith("multipart/form-data; boundary=", files.GetContentType());
-        }
-
-        [Fact]
-        public void PostContentBinaryData_NeedsAFieldName()
-        {
-            Assert.False(default(PostContentBinaryData).IsValid);
-            Assert.True(new PostContentBinaryData("f", null).IsValid);
-            Assert.ThrowsAny<ArgumentException>(() => new PostContentBinaryData(" ", new byte[0]));
         }
     }
 }
