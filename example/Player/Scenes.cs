@@ -212,7 +212,7 @@ namespace BrateRel.Player
             {
                 "WebviewCanvas", "OptionCanvas", "TravelingDistanceCanvas", "PurchaseInformationCanvas", "HelpCanvas",
                 "NotRalbenorCanvas", "RalbenorCanvas", "HandednessSettingCanvas", "SerialCodeCanvas", "CampaignCanvas",
-                "CampaignNoticeCanvas", "RankingCanvas", "RankingWorldCanvas", "RankingUserProfileCanvas", "InboxRoot",
+                "CampaignNoticeCanvas", "RankingWorldCanvas", "RankingUserProfileCanvas", "InboxRoot",
                 "GiftInboxCanvas", "ErrorCanvas", "FriendMainCanvas", "FriendSearchCanvas", "FriendErrorCanvas",
                 "FriendPopUpCanvas", "FriendSearchBeforeCanvas", "FriendRequestCanvas", "FriendListCanvas",
                 "UserProfileCanvas", "UserNameViewCanvas", "UserReNameResultsCanvas"

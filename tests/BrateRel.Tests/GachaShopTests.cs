@@ -117,7 +117,7 @@ namespace BrateRel.Tests
             Assert.Equal("300", TextAt(premium, "Offset/Background/Center/Window/CarGacha/Image/Buttons/More/Button/Icon/Text"));
             Assert.True(premium.Find("Offset/Background/Center/Window/CarGacha/Image/Buttons/One/FirstButton").gameObject.activeSelf);
             Assert.False(premium.Find("Offset/Background/Center/Window/CarGacha/Image/Buttons/One/Button").gameObject.activeSelf);
-            Assert.EndsWith("premium_gacha_informations.html", MonoSingleton<UniWebUtils>.Instance.CurrentUrl);
+            Assert.EndsWith("premium_gacha_informations.html", game.Logs.Last(l => l.Contains("WebView open: ")));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BrateRel.Player;
 using BrateRel.vt.root;
 using IAPLib.vt.root;
@@ -98,7 +99,7 @@ namespace BrateRel.Tests
 
             Assert.False(Shown(RootBaseModel.loginBonusCanvas));
             Assert.True(Shown(RootBaseModel.webviewCanvas));
-            Assert.Equal("http://127.0.0.1/notice", MonoSingleton<UniWebUtils>.Instance.CurrentUrl);
+            Assert.True(game.Logged("WebView open: http://127.0.0.1/notice"));
             Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), PlayerPrefs.GetString("InsertingNewsOpenTime"));
 
             game.ReachHome();
@@ -208,7 +209,7 @@ namespace BrateRel.Tests
 
             Program.Click("HomeOptionView.OnNoticeStart", null);
             Assert.True(Shown(RootBaseModel.webviewCanvas));
-            Assert.Equal("http://127.0.0.1/notice", MonoSingleton<UniWebUtils>.Instance.CurrentUrl);
+            Assert.Equal(2, game.Logs.Count(l => l.EndsWith("WebView open: http://127.0.0.1/notice")));
             Program.Click("HomeView.OnNewsClose", null);
             Assert.False(Shown(RootBaseModel.webviewCanvas));
             Assert.False(Shown(RootBaseModel.homeUiCanvas.Find("ReviewPopUp")));

@@ -74,8 +74,8 @@ namespace BrateRel.Tests
             game.Server.FailNext("register", 503);
             game.TapStart();
 
-            Assert.True(game.StepUntil(() => UniWebUtils.Instance.CurrentUrl != null));
-            Assert.EndsWith("maintenance/maintenance.html", UniWebUtils.Instance.CurrentUrl);
+            Assert.True(game.StepUntil(() => game.Logged("WebView open: ")));
+            Assert.True(game.Logged("maintenance/maintenance.html"));
             Assert.True(GameObject.Find("TitleView/MaintenancePopupCanvas").activeSelf);
             Assert.Equal(200, DataMainService.ErrCode);
             Assert.Empty(game.Server.State.Users);
@@ -107,8 +107,8 @@ namespace BrateRel.Tests
             game.Server.State.NoticeFlag = 1;
             game.TapStart();
 
-            Assert.True(game.StepUntil(() => UniWebUtils.Instance.CurrentUrl != null));
-            Assert.EndsWith("close_announce.html", UniWebUtils.Instance.CurrentUrl);
+            Assert.True(game.StepUntil(() => game.Logged("WebView open: ")));
+            Assert.True(game.Logged("close_announce.html"));
             GameServer.User user = game.Server.State.Users.Single();
             Assert.Equal("INV" + user.Id, Text("TitleView/SeriousNoticePopupCanvas/Offset/Background/Status/UserId/Pram"));
             Assert.Equal(user.FreeStar.ToString(), Text("TitleView/SeriousNoticePopupCanvas/Offset/Background/Status/FreeStar/Pram"));
@@ -172,7 +172,7 @@ namespace BrateRel.Tests
 
             Program.Click("NavigationDialogUtils.PressButton", null);
 
-            Assert.False(LoadingDialogUtils.IsDownloadActive);
+            Assert.True(game.Logged("Download done"));
             Assert.True(game.StepUntil(() => UnityEngine.Object.FindObjectOfType<TitleView>() != title));
             Assert.Equal(1, PlayerPrefs.GetInt(BundleBaseService.assetReDownload, 1));
         }

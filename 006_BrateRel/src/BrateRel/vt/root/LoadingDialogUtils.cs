@@ -3,52 +3,39 @@ using UnityEngine;
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// The loading and download dialogs. Their prefabs do not ship, so only their state is kept:
-    /// shown or not, the progress percentage and the download count.
+    /// The loading and download dialogs. Their prefabs do not ship, so showing and hiding them is
+    /// logged and their progress has nothing to draw on.
     /// </summary>
     public static class LoadingDialogUtils
     {
-        public static bool IsLoadingActive { get; private set; }
+        private static bool loadingActive;
 
-        public static bool IsDownloadActive { get; private set; }
-
-        public static int LoadingPercentage { get; private set; }
-
-        public static int DownloadedCount { get; private set; }
-
-        public static int DownloadTotal { get; private set; }
+        private static bool downloadActive;
 
         public static void ActiveLoading(bool active)
         {
-            if (active != IsLoadingActive)
+            if (active != loadingActive)
             {
                 Debug.Log(active ? "Loading..." : "Loading done");
             }
-            IsLoadingActive = active;
-            if (active)
-            {
-                LoadingPercentage = 0;
-            }
+            loadingActive = active;
         }
 
         public static void ActiveDownload(bool active)
         {
-            if (active != IsDownloadActive)
+            if (active != downloadActive)
             {
                 Debug.Log(active ? "Downloading..." : "Download done");
             }
-            IsDownloadActive = active;
+            downloadActive = active;
         }
 
         public static void SetLoadingPercentage(int percentage)
         {
-            LoadingPercentage = percentage;
         }
 
         public static void SetDownloadCount(int count, int total)
         {
-            DownloadedCount = count;
-            DownloadTotal = total;
         }
     }
 }

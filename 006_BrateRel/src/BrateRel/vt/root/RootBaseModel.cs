@@ -32,7 +32,6 @@ namespace BrateRel.vt.root
         public static Transform serialCodeCanvas;
         public static Transform campaignCanvas;
         public static Transform campaignNoticeCanvas;
-        public static Transform rankingCanvas;
         public static Transform rankingWorldCanvas;
         public static Transform rankingUserProfileCanvas;
         public static Transform InboxRoot;
@@ -159,7 +158,6 @@ namespace BrateRel.vt.root
             serialCodeCanvas = Child(homeRoot, "SerialCodeCanvas");
             campaignCanvas = Child(homeRoot, "CampaignCanvas");
             campaignNoticeCanvas = Child(homeRoot, "CampaignNoticeCanvas");
-            rankingCanvas = Child(homeRoot, "RankingCanvas");
             rankingWorldCanvas = Child(homeRoot, "RankingWorldCanvas");
             rankingUserProfileCanvas = Child(homeRoot, "RankingUserProfileCanvas");
             InboxRoot = Child(homeRoot, "InboxRoot");

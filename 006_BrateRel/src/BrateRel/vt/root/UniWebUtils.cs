@@ -3,35 +3,30 @@ using UnityEngine;
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// The in-game web view. No browser is embedded here: the page asked for is recorded and
-    /// logged, and stays "open" until closed.
+    /// The in-game web view. No browser is embedded here: opening and closing a page are logged,
+    /// and hiding the view has nothing to hide.
     /// </summary>
     public class UniWebUtils : MonoSingleton<UniWebUtils>
     {
-        public string CurrentUrl { get; private set; }
-
-        public bool IsVisible { get; private set; }
+        private string currentUrl;
 
         public void OpenWebViewAtRect(string url, RectTransform displayPanel)
         {
-            CurrentUrl = url;
-            IsVisible = true;
+            currentUrl = url;
             Debug.Log("WebView open: " + url);
         }
 
         public void HideWebView()
         {
-            IsVisible = false;
         }
 
         public void CloseWebView()
         {
-            if (CurrentUrl != null)
+            if (currentUrl != null)
             {
-                Debug.Log("WebView close: " + CurrentUrl);
+                Debug.Log("WebView close: " + currentUrl);
             }
-            CurrentUrl = null;
-            IsVisible = false;
+            currentUrl = null;
         }
     }
 }
