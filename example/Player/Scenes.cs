@@ -93,7 +93,8 @@ namespace BrateRel.Player
         /// <summary>
         /// The race: the car context (the main and NPC cars, their items and the cornering
         /// buttons), the map context (the segment holders, the camera following the car and the
-        /// background), the HUD's UI context and the play manage context that ends the run.
+        /// background), the HUD's UI context (its pause window and end pictures start hidden) and
+        /// the play manage context that ends the run.
         /// References the scene leaves empty are Unity's missing references (destroyed objects).
         /// </summary>
         public static void BuildPlayManage()
@@ -127,6 +128,12 @@ namespace BrateRel.Player
             GameObject ui = new GameObject("UIContextRoot");
             ui.AddComponent<UIRoot>();
             Child(ui, "UIView").AddComponent<UIView>();
+            Child(ui, "OptionCanvas").SetActive(false);
+            GameObject gameOver = Child(Child(Child(Child(ui, "UICanvas"), "Offset"), "Middle"), "GameOverImage");
+            foreach (string end in new[] { "BatteryOut", "CourseOut", "GoalIn" })
+            {
+                Child(gameOver, end).SetActive(false);
+            }
 
             GameObject play = new GameObject("PlayManageContextRoot");
             play.AddComponent<PlayRoot>();

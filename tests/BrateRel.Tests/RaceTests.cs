@@ -139,6 +139,7 @@ namespace BrateRel.Tests
             StartRace();
             UIView ui = Find<UIView>("UIContextRoot/UIView");
             Transform goal = ui.uiConfiguration.GoalGameOver;
+            Assert.False(goal.gameObject.activeSelf);
 
             Assert.True(game.StepUntil(() => PlayManageSingleton.Instance().PlayManageResult != null, 30));
 
@@ -244,6 +245,7 @@ namespace BrateRel.Tests
             StartRace();
             CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
             game.StepUntil(() => car.carState == CarState.CarRun);
+            Assert.False(GameObject.Find("UIContextRoot").transform.Find("OptionCanvas").gameObject.activeSelf);
 
             Program.Click("UIView.OnPauseButton", null);
             PlayerLoop.Step();
