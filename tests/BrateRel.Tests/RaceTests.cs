@@ -32,7 +32,7 @@ namespace BrateRel.Tests
         // From home (a user past the tutorial, logged in against the server stand-in), the player
         // taps the course's start (after checking the gear, if asked); steps until the race scene
         // runs.
-        private void StartRace(bool gear = false)
+        private CarMainView StartRace(bool gear = false)
         {
             game.UserPastTutorial();
             game.ReachHome();
@@ -40,8 +40,23 @@ namespace BrateRel.Tests
             {
                 Program.Click("HomeMapAreaView.OnItemCheck", "1");
             }
+            return Race();
+        }
+
+        // The start button at home; steps until the race's main car is set up.
+        private CarMainView Race()
+        {
             Program.Click("HomeMapAreaView.OnPlayStart", null);
             Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMainView") != null && Find<CarMainView>("CarContextRoot/CarMainView").carParameter.rbCarBody != null));
+            return Find<CarMainView>("CarContextRoot/CarMainView");
+        }
+
+        // Steps until the car runs, then the frames; the car's x then.
+        private float RunFor(CarMainView car, int frames)
+        {
+            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun));
+            PlayerLoop.Step(frames);
+            return car.transform.position.x;
         }
 
         private static T Find<T>(string path) where T : Component
@@ -261,6 +276,19 @@ namespace BrateRel.Tests
 
             Assert.Equal(1f, Time.timeScale);
             Assert.True(car.transform.position.x > x);
+        }
+
+        [Fact]
+        public void StopInThePausedRaceEndsTheRunAtTheResult()
+        {
+            RunFor(StartRace(), 60);
+            Program.Click("UIView.OnPauseButton", null);
+
+            Program.Click("UIView.OnStopButton", null);
+
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot/ResultView") != null));
+            Assert.Equal("1", PlayManageSingleton.Instance().PlayManageResult.runEnd);
+            Assert.True(game.StepUntil(() => game.Server.State.Users.Single().Races == 1));
         }
 
         [Fact]

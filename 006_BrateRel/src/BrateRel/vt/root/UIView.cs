@@ -124,9 +124,17 @@ namespace BrateRel.vt.root
             backGroundView.OnMovingStart();
         }
 
+        /// <summary>
+        /// Stop (in the pause window): the window closes, time runs again and the run ends where
+        /// the car is, as an emptied battery ends it, on to the result.
+        /// </summary>
         public void OnStopButton()
         {
+            optionCanvas.SetActiveTransform(false);
+            Time.timeScale = 1f;
             dispatcher.Dispatch(UIEvent.Ui_GamePlayStop);
+            recordParam.endFlag = "1";
+            NotifyUiEventClose();
         }
 
         public void OnBackHomeButton()
