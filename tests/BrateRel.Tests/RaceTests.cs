@@ -291,6 +291,15 @@ namespace BrateRel.Tests
             Assert.True(game.StepUntil(() => game.Server.State.Users.Single().Races == 1));
         }
 
+        // Past the first level's mileage the course goes on with the second level's nodes.
+        [Fact]
+        public void TheCourseReachesItsSecondLevel()
+        {
+            StartRace();
+
+            Assert.True(game.StepUntil(() => GameObject.Find("Level2MapNode") != null, 30));
+        }
+
         [Fact]
         public void ABoostAndObstaclesChangeTheRunSpeed()
         {
