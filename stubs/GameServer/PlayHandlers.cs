@@ -16,8 +16,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// PlayManageModel for the deck car against an NPC. A race costs one vitality; without
-        /// any, isPlayFlag is 0 and the game refuses to start.
+        /// PlayManageModel for the deck car against an NPC, each with its machine's parameters. A
+        /// race costs one vitality; without any, isPlayFlag is 0 and the game refuses to start.
         /// </summary>
         private static object RunStart(Call call)
         {
@@ -38,14 +38,33 @@ namespace GameServer
             var deck = HomeHandlers.DeckCar(user);
             car["machineObject"] = State.Copy(deck["deckMachine"]);
             car["partsList"] = State.Copy(deck["deckPartsList"]);
+            CarParameters(car, machine, user.DeckParts.Values.Select(user.Part));
 
             var npcMachine = State.Copy(call.State.Machines[call.State.Next(call.State.Machines.Count)]);
             var npc = play["npcInfoObject"].AsObject();
             npc["machineObject"] = npcMachine;
             npc["partsList"] = State.Copy(npcMachine["defaultPartsList"]);
+            CarParameters(npc, npcMachine, npcMachine["defaultPartsList"].AsArray().Select(d => call.State.Parts.First(p => (string)p["partsId"] == (string)d["partsId"])));
 
             play["gameCoefficientObject"]["bestScore"] = user.BestScore;
             return play;
+        }
+
+        /// <summary>
+        /// The car's run from its machine's stats with its parts': rolling and accelerator speeds
+        /// (maxSpeed, maxTapSpeed), their accelerations (accelerate, maxTapAccelerate), the corner
+        /// speed (cornering) and the battery (batteryFuel), in the race's units.
+        /// </summary>
+        private static void CarParameters(JsonObject car, JsonNode machine, IEnumerable<JsonNode> parts)
+        {
+            var p = car["carParameterObject"];
+            Func<string, double, double> stat = (name, scale) => ((double)machine[name] + parts.Sum(part => (double)part[name])) * scale;
+            p["defaultAcceleration"] = stat("maxSpeed", 4);
+            p["defaultMaxAcceleration"] = stat("maxTapSpeed", 4);
+            p["defaultAccelerate"] = stat("accelerate", 20);
+            p["defaultMaxAccelerate"] = stat("maxTapAccelerate", 20);
+            p["defaultCornerSpeed"] = stat("cornering", 40);
+            p["batteryMaxValue"] = stat("batteryFuel", 1);
         }
 
         /// <summary>

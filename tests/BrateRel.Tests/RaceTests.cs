@@ -59,6 +59,11 @@ namespace BrateRel.Tests
             return car.transform.position.x;
         }
 
+        private static int ShownSpeed
+        {
+            get { return int.Parse(Find<UIView>("UIContextRoot/UIView").uiConfiguration.speedText.text); }
+        }
+
         private static T Find<T>(string path) where T : Component
         {
             return GameObject.Find(path).GetComponent<T>();
@@ -83,6 +88,38 @@ namespace BrateRel.Tests
             Assert.True(GameObject.Find("MapContextRoot/BackgroundCamera/Canvas/Offset/Background_1").transform.position.x < 0f);
         }
     
+        [Fact]
+        public void AMachineWithMoreSpeedCoversMoreDistanceInTheSameFrames()
+        {
+            float deck = RunFor(StartRace(), 240);
+            Program.Click("UIView.OnPauseButton", null);
+            Program.Click("UIView.OnBackHomeButton", null);
+            Assert.True(game.StepUntil(() => game.AtHome));
+            PlayerLoop.Step(30);
+            GameServer.User user = game.Server.State.Users.Single();
+            foreach (string stat in new[] { "maxSpeed", "maxTapSpeed" })
+            {
+                user.Machine(user.DeckMachine)[stat] = (double)user.Machine(user.DeckMachine)[stat] + 10;
+            }
+
+            Assert.True(RunFor(Race(), 240) > deck + 100f);
+        }
+
+        // The car rolls at the machine's speed (defaultAcceleration) and the accelerator holds its
+        // tap speed (defaultMaxAcceleration), as the HUD's speed shows.
+        [Fact]
+        public void TheCarRollsAtItsMachinesSpeedAndTheAcceleratorHoldsItsTapSpeed()
+        {
+            RunFor(StartRace(), 180);
+            CarParameterInfo machine = PlayManageSingleton.Instance().playManageModel.carInfoObject.carParameterObject;
+            Assert.Equal((int)Math.Round(machine.defaultAcceleration), ShownSpeed);
+
+            Program.Click("UIView.OnAccelerateDown", null);
+            PlayerLoop.Step(120);
+
+            Assert.Equal((int)Math.Round(machine.defaultMaxAcceleration), ShownSpeed);
+        }
+
         [Fact]
         public void AnEmptyBatteryEndsTheRunTheResultIsSentAndBackHomeEndsThePlay()
         {
@@ -315,7 +352,7 @@ namespace BrateRel.Tests
 
             car.carSpeedUp = CarRunUp.Nothing;
             car.obstacleCollides.ObstacleSpeedDown("ObstacleRock", 40f);
-            Assert.Equal(110f, p.currentRunSpeed);
+            Assert.Equal(p.defaultRunSpeed - 40f, p.currentRunSpeed);
             car.obstacleCollides.ObstacleSpeedDown("ObstacleRock", 40f);
             Assert.Equal(80f, p.currentRunSpeed);
             car.obstacleCollides.TagObstacleSpeedUp(40f);

@@ -4,9 +4,10 @@ namespace BrateRel.vt.root
 {
     /// <summary>
     /// A race car that drives itself along the course: it waits out the start countdown, runs
-    /// toward its run speed (the accelerate button holds the full speed, otherwise it rolls at
-    /// the minimum), keeps to the ground found below it, falls when there is none, and stops at
-    /// the goal or when its battery is empty. The main car reports to the HUD every update.
+    /// toward its run speed at its acceleration (the accelerate button holds the full speed and
+    /// power, otherwise it rolls at its rolling speed and acceleration), keeps to the ground found
+    /// below it, falls when there is none, and stops at the goal or when its battery is empty. The
+    /// main car reports to the HUD every update.
     /// </summary>
     public class CarMainView : CarView
     {
@@ -175,11 +176,12 @@ namespace BrateRel.vt.root
             HitObstacles(transform.position, body.velocity.x * dt);
             Vector2 velocity = body.velocity;
             float target = 0f;
+            bool running = isSpeedUpFlag || carSpeedUp != CarRunUp.Nothing;
             if (carState != CarState.CarReadyStop && carState != CarState.CarStop)
             {
-                target = isSpeedUpFlag || carSpeedUp != CarRunUp.Nothing ? carParameter.currentRunSpeed : Mathf.Min(CarConst.CarMinSpeed, carParameter.currentRunSpeed);
+                target = running ? carParameter.currentRunSpeed : Mathf.Min(carParameter.downMaxSpeed, carParameter.currentRunSpeed);
             }
-            velocity.x += (target - velocity.x) * Mathf.Min(1f, dt * 3f);
+            velocity.x = Mathf.MoveTowards(velocity.x, target, (running ? carParameter.currentRunPower : carParameter.downSpeedUnit) * dt);
             if (target == 0f && velocity.x < 1f)
             {
                 velocity.x = 0f;

@@ -15,7 +15,9 @@ namespace BrateRel.vt.root
         public List<ItemDetailInfo> itemInfoList = new List<ItemDetailInfo>();
 
         /// <summary>
-        /// Physics and battery: the battery runs out after 1000 accelerated updates.
+        /// Physics and battery (it runs out after 1000 updates, 500 with the accelerator held);
+        /// the run: rolling speed and acceleration (downMaxSpeed, downSpeedUnit), the accelerator's
+        /// speed and acceleration (defaultRunSpeed, defaultRunPower) and the corner speed.
         /// </summary>
         public void SetCarParameters(CarParameterInfo info, bool isMain)
         {
@@ -27,6 +29,11 @@ namespace BrateRel.vt.root
             parameter.batteryMaxValue = (float)info.batteryMaxValue;
             parameter.batteryRegeneration = (float)info.batteryRegeneration;
             parameter.batteryUsingUnit = (float)info.batteryMaxValue / 1000f;
+            parameter.downMaxSpeed = (float)info.defaultAcceleration;
+            parameter.downSpeedUnit = (float)info.defaultAccelerate;
+            parameter.defaultRunSpeed = (float)info.defaultMaxAcceleration;
+            parameter.defaultRunPower = (float)info.defaultMaxAccelerate;
+            parameter.maxCornerBoostSpeed = (float)info.defaultCornerSpeed;
             TapInfo tap = isMain ? PlayManageSingleton.Instance().playManageModel.carInfoObject.tapInfoObject : PlayManageSingleton.Instance().playManageModel.npcInfoObject.tapInfoObject;
             StableInfo stable = isMain ? mainStableInfo : npcStableInfo;
             if (tap != null)
