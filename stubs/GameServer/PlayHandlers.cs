@@ -68,8 +68,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// GameResultInfo: gold and experience are added; the deck machine's experience can raise
-        /// its level (and stats), the user's can raise the rank.
+        /// GameResultInfo: gold and experience are added, the items taken along (itemArray: "1"
+        /// gear, "2" putty, "3" chip) cost their tradeInitItemList price; the deck machine's
+        /// experience can raise its level (and stats), the user's can raise the rank.
         /// </summary>
         private static object AggregateScore(Call call)
         {
@@ -84,6 +85,12 @@ namespace GameServer
             user.Distance += (int)distance;
             user.Gold += gold;
             user.TotalGold += gold;
+
+            foreach (var item in call.Str("itemArray").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                user.Gold -= (int)call.State.Home["tradeInitItemList"][int.Parse(item) - 1]["price"];
+            }
+
             user.TotalPoint += point;
             user.Tricks += call.Int("niceLandingNum");
             user.BestScore = Math.Max(user.BestScore, score);

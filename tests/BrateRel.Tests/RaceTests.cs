@@ -278,6 +278,39 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void ARaceWithTheGearAndTheChipCostsTheirPrices()
+        {
+            game.Server.State.Play["mapInfoObject"]["goalMileage"] = 300;
+            game.UserPastTutorial();
+            game.ReachHome();
+            Program.Click("HomeMapAreaView.OnItemCheck", "1");
+            Program.Click("HomeMapAreaView.OnItemCheck", "3");
+            GameServer.User user = game.Server.State.Users.Single();
+            int gold = user.Gold;
+            Race();
+
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot/ResultView") != null, 30));
+            Assert.True(game.StepUntil(() => Find<ResultView>("GameResultContexRoot/ResultView").isUpdataedFlag));
+
+            Assert.Equal(gold - 100 - 300 + PlayManageSingleton.Instance().PlayManageResult.medal, user.Gold);
+        }
+
+        [Fact]
+        public void WithoutTheGoldForTheCheckedItemsTheRaceDoesNotStart()
+        {
+            game.UserPastTutorial().Gold = 0;
+            game.ReachHome();
+            Program.Click("HomeMapAreaView.OnItemCheck", "1");
+            Program.Click("HomeMapAreaView.OnItemCheck", "3");
+
+            Program.Click("HomeMapAreaView.OnPlayStart", null);
+
+            Assert.True(NavigationDialogUtils.IsDialogOpen);
+            PlayerLoop.Step(60);
+            Assert.True(game.AtHome);
+        }
+
+        [Fact]
         public void AMedalOnTheCourseIsPickedUpForScoreAndCount()
         {
             StartRace();
