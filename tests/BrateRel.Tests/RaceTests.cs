@@ -361,6 +361,32 @@ namespace BrateRel.Tests
             Assert.True(game.StepUntil(() => game.Server.State.Users.Single().Races == 1));
         }
 
+        // The skill button fires the machine's skill from its full gauge: the car speeds up by the
+        // skill's factor until the gauge has emptied, and a medal fills it again.
+        [Fact]
+        public void TheSkillFiresFromItsFullGaugeBoostsUntilItEmptiesAndMedalsRefillIt()
+        {
+            CarMainView car = StartRace();
+            UIView ui = Find<UIView>("UIContextRoot/UIView");
+            RunFor(car, 120);
+            int rolling = ShownSpeed;
+
+            Program.Click("UIView.OnSkillButton", null);
+            PlayerLoop.Step(60);
+
+            Assert.Equal(CarRunUp.Skilling, car.carSpeedUp);
+            Assert.True(ShownSpeed > rolling + 50);
+            Assert.True(game.StepUntil(() => car.carSpeedUp == CarRunUp.Nothing));
+            Assert.Equal(0f, ui.uiConfiguration.WhiteSkillGaugeImage.fillAmount);
+            Program.Click("UIView.OnSkillButton", null);
+            Assert.Equal(CarRunUp.Nothing, car.carSpeedUp);
+            GameObject medal = Put("ItemMedal", car.transform.position.x + 40f);
+            medal.GetComponent<BoxCollider2D>().enabled = false;
+            Assert.True(game.StepUntil(() => !medal.activeSelf));
+            PlayerLoop.Step();
+            Assert.Equal(0.02f, ui.uiConfiguration.WhiteSkillGaugeImage.fillAmount, 3);
+        }
+
         // Past the first level's mileage the course goes on with the second level's nodes.
         [Fact]
         public void TheCourseReachesItsSecondLevel()

@@ -1,13 +1,15 @@
+using UnityEngine;
+
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// Shows whether the car's machine skill runs (its skill animation).
+    /// The car's machine skill while it runs: its skill animation and its boost, the run speed
+    /// times the skill's speed factor (up to the skill boost cap) at the skill boost power; its end
+    /// brings the defaults back.
     /// </summary>
     public class CarSkill
     {
         private CarView carView;
-
-        public bool skilling;
 
         public CarSkill(CarView carViewObject)
         {
@@ -16,8 +18,14 @@ namespace BrateRel.vt.root
 
         public void NotifyCarSkill(bool on)
         {
-            skilling = on;
+            CarParameter parameter = carView.carParameter;
             carView.carSkillAnimator.SetBool("Skill", on);
+            parameter.currentRunSpeed = on ? Mathf.Min(parameter.defaultRunSpeed * parameter.machineSkillSpeedFactor, parameter.maxSkillBoostSpeed) : parameter.defaultRunSpeed;
+            parameter.currentRunPower = on ? parameter.maxSkillBoostPower : parameter.defaultRunPower;
+            if (!on)
+            {
+                carView.carSpeedUp = CarRunUp.None;
+            }
         }
     }
 }

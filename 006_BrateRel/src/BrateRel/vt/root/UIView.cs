@@ -86,6 +86,19 @@ namespace BrateRel.vt.root
             car.speedBoost.ItemStart();
         }
 
+        /// <summary>
+        /// The skill button: on the run, with the skill gauge full and no other speed-up, the
+        /// machine's skill fires; it runs until its gauge has emptied.
+        /// </summary>
+        public void OnSkillButton()
+        {
+            if (carMainView != null && carMainView.carState == CarState.CarRun && carMainView.carSpeedUp == CarRunUp.Nothing
+                && carFParams.machineSkillType != MachineSkillType.None && carFParams.skillCurrentValue >= carFParams.skillMaxValue)
+            {
+                carMainView.carSpeedUp = CarRunUp.Skilling;
+            }
+        }
+
         public void OnCornerButton()
         {
             OnCorneringTouch();
@@ -261,9 +274,13 @@ namespace BrateRel.vt.root
             isSkillGagueAdd = false;
         }
 
+        /// <summary>
+        /// A running skill empties its gauge by its using unit every 0.025 s (UiInitCarView).
+        /// </summary>
         public void OnReductionSkillGauge()
         {
-            carFParams.skillCurrentValue -= carFParams.skillUsigUnit;
+            carFParams.skillCurrentValue -= carFParams.skillUsigUnit * Time.deltaTime / 0.025f;
+            isSkillGagueAdd = true;
             if (carFParams.skillCurrentValue <= 0f)
             {
                 carFParams.skillCurrentValue = 0f;
