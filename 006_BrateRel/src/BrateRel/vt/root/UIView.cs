@@ -204,8 +204,22 @@ namespace BrateRel.vt.root
             }
         }
 
+        /// <summary>
+        /// The NPC's time bonus: reaching the end of a level within the level's target time
+        /// refills its battery by the level's battery bonus.
+        /// </summary>
         public void NotifyNPCCarBonusTime()
         {
+            recordNpcParam.totalTime += Time.deltaTime;
+            Distance level;
+            if (isHasTimeBouns && timeBonusDicInit.TryGetValue(recordNpcParam.Level + 1, out level) && carNPCView.GetTotalRunMileage() >= level.mileage)
+            {
+                recordNpcParam.Level++;
+                if (recordNpcParam.totalTime <= level.targetTime)
+                {
+                    carNPCView.npcCar.addBatteryNpcBoostSkill(level.batteryBonus);
+                }
+            }
         }
         #endregion
 
@@ -314,16 +328,46 @@ namespace BrateRel.vt.root
             }
         }
 
+        /// <summary>
+        /// The NPC's skill gauge (carNpcFParams) empties while its skill runs, as the player's.
+        /// </summary>
         public void OnNPCSkillReductGauge()
         {
+            carNpcFParams.skillCurrentValue -= carNpcFParams.skillUsigUnit * Time.deltaTime / 0.025f;
+            if (carNpcFParams.skillCurrentValue <= 0f)
+            {
+                carNpcFParams.skillCurrentValue = 0f;
+                carNPCView.SetUIinfoToCar(null, CarControlStatus.SkillFinished);
+            }
         }
 
+        /// <summary>
+        /// Every NPC update: the NPC car is found at its first one; a full skill gauge fires the
+        /// NPC's skill when it runs with no other speed-up. Its marker shows the skill.
+        /// </summary>
         public void checkNPCSkillGauge()
         {
+            if (carNPCView == null)
+            {
+                carNPCView = PlayManageSingleton.Instance().PlayNPCCarModelGb.GetComponent<CarView>();
+                CarParameter npc = carNPCView.carParameter;
+                carNpcFParams.skillUsigUnit = carNpcFParams.skillMaxValue / ((npc.partSkillPara.skillTimeAdd + npc.machineSkillDuration) / 0.025f);
+            }
+            if (carNPCView.carState == CarState.CarRun && carNPCView.carSpeedUp == CarRunUp.Nothing
+                && carNPCView.carParameter.machineSkillType != MachineSkillType.None && carNpcFParams.skillCurrentValue >= carNpcFParams.skillMaxValue)
+            {
+                carNPCView.carSpeedUp = CarRunUp.Skilling;
+            }
+            uiConfiguration.npcStateSkill.SetActiveTransform(carNPCView.carSpeedUp == CarRunUp.Skilling);
         }
 
+        /// <summary>
+        /// A medal the NPC picks up fills its skill gauge by its machine's regeneration.
+        /// </summary>
         public void OnGetNPCSkillGold(int regeneration)
         {
+            recordNpcParam.medal++;
+            carNpcFParams.skillCurrentValue = Mathf.Min(carNpcFParams.skillMaxValue, carNpcFParams.skillCurrentValue + regeneration);
         }
 
         /// <summary>
