@@ -16,8 +16,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// PlayManageModel for the deck car against an NPC, each with its machine's parameters. A
-        /// race costs one vitality; without any, isPlayFlag is 0 and the game refuses to start.
+        /// PlayManageModel for the deck car against an NPC, each with its machine's parameters, on
+        /// the course asked for (play.json's courseGoals give a course its own goal). A race costs
+        /// one vitality; without any, isPlayFlag is 0 and the game refuses to start.
         /// </summary>
         private static object RunStart(Call call)
         {
@@ -45,6 +46,13 @@ namespace GameServer
             npc["machineObject"] = npcMachine;
             npc["partsList"] = State.Copy(npcMachine["defaultPartsList"]);
             CarParameters(npc, npcMachine, npcMachine["defaultPartsList"].AsArray().Select(d => call.State.Parts.First(p => (string)p["partsId"] == (string)d["partsId"])));
+
+            var goal = play["courseGoals"][call.Str("courseId")];
+            play.Remove("courseGoals");
+            if (goal != null)
+            {
+                play["mapInfoObject"]["goalMileage"] = (int)goal;
+            }
 
             play["gameCoefficientObject"]["bestScore"] = user.BestScore;
             return play;

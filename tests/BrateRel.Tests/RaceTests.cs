@@ -3,8 +3,6 @@ using System.IO;
 using System.Linq;
 using BrateRel.Player;
 using BrateRel.vt.root;
-using strange.extensions.context.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -22,11 +20,6 @@ namespace BrateRel.Tests
         public void Dispose()
         {
             game.Dispose();
-        }
-
-        private static IEventDispatcher Root
-        {
-            get { return ((MVCSContext)Context.firstContext).dispatcher; }
         }
 
         // From home (a user past the tutorial, logged in against the server stand-in), the player
@@ -166,22 +159,26 @@ namespace BrateRel.Tests
             return item;
         }
 
+        // The map area's event course button lists the events; the NPC event's row opens its
+        // course window, whose start races the NPC on the event's course to the event result.
         [Fact]
-        public void InAnNpcRaceBothCarsRun()
+        public void AnNpcEventRaceRunsFromHomeToItsResult()
         {
             game.UserPastTutorial();
             game.ReachHome();
-            PlayManageSingleton.Instance().playModelType = PlayModelType.EventNPC;
-            PlayManageSingleton.Instance().eventInfo = new EventInfo { eventId = "E002", playType = PlayModelType.EventNPC };
-            Root.Dispatch(SceneLoadEvent.LoadPlayScene);
-            Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMatchView") != null && Find<CarMainView>("CarContextRoot/CarMatchView").npcCar != null));
+            Program.Click("HomeMapAreaView.OnEventCourseButton", null);
+            Program.Click("EventCourseSelectHandle.OnClickEventCourse", null);
+            Assert.True(GameObject.Find("RecommendOffset/CourseSelectWindow") != null);
+            CarMainView car = Race();
             CarMainView npc = Find<CarMainView>("CarContextRoot/CarMatchView");
 
-            PlayerLoop.Step(300);
+            RunFor(car, 300);
 
             Assert.Equal(CarState.CarRun, npc.carState);
             Assert.True(npc.transform.position.x > 100f);
-            Assert.Same(npc.gameObject, PlayManageSingleton.Instance().PlayNPCCarModelGb);
+            Assert.Equal("4", PlayManageSingleton.Instance().courseInfo.keyName);
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot") != null, 60));
+            Assert.True(GameObject.Find("GameResultContexRoot/Canvas/EventResultOffset").activeSelf);
         }
 
         [Fact]

@@ -146,9 +146,35 @@ namespace BrateRel.vt.root
 				play.eventInfo = null;
 				play.playModelType = PlayModelType.Normal;
 			}
-			play.courseInfo = courseInfoList != null && courseInfoList.Count > index ? courseInfoList[index] : null;
+			play.courseInfo = play.eventInfo != null ? new CourseInfo(play.eventInfo.courseId, 0, (int)CourseType.Event, 0) : courseInfoList != null && courseInfoList.Count > index ? courseInfoList[index] : null;
 			DbRequestIng = true;
 			dispatcher.Dispatch(HomeEvent.PlayStart);
+		}
+
+		/// <summary>
+		/// The event course button: the event window lists the server's events, a course row
+		/// (EventCourseSelectHandle) for each one running and a result row (EventResultListHandle)
+		/// for each one over.
+		/// </summary>
+		public void OnEventCourseButton()
+		{
+			dispatcher.Dispatch("PlaySE", "SE047");
+			DeleteEventSelecrResult();
+			foreach (EventInfo item in eventInfoList)
+			{
+				bool over = item.eventEndTime != string.Empty && System.Convert.ToDateTime(item.eventEndTime) <= System.Convert.ToDateTime(profileInfo.nowServerTime);
+				GameObject row = Instantiate(Resources.Load("Prefabs/Event/" + (over ? "EventResultList" : "EventCourseSelect"))) as GameObject;
+				row.transform.SetParent(courseParameters.EventSelectCourseParent, false);
+				if (over)
+				{
+					row.GetComponent<EventResultListHandle>().InitEventResultList(item);
+				}
+				else
+				{
+					row.GetComponent<EventCourseSelectHandle>().InitEventCourseSelect(item);
+				}
+			}
+			ComponentUtils.SetActiveTransform(courseParameters.CourseSelectWindows, true);
 		}
 
 		/// <summary>
@@ -184,6 +210,7 @@ namespace BrateRel.vt.root
 			eventCourseType = CourseType.Normal;
 			ComponentUtils.SetActiveTransform(courseParameters.CourseSelectWindow, false);
 			ComponentUtils.SetActiveTransform(courseParameters.CourseDifficultyWindow, false);
+			ComponentUtils.SetActiveTransform(courseParameters.CourseSelectWindows, false);
 		}
 
 		public void OnGachaButton()
