@@ -1,10 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
 using BrateRel.Player;
 using BrateRel.vt.root;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Text.Json.Nodes;
 using Xunit;
@@ -236,17 +234,17 @@ namespace BrateRel.Tests
         {
             StartRace();
             CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
-            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun && car.IsGrounded()));
+            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun && car.isFrontTireContact));
             Put("ObstacleMine", car.transform.position.x + 60f);
 
-            Assert.True(game.StepUntil(() => !car.IsGrounded()));
+            Assert.True(game.StepUntil(() => !car.isFrontTireContact));
             Assert.True(car.stableInfo.isTap);
             for (int i = 0; i < car.stableInfo.tapGaugeMaxVaule; i++)
             {
                 Program.Click("UIView.OnTapButton", null);
             }
             Assert.Equal(LandingFlag.Blue, car.stableInfo.landingFlag);
-            Assert.True(game.StepUntil(() => car.IsGrounded()));
+            Assert.True(game.StepUntil(() => car.isFrontTireContact));
 
             Assert.Equal(CarRunUp.Boosting, car.carSpeedUp);
             Assert.Equal(car.carParameter.maxSkillBoostSpeed + 50f, car.carParameter.currentRunSpeed);
@@ -415,17 +413,29 @@ namespace BrateRel.Tests
             Assert.Equal(p.defaultRunSpeed, p.currentRunSpeed);
         }
 
-        [Theory]
-        [InlineData(10f, CornerResult.PERFECT, 10)]
-        [InlineData(15f, CornerResult.GREAT, 5)]
-        [InlineData(20f, CornerResult.GOOD, 3)]
-        [InlineData(25f, CornerResult.BAD, -1)]
-        [InlineData(26f, CornerResult.MISS, -3)]
-        public void ACornerTapIsJudgedByItsDistanceToTheMark(float distance, CornerResult expected, int score)
+        // A corner tap is judged by its distance to the mark, before or after it (CornerConst's
+        // tiers), and scores its judgement's hold score.
+        [Fact]
+        public void ACornerTapIsJudgedByItsDistanceToTheMark()
         {
-            Assert.Equal(expected, UICornerView.JudgeCorner(500f - distance, 500f));
-            Assert.Equal(expected, UICornerView.JudgeCorner(500f + distance, 500f));
-            Assert.Equal(score, UICornerView.HoldScore(expected));
+            float[] distances = { 10f, 15f, 20f, 25f, 26f };
+            CornerResult[] results = { CornerResult.PERFECT, CornerResult.GREAT, CornerResult.GOOD, CornerResult.BAD, CornerResult.MISS };
+            int[] scores = { 10, 5, 3, -1, -3 };
+            game.Server.State.Play["mapInfoObject"]["curveList"] = new JsonArray(400, 800, 1200, 1600, 2000);
+            CarMainView car = StartRace();
+            UIView ui = Find<UIView>("UIContextRoot/UIView");
+            for (int i = 0; i < distances.Length; i++)
+            {
+                CornerModel corner = ui.cornerList[i];
+                car.transform.position = new Vector3(corner.markBeginPosX - distances[i], 0f, 0f);
+                ui.OnCornerButton();
+                car.transform.position = new Vector3(corner.markEndPosX + distances[i], 0f, 0f);
+                ui.OnCornerButton();
+
+                Assert.Equal(results[i], corner.cornerBeginResult);
+                Assert.Equal(results[i], corner.cornerEndResult);
+                Assert.Equal(scores[i], corner.touchEndScore);
+            }
         }
 
         [Fact]

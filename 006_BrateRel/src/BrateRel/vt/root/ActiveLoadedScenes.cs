@@ -1,14 +1,11 @@
 namespace BrateRel.vt.root
 {
     /// <summary>
-    /// The scene a car model is built for: the home and garage cars, or the race's main and NPC
-    /// cars.
+    /// The scene a car model is built for: the home and garage cars.
     /// </summary>
     public enum ActiveLoadedScenes
     {
         Home,
-        Garage,
-        PlayMain,
-        PlayNPC
+        Garage
     }
 }

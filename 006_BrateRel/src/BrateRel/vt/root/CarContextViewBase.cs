@@ -6,7 +6,8 @@ namespace BrateRel.vt.root
 {
 	/// <summary>
 	/// The car context's view: it finds the race cars under the context root (CarMainView, and
-	/// CarMatchView in an NPC race) and sets them up from the car model.
+	/// CarMatchView in an NPC race) and sets them up from the car model (the main car also takes
+	/// the gear item's time and strength).
 	/// </summary>
 	public class CarContextViewBase : EventView
 	{
@@ -24,6 +25,12 @@ namespace BrateRel.vt.root
 			CarViewBase.GameState = GameState.None;
 			carMainView = FindCar(CarConst.CarMainView);
 			carMainView.InitCar(carModel.mainCarParameter, carModel.mainStableInfo, true, (CarContextView)this);
+			ItemDetailInfo gear = carModel.itemInfoList.Find(x => x.itemID == ItemConst.SpGearID);
+			if (gear != null)
+			{
+				carMainView.itemParameter.gearEffectCurrentTime = gear.itemDurationTime;
+				carMainView.itemParameter.gearEffectCoefficient = gear.itemParameter;
+			}
 			PlayManageSingleton.Instance().PlayMainCarModelGb = carMainView.gameObject;
 		}
 

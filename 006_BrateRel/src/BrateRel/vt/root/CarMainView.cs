@@ -136,7 +136,7 @@ namespace BrateRel.vt.root
         /// <summary>
         /// True while the car runs and is not off the ground.
         /// </summary>
-        public bool IsGrounded()
+        private bool IsGrounded()
         {
             return isFrontTireContact || isRearTireContact;
         }

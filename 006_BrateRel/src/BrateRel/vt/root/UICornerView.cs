@@ -27,7 +27,7 @@ namespace BrateRel.vt.root {
 		/// <summary>
 		/// The judgement of a tap at touchPosX for a mark at markPosX.
 		/// </summary>
-		public static CornerResult JudgeCorner(float touchPosX, float markPosX) {
+		private static CornerResult JudgeCorner(float touchPosX, float markPosX) {
 			float distance = Mathf.Abs(touchPosX - markPosX);
 			if (distance <= CornerConst.constPerfectDis) {
 				return CornerResult.PERFECT;
@@ -47,7 +47,7 @@ namespace BrateRel.vt.root {
 		/// <summary>
 		/// The hold score of a judgement.
 		/// </summary>
-		public static int HoldScore(CornerResult result) {
+		private static int HoldScore(CornerResult result) {
 			switch (result) {
 				case CornerResult.PERFECT:
 					return CornerConst.HoldPerfectScore;

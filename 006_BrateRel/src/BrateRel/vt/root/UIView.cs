@@ -77,11 +77,7 @@ namespace BrateRel.vt.root
             {
                 return;
             }
-            Coefficient coefficient = PlayManageSingleton.Instance().playManageModel.gameCoefficientObject;
-            UsedItemDetailInfo gear = coefficient.usedItemDetailInfo.Find(x => x.itemID == ItemConst.SpGearID);
             car.itemParameter.isUsedGear = true;
-            car.itemParameter.gearEffectCurrentTime = gear != null ? (float)gear.itemDurationTime : 5f;
-            car.itemParameter.gearEffectCoefficient = gear != null ? (float)gear.itemParameter : 150f;
             car.carSpeedUp = CarRunUp.Iteming;
             car.speedBoost.ItemStart();
         }
