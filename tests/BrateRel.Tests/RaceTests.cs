@@ -1,12 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
 using BrateRel.Player;
 using BrateRel.vt.root;
-using strange.extensions.context.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Text.Json.Nodes;
 using Xunit;
@@ -24,15 +20,10 @@ namespace BrateRel.Tests
             game.Dispose();
         }
 
-        private static IEventDispatcher Root
-        {
-            get { return ((MVCSContext)Context.firstContext).dispatcher; }
-        }
-
         // From home (a user past the tutorial, logged in against the server stand-in), the player
         // taps the course's start (after checking the gear, if asked); steps until the race scene
         // runs.
-        private void StartRace(bool gear = false)
+        private CarMainView StartRace(bool gear = false)
         {
             game.UserPastTutorial();
             game.ReachHome();
@@ -40,8 +31,28 @@ namespace BrateRel.Tests
             {
                 Program.Click("HomeMapAreaView.OnItemCheck", "1");
             }
+            return Race();
+        }
+
+        // The start button at home; steps until the race's main car is set up.
+        private CarMainView Race()
+        {
             Program.Click("HomeMapAreaView.OnPlayStart", null);
             Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMainView") != null && Find<CarMainView>("CarContextRoot/CarMainView").carParameter.rbCarBody != null));
+            return Find<CarMainView>("CarContextRoot/CarMainView");
+        }
+
+        // Steps until the car runs, then the frames; the car's x then.
+        private float RunFor(CarMainView car, int frames)
+        {
+            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun));
+            PlayerLoop.Step(frames);
+            return car.transform.position.x;
+        }
+
+        private static int ShownSpeed
+        {
+            get { return int.Parse(Find<UIView>("UIContextRoot/UIView").uiConfiguration.speedText.text); }
         }
 
         private static T Find<T>(string path) where T : Component
@@ -68,6 +79,38 @@ namespace BrateRel.Tests
             Assert.True(GameObject.Find("MapContextRoot/BackgroundCamera/Canvas/Offset/Background_1").transform.position.x < 0f);
         }
     
+        [Fact]
+        public void AMachineWithMoreSpeedCoversMoreDistanceInTheSameFrames()
+        {
+            float deck = RunFor(StartRace(), 240);
+            Program.Click("UIView.OnPauseButton", null);
+            Program.Click("UIView.OnBackHomeButton", null);
+            Assert.True(game.StepUntil(() => game.AtHome));
+            PlayerLoop.Step(30);
+            GameServer.User user = game.Server.State.Users.Single();
+            foreach (string stat in new[] { "maxSpeed", "maxTapSpeed" })
+            {
+                user.Machine(user.DeckMachine)[stat] = (double)user.Machine(user.DeckMachine)[stat] + 10;
+            }
+
+            Assert.True(RunFor(Race(), 240) > deck + 100f);
+        }
+
+        // The car rolls at the machine's speed (defaultAcceleration) and the accelerator holds its
+        // tap speed (defaultMaxAcceleration), as the HUD's speed shows.
+        [Fact]
+        public void TheCarRollsAtItsMachinesSpeedAndTheAcceleratorHoldsItsTapSpeed()
+        {
+            RunFor(StartRace(), 180);
+            CarParameterInfo machine = PlayManageSingleton.Instance().playManageModel.carInfoObject.carParameterObject;
+            Assert.Equal((int)Math.Round(machine.defaultAcceleration), ShownSpeed);
+
+            Program.Click("UIView.OnAccelerateDown", null);
+            PlayerLoop.Step(120);
+
+            Assert.Equal((int)Math.Round(machine.defaultMaxAcceleration), ShownSpeed);
+        }
+
         [Fact]
         public void AnEmptyBatteryEndsTheRunTheResultIsSentAndBackHomeEndsThePlay()
         {
@@ -114,22 +157,26 @@ namespace BrateRel.Tests
             return item;
         }
 
+        // The map area's event course button lists the events; the NPC event's row opens its
+        // course window, whose start races the NPC on the event's course to the event result.
         [Fact]
-        public void InAnNpcRaceBothCarsRun()
+        public void AnNpcEventRaceRunsFromHomeToItsResult()
         {
             game.UserPastTutorial();
             game.ReachHome();
-            PlayManageSingleton.Instance().playModelType = PlayModelType.EventNPC;
-            PlayManageSingleton.Instance().eventInfo = new EventInfo { eventId = "E002", playType = PlayModelType.EventNPC };
-            Root.Dispatch(SceneLoadEvent.LoadPlayScene);
-            Assert.True(game.StepUntil(() => GameObject.Find("CarContextRoot/CarMatchView") != null && Find<CarMainView>("CarContextRoot/CarMatchView").npcCar != null));
+            Program.Click("HomeMapAreaView.OnEventCourseButton", null);
+            Program.Click("EventCourseSelectHandle.OnClickEventCourse", null);
+            Assert.True(GameObject.Find("RecommendOffset/CourseSelectWindow") != null);
+            CarMainView car = Race();
             CarMainView npc = Find<CarMainView>("CarContextRoot/CarMatchView");
 
-            PlayerLoop.Step(300);
+            RunFor(car, 300);
 
             Assert.Equal(CarState.CarRun, npc.carState);
             Assert.True(npc.transform.position.x > 100f);
-            Assert.Same(npc.gameObject, PlayManageSingleton.Instance().PlayNPCCarModelGb);
+            Assert.Equal("4", PlayManageSingleton.Instance().courseInfo.keyName);
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot") != null, 60));
+            Assert.True(GameObject.Find("GameResultContexRoot/Canvas/EventResultOffset").activeSelf);
         }
 
         [Fact]
@@ -139,6 +186,7 @@ namespace BrateRel.Tests
             StartRace();
             UIView ui = Find<UIView>("UIContextRoot/UIView");
             Transform goal = ui.uiConfiguration.GoalGameOver;
+            Assert.False(goal.gameObject.activeSelf);
 
             Assert.True(game.StepUntil(() => PlayManageSingleton.Instance().PlayManageResult != null, 30));
 
@@ -186,17 +234,17 @@ namespace BrateRel.Tests
         {
             StartRace();
             CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
-            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun && car.IsGrounded()));
+            Assert.True(game.StepUntil(() => car.carState == CarState.CarRun && car.isFrontTireContact));
             Put("ObstacleMine", car.transform.position.x + 60f);
 
-            Assert.True(game.StepUntil(() => !car.IsGrounded()));
+            Assert.True(game.StepUntil(() => !car.isFrontTireContact));
             Assert.True(car.stableInfo.isTap);
             for (int i = 0; i < car.stableInfo.tapGaugeMaxVaule; i++)
             {
                 Program.Click("UIView.OnTapButton", null);
             }
             Assert.Equal(LandingFlag.Blue, car.stableInfo.landingFlag);
-            Assert.True(game.StepUntil(() => car.IsGrounded()));
+            Assert.True(game.StepUntil(() => car.isFrontTireContact));
 
             Assert.Equal(CarRunUp.Boosting, car.carSpeedUp);
             Assert.Equal(car.carParameter.maxSkillBoostSpeed + 50f, car.carParameter.currentRunSpeed);
@@ -225,6 +273,39 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void ARaceWithTheGearAndTheChipCostsTheirPrices()
+        {
+            game.Server.State.Play["mapInfoObject"]["goalMileage"] = 300;
+            game.UserPastTutorial();
+            game.ReachHome();
+            Program.Click("HomeMapAreaView.OnItemCheck", "1");
+            Program.Click("HomeMapAreaView.OnItemCheck", "3");
+            GameServer.User user = game.Server.State.Users.Single();
+            int gold = user.Gold;
+            Race();
+
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot/ResultView") != null, 30));
+            Assert.True(game.StepUntil(() => Find<ResultView>("GameResultContexRoot/ResultView").isUpdataedFlag));
+
+            Assert.Equal(gold - 100 - 300 + PlayManageSingleton.Instance().PlayManageResult.medal, user.Gold);
+        }
+
+        [Fact]
+        public void WithoutTheGoldForTheCheckedItemsTheRaceDoesNotStart()
+        {
+            game.UserPastTutorial().Gold = 0;
+            game.ReachHome();
+            Program.Click("HomeMapAreaView.OnItemCheck", "1");
+            Program.Click("HomeMapAreaView.OnItemCheck", "3");
+
+            Program.Click("HomeMapAreaView.OnPlayStart", null);
+
+            Assert.True(NavigationDialogUtils.IsDialogOpen);
+            PlayerLoop.Step(60);
+            Assert.True(game.AtHome);
+        }
+
+        [Fact]
         public void AMedalOnTheCourseIsPickedUpForScoreAndCount()
         {
             StartRace();
@@ -244,6 +325,7 @@ namespace BrateRel.Tests
             StartRace();
             CarMainView car = Find<CarMainView>("CarContextRoot/CarMainView");
             game.StepUntil(() => car.carState == CarState.CarRun);
+            Assert.False(GameObject.Find("UIContextRoot").transform.Find("OptionCanvas").gameObject.activeSelf);
 
             Program.Click("UIView.OnPauseButton", null);
             PlayerLoop.Step();
@@ -262,6 +344,54 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void StopInThePausedRaceEndsTheRunAtTheResult()
+        {
+            RunFor(StartRace(), 60);
+            Program.Click("UIView.OnPauseButton", null);
+
+            Program.Click("UIView.OnStopButton", null);
+
+            Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot/ResultView") != null));
+            Assert.Equal("1", PlayManageSingleton.Instance().PlayManageResult.runEnd);
+            Assert.True(game.StepUntil(() => game.Server.State.Users.Single().Races == 1));
+        }
+
+        // The skill button fires the machine's skill from its full gauge: the car speeds up by the
+        // skill's factor until the gauge has emptied, and a medal fills it again.
+        [Fact]
+        public void TheSkillFiresFromItsFullGaugeBoostsUntilItEmptiesAndMedalsRefillIt()
+        {
+            CarMainView car = StartRace();
+            UIView ui = Find<UIView>("UIContextRoot/UIView");
+            RunFor(car, 120);
+            int rolling = ShownSpeed;
+
+            Program.Click("UIView.OnSkillButton", null);
+            PlayerLoop.Step(60);
+
+            Assert.Equal(CarRunUp.Skilling, car.carSpeedUp);
+            Assert.True(ShownSpeed > rolling + 50);
+            Assert.True(game.StepUntil(() => car.carSpeedUp == CarRunUp.Nothing));
+            Assert.Equal(0f, ui.uiConfiguration.WhiteSkillGaugeImage.fillAmount);
+            Program.Click("UIView.OnSkillButton", null);
+            Assert.Equal(CarRunUp.Nothing, car.carSpeedUp);
+            GameObject medal = Put("ItemMedal", car.transform.position.x + 40f);
+            medal.GetComponent<BoxCollider2D>().enabled = false;
+            Assert.True(game.StepUntil(() => !medal.activeSelf));
+            PlayerLoop.Step();
+            Assert.Equal(0.02f, ui.uiConfiguration.WhiteSkillGaugeImage.fillAmount, 3);
+        }
+
+        // Past the first level's mileage the course goes on with the second level's nodes.
+        [Fact]
+        public void TheCourseReachesItsSecondLevel()
+        {
+            StartRace();
+
+            Assert.True(game.StepUntil(() => GameObject.Find("Level2MapNode") != null, 30));
+        }
+
+        [Fact]
         public void ABoostAndObstaclesChangeTheRunSpeed()
         {
             StartRace();
@@ -276,24 +406,36 @@ namespace BrateRel.Tests
 
             car.carSpeedUp = CarRunUp.Nothing;
             car.obstacleCollides.ObstacleSpeedDown("ObstacleRock", 40f);
-            Assert.Equal(110f, p.currentRunSpeed);
+            Assert.Equal(p.defaultRunSpeed - 40f, p.currentRunSpeed);
             car.obstacleCollides.ObstacleSpeedDown("ObstacleRock", 40f);
             Assert.Equal(80f, p.currentRunSpeed);
             car.obstacleCollides.TagObstacleSpeedUp(40f);
             Assert.Equal(p.defaultRunSpeed, p.currentRunSpeed);
         }
 
-        [Theory]
-        [InlineData(10f, CornerResult.PERFECT, 10)]
-        [InlineData(15f, CornerResult.GREAT, 5)]
-        [InlineData(20f, CornerResult.GOOD, 3)]
-        [InlineData(25f, CornerResult.BAD, -1)]
-        [InlineData(26f, CornerResult.MISS, -3)]
-        public void ACornerTapIsJudgedByItsDistanceToTheMark(float distance, CornerResult expected, int score)
+        // A corner tap is judged by its distance to the mark, before or after it (CornerConst's
+        // tiers), and scores its judgement's hold score.
+        [Fact]
+        public void ACornerTapIsJudgedByItsDistanceToTheMark()
         {
-            Assert.Equal(expected, UICornerView.JudgeCorner(500f - distance, 500f));
-            Assert.Equal(expected, UICornerView.JudgeCorner(500f + distance, 500f));
-            Assert.Equal(score, UICornerView.HoldScore(expected));
+            float[] distances = { 10f, 15f, 20f, 25f, 26f };
+            CornerResult[] results = { CornerResult.PERFECT, CornerResult.GREAT, CornerResult.GOOD, CornerResult.BAD, CornerResult.MISS };
+            int[] scores = { 10, 5, 3, -1, -3 };
+            game.Server.State.Play["mapInfoObject"]["curveList"] = new JsonArray(400, 800, 1200, 1600, 2000);
+            CarMainView car = StartRace();
+            UIView ui = Find<UIView>("UIContextRoot/UIView");
+            for (int i = 0; i < distances.Length; i++)
+            {
+                CornerModel corner = ui.cornerList[i];
+                car.transform.position = new Vector3(corner.markBeginPosX - distances[i], 0f, 0f);
+                ui.OnCornerButton();
+                car.transform.position = new Vector3(corner.markEndPosX + distances[i], 0f, 0f);
+                ui.OnCornerButton();
+
+                Assert.Equal(results[i], corner.cornerBeginResult);
+                Assert.Equal(results[i], corner.cornerEndResult);
+                Assert.Equal(scores[i], corner.touchEndScore);
+            }
         }
 
         [Fact]

@@ -77,13 +77,22 @@ namespace BrateRel.vt.root
             {
                 return;
             }
-            Coefficient coefficient = PlayManageSingleton.Instance().playManageModel.gameCoefficientObject;
-            UsedItemDetailInfo gear = coefficient.usedItemDetailInfo.Find(x => x.itemID == ItemConst.SpGearID);
             car.itemParameter.isUsedGear = true;
-            car.itemParameter.gearEffectCurrentTime = gear != null ? (float)gear.itemDurationTime : 5f;
-            car.itemParameter.gearEffectCoefficient = gear != null ? (float)gear.itemParameter : 150f;
             car.carSpeedUp = CarRunUp.Iteming;
             car.speedBoost.ItemStart();
+        }
+
+        /// <summary>
+        /// The skill button: on the run, with the skill gauge full and no other speed-up, the
+        /// machine's skill fires; it runs until its gauge has emptied.
+        /// </summary>
+        public void OnSkillButton()
+        {
+            if (carMainView != null && carMainView.carState == CarState.CarRun && carMainView.carSpeedUp == CarRunUp.Nothing
+                && carFParams.machineSkillType != MachineSkillType.None && carFParams.skillCurrentValue >= carFParams.skillMaxValue)
+            {
+                carMainView.carSpeedUp = CarRunUp.Skilling;
+            }
         }
 
         public void OnCornerButton()
@@ -124,9 +133,17 @@ namespace BrateRel.vt.root
             backGroundView.OnMovingStart();
         }
 
+        /// <summary>
+        /// Stop (in the pause window): the window closes, time runs again and the run ends where
+        /// the car is, as an emptied battery ends it, on to the result.
+        /// </summary>
         public void OnStopButton()
         {
+            optionCanvas.SetActiveTransform(false);
+            Time.timeScale = 1f;
             dispatcher.Dispatch(UIEvent.Ui_GamePlayStop);
+            recordParam.endFlag = "1";
+            NotifyUiEventClose();
         }
 
         public void OnBackHomeButton()
@@ -183,8 +200,22 @@ namespace BrateRel.vt.root
             }
         }
 
+        /// <summary>
+        /// The NPC's time bonus: reaching the end of a level within the level's target time
+        /// refills its battery by the level's battery bonus.
+        /// </summary>
         public void NotifyNPCCarBonusTime()
         {
+            recordNpcParam.totalTime += Time.deltaTime;
+            Distance level;
+            if (isHasTimeBouns && timeBonusDicInit.TryGetValue(recordNpcParam.Level + 1, out level) && carNPCView.GetTotalRunMileage() >= level.mileage)
+            {
+                recordNpcParam.Level++;
+                if (recordNpcParam.totalTime <= level.targetTime)
+                {
+                    carNPCView.npcCar.addBatteryNpcBoostSkill(level.batteryBonus);
+                }
+            }
         }
         #endregion
 
@@ -253,9 +284,13 @@ namespace BrateRel.vt.root
             isSkillGagueAdd = false;
         }
 
+        /// <summary>
+        /// A running skill empties its gauge by its using unit every 0.025 s (UiInitCarView).
+        /// </summary>
         public void OnReductionSkillGauge()
         {
-            carFParams.skillCurrentValue -= carFParams.skillUsigUnit;
+            carFParams.skillCurrentValue -= carFParams.skillUsigUnit * Time.deltaTime / 0.025f;
+            isSkillGagueAdd = true;
             if (carFParams.skillCurrentValue <= 0f)
             {
                 carFParams.skillCurrentValue = 0f;
@@ -289,16 +324,46 @@ namespace BrateRel.vt.root
             }
         }
 
+        /// <summary>
+        /// The NPC's skill gauge (carNpcFParams) empties while its skill runs, as the player's.
+        /// </summary>
         public void OnNPCSkillReductGauge()
         {
+            carNpcFParams.skillCurrentValue -= carNpcFParams.skillUsigUnit * Time.deltaTime / 0.025f;
+            if (carNpcFParams.skillCurrentValue <= 0f)
+            {
+                carNpcFParams.skillCurrentValue = 0f;
+                carNPCView.SetUIinfoToCar(null, CarControlStatus.SkillFinished);
+            }
         }
 
+        /// <summary>
+        /// Every NPC update: the NPC car is found at its first one; a full skill gauge fires the
+        /// NPC's skill when it runs with no other speed-up. Its marker shows the skill.
+        /// </summary>
         public void checkNPCSkillGauge()
         {
+            if (carNPCView == null)
+            {
+                carNPCView = PlayManageSingleton.Instance().PlayNPCCarModelGb.GetComponent<CarView>();
+                CarParameter npc = carNPCView.carParameter;
+                carNpcFParams.skillUsigUnit = carNpcFParams.skillMaxValue / ((npc.partSkillPara.skillTimeAdd + npc.machineSkillDuration) / 0.025f);
+            }
+            if (carNPCView.carState == CarState.CarRun && carNPCView.carSpeedUp == CarRunUp.Nothing
+                && carNPCView.carParameter.machineSkillType != MachineSkillType.None && carNpcFParams.skillCurrentValue >= carNpcFParams.skillMaxValue)
+            {
+                carNPCView.carSpeedUp = CarRunUp.Skilling;
+            }
+            uiConfiguration.npcStateSkill.SetActiveTransform(carNPCView.carSpeedUp == CarRunUp.Skilling);
         }
 
+        /// <summary>
+        /// A medal the NPC picks up fills its skill gauge by its machine's regeneration.
+        /// </summary>
         public void OnGetNPCSkillGold(int regeneration)
         {
+            recordNpcParam.medal++;
+            carNpcFParams.skillCurrentValue = Mathf.Min(carNpcFParams.skillMaxValue, carNpcFParams.skillCurrentValue + regeneration);
         }
 
         /// <summary>
