@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application, platform and device facts (a desktop player).
+// Stand-in for the Unity engine: Application, platform and device facts (an Android player).
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -60,22 +60,13 @@ namespace UnityEngine
             }
         }
 
-        public static RuntimePlatform platform
-        {
-            get
-            {
-                if (OperatingSystem.IsWindows())
-                {
-                    return RuntimePlatform.WindowsPlayer;
-                }
-                return OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
-            }
-        }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static string version { get { return "1.0.0"; } }
+        // The player setting (the app's version name); the host sets it.
+        public static string version { get; set; }
         public static string unityVersion { get { return "5.3.4f1"; } }
         public static string productName { get { return "BrateRel"; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.Japanese; } }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: attributes, Input (no device: nothing pressed) and Android bridge
-// types (only reached behind Application.platform == Android checks).
+// Stand-in for the Unity engine: attributes, Input (no device: nothing pressed) and AndroidJNI
+// (a single thread, always attached).
 using System;
 
 namespace UnityEngine
@@ -163,39 +163,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetButtonDown(string buttonName) { return false; }
         public static float GetAxis(string axisName) { return 0f; }
-    }
-
-    public delegate void AndroidJavaRunnable();
-
-    public class AndroidJavaObject : IDisposable
-    {
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            throw new NotSupportedException("AndroidJavaObject is only available on Android.");
-        }
-
-        protected AndroidJavaObject()
-        {
-        }
-
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public void Call(string methodName, params object[] args) { }
-        public T Get<T>(string fieldName) { return default(T); }
-        public T GetStatic<T>(string fieldName) { return default(T); }
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public void CallStatic(string methodName, params object[] args) { }
-
-        public void Dispose()
-        {
-        }
-    }
-
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className)
-        {
-            throw new NotSupportedException("AndroidJavaClass is only available on Android.");
-        }
     }
 
     public static class AndroidJNI
