@@ -28,6 +28,11 @@ namespace BrateRel.Player
     {
         private const int StartFrames = 5;
 
+        /// <summary>
+        /// The app's version name, the player build's version setting (Application.version).
+        /// </summary>
+        public const string Version = "1.0.0";
+
         public static int Main(string[] args)
         {
             string data = Path.Combine(Path.GetTempPath(), "BrateRelPlayer");
@@ -49,6 +54,7 @@ namespace BrateRel.Player
             }
             Directory.CreateDirectory(data);
             Application.persistentDataPath = data;
+            Application.version = Version;
 
             Scenes.RegisterAll();
             SceneManager.LoadScene("_Starter");

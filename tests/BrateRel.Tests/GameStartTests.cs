@@ -30,7 +30,7 @@ namespace BrateRel.Tests
             Assert.Equal(30, Application.targetFrameRate);
             Assert.NotNull(GameObject.Find("_Start"));
             Text version = GameObject.Find("TitleView/Canvas/Offset/TouchScreen/CacheClear/Version").GetComponent<Text>();
-            Assert.Equal("Ver. " + ECPNCheck.mobleNowVersion, version.text);
+            Assert.Equal("Ver. " + Program.Version, version.text);
         }
 
         [Theory]

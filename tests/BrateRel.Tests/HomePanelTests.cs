@@ -198,7 +198,8 @@ namespace BrateRel.Tests
             Wait(() => Active<GiftInboxDataHandle>().Length == 0);
         }
 
-        // J40: a serial code and an invitation code are checked; the notice says how it went.
+        // J40: a serial code and an invitation code are checked; the notice says how it went. The own
+        // code is shared and copied.
         [Fact]
         public void ASerialCodeAndAnInvitationCodeAreChecked()
         {
@@ -223,6 +224,8 @@ namespace BrateRel.Tests
 
             Program.Click("HomeCampaignView.SendTwitter", null);
             Assert.Equal("Play BrateRel with me! My invitation code: INV" + user.Id, SocialConnector.LastMessage);
+            Program.Click("HomeCampaignView.OnClickCopyMyInvitationCode", null);
+            Assert.True(game.Logged("clipboard: INV" + user.Id));
         }
 
         // Mission pages: the arrows show only where a page lies; a turn past the end asks nothing.
