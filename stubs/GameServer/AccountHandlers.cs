@@ -1,4 +1,5 @@
-// Stand-in for the game's REST server: register, associate, login and the asset bundle info.
+// Stand-in for the game's REST server: register, associate (Ralbenor link and take-over), login and
+// the asset bundle info.
 namespace GameServer
 {
     using System;
@@ -11,7 +12,7 @@ namespace GameServer
         public static void Register(Dictionary<string, Func<Call, object>> routes)
         {
             routes["register"] = Register;
-            routes["associate"] = c => new JsonObject { ["result"] = 1 };
+            routes["associate"] = Associate;
             routes["login"] = Login;
             routes["getAssetBundle"] = AssetBundle;
         }
@@ -23,6 +24,28 @@ namespace GameServer
         {
             var user = call.State.Register();
             return new JsonObject { ["token"] = user.RegisterToken, ["secret"] = user.RegisterSecret };
+        }
+
+        /// <summary>
+        /// associate?accessToken=: a Ralbenor account already linked to a player takes this
+        /// registration over (its token now signs that player in); a new one is linked to this
+        /// registration's player.
+        /// </summary>
+        private static object Associate(Call call)
+        {
+            var token = call.Str("accessToken");
+            var linked = call.State.Users.FirstOrDefault(u => u.RalbenorToken == token);
+
+            if (linked == null)
+            {
+                call.User.RalbenorToken = token;
+            }
+            else
+            {
+                call.State.MoveRegistration(call.User.RegisterToken, linked);
+            }
+
+            return new JsonObject { ["result"] = 1 };
         }
 
         private static object Login(Call call)

@@ -14,6 +14,7 @@ namespace GameServer
         public string RegisterToken, RegisterSecret, SessionToken, SessionSecret;
         public int BuyStar, FreeStar = 50, Gold = 5000, Vitality = 5, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, ReviewFlag, LoginDays, LoginFlag;
         public string LastLoginDay;
+        public string RalbenorToken;
         public bool TutorialDone, FreeGachaUsed, InviteUsed;
         public List<JsonObject> Machines = new List<JsonObject>();
         public List<JsonObject> Parts = new List<JsonObject>();
@@ -118,7 +119,7 @@ namespace GameServer
 
         public IEnumerable<User> Users
         {
-            get { return this.registered.Values; }
+            get { return this.registered.Values.Distinct(); }
         }
 
         public static string Now(double addDays = 0)
@@ -186,6 +187,14 @@ namespace GameServer
         {
             User user;
             return token != null && this.registered.TryGetValue(token, out user) ? user : null;
+        }
+
+        /// <summary>
+        /// A take-over: the registration's token signs the user in from now on.
+        /// </summary>
+        public void MoveRegistration(string registerToken, User user)
+        {
+            this.registered[registerToken] = user;
         }
 
         public User BySessionToken(string token)

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using BrateRel.Player;
 using BrateRel.vt.root;
 using IAPLib.vt.root;
+using com.weltator.ralbenorplugin;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -212,6 +214,22 @@ namespace BrateRel.Tests
             Program.Click("HomeView.OnNewsClose", null);
             Assert.False(Shown(RootBaseModel.webviewCanvas));
             Assert.False(Shown(RootBaseModel.homeUiCanvas.Find("ReviewPopUp")));
+        }
+
+        // J41: the option's Ralbenor link signs this machine's Ralbenor account in, links it to the
+        // player on the server and goes back to the title.
+        [Fact]
+        public void TheOptionLinksThePlayerToThisMachinesRalbenorAccountAndGoesToTheTitle()
+        {
+            game.ReachHome();
+            CloseBonusAndNotice();
+            Program.Click("HomeOptionView.OnOptionStart", null);
+            Program.Click("HomeOptionView.OnRalbenorStart", null);
+            Program.Click("HomeOptionView.ShowDashBoardButtonClick", null);
+
+            Assert.True(game.StepUntil(() => game.AskedFor("Title")));
+            Assert.Equal(File.ReadAllText(Caller.AccountFile), user.RalbenorToken);
+            Assert.Equal(1, PlayerPrefs.GetInt("RalbenorLoginFlag"));
         }
 
         // Rules the jobs rest on.

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using BrateRel.Player;
 using BrateRel.vt.root;
+using com.weltator.ralbenorplugin;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -178,25 +180,38 @@ namespace BrateRel.Tests
             }
         }
 
-        // J10: the take-over button shows for a player never linked to a Ralbenor account; without
-        // the Ralbenor SDK on this platform its login never starts, so the player stays. Once
-        // linked (RalbenorLoginFlag set) the button is hidden.
+        // J10: a new player's take-over signs this machine's Ralbenor account in; the player linked
+        // to it on another device takes this device's registration over: back at the title, start
+        // goes home as that player. Once linked, the tutorial (replayed from the option) hides the
+        // take-over button.
         [Fact]
-        public void TheTakeOverShowsUntilLinkedAndWithoutTheSdkKeepsThePlayerInTheTutorial()
+        public void TheTakeOverFromTheTutorialGoesHomeAsThePlayerLinkedOnAnotherDevice()
         {
-            const string window = Canvases + "AgreementCanvas/Offset/Window";
+            const string takeover = Canvases + "AgreementCanvas/Offset/Window/Takeover";
+            GameServer.User linked = game.Server.State.Register();
+            linked.TutorialDone = true;
+            linked.Name = "Alice";
+            linked.Gold = 1234;
+            linked.RalbenorToken = "account";
+            File.WriteAllText(Caller.AccountFile, "account");
             OpenTutorial();
-            Assert.True(GameObject.Find(window).transform.Find("Takeover").gameObject.activeSelf);
-            string session = game.Server.State.Users.Single().SessionToken;
+            Assert.True(Active(takeover));
 
             Program.Click("TutorialView.OnTakeover", null);
-            PlayerLoop.Step(60);
-            Assert.NotNull(GameObject.Find("TutorialContextView"));
-            Assert.Equal(session, game.Server.State.Users.Single().SessionToken);
+            Assert.True(game.StepUntil(() => game.AskedFor("Title")));
+            Assert.Equal(1, PlayerPrefs.GetInt("RalbenorLoginFlag"));
+            Assert.Same(linked, game.Server.State.Users.Single());
 
-            PlayerPrefs.SetInt("RalbenorLoginFlag", 1);
-            OpenTutorial();
-            Assert.False(GameObject.Find(window).transform.Find("Takeover").gameObject.activeSelf);
+            Program.Click("TitleView.OnGamestart", null);
+            Assert.True(game.StepUntil(() => game.AtHome));
+            Assert.Equal("Alice", HomeManageSingleton.Instance().homeManageModel.profileInfo.userName);
+            Assert.Equal(linked.Gold, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
+
+            Program.Click("HomeOptionView.OnTutorialRun", null);
+            Assert.True(game.StepUntil(() => game.AskedFor("Tutorial")));
+            PlayerLoop.Step(2);
+            Assert.True(Active(Canvases + "AgreementCanvas"));
+            Assert.False(Active(takeover));
         }
 
         // J9 "game start": the tutorial's start button goes home with the player's first data; the
