@@ -28,12 +28,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// HomeManageModel. Coming home from the tutorial ends it: later asset info sends the
-        /// player straight home.
+        /// HomeManageModel. The tutorial sends it before its race and again to come home after
+        /// it: the call after a race (since login) ends the tutorial, so later asset info sends
+        /// the player straight home and the day's login counts from this home on.
         /// </summary>
         private static object InitialData(Call call)
         {
-            call.User.TutorialDone = true;
+            call.User.TutorialDone |= call.User.RacedSinceLogin;
             var reply = HomeBack(call);
             var notices = State.Copy(call.State.Home["noticeInfoList"].AsArray());
 
@@ -58,7 +59,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// HomeBackManageModel; the first call of a day also gives the next login bonus.
+        /// HomeBackManageModel; past the tutorial, the first call of a day also gives the next
+        /// login bonus.
         /// </summary>
         private static JsonObject HomeBack(Call call)
         {
@@ -67,7 +69,7 @@ namespace GameServer
             var bonus = State.Copy(call.State.Home["loginBonus"].AsObject());
             user.LoginFlag = 0;
 
-            if (user.LastLoginDay != today)
+            if (user.TutorialDone && user.LastLoginDay != today)
             {
                 user.LastLoginDay = today;
                 user.LoginDays++;

@@ -25,6 +25,7 @@ namespace GameServer
             var play = State.Copy(call.State.Play);
             var machine = user.Machine(user.DeckMachine);
             var canPlay = user.Vitality > 0;
+            user.RacedSinceLogin = true;
 
             if (canPlay)
             {

@@ -14,7 +14,7 @@ namespace GameServer
         public string RegisterToken, RegisterSecret, SessionToken, SessionSecret;
         public int BuyStar, FreeStar = 50, Gold = 5000, Vitality = 5, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, ReviewFlag, LoginDays, LoginFlag;
         public string LastLoginDay;
-        public bool TutorialDone, FreeGachaUsed, InviteUsed;
+        public bool TutorialDone, FreeGachaUsed, InviteUsed, RacedSinceLogin;
         public List<JsonObject> Machines = new List<JsonObject>();
         public List<JsonObject> Parts = new List<JsonObject>();
         public string DeckMachine;
@@ -177,6 +177,7 @@ namespace GameServer
                 this.sessions.Remove(user.SessionToken);
             }
 
+            user.RacedSinceLogin = false;
             user.SessionToken = this.Token();
             user.SessionSecret = this.Token();
             this.sessions[user.SessionToken] = user;

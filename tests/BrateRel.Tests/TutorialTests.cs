@@ -124,10 +124,25 @@ namespace BrateRel.Tests
             Program.Click("ResultView.OnClickResultButton", null);
             Assert.NotNull(GameObject.Find("RunResult"));
             Program.Click("ResultView.OnClickLevelupButton", null);
-            Assert.True(game.StepUntil(() => game.AskedFor("HomeManage")));
+            Assert.True(game.StepUntil(() => game.AtHome));
             Assert.False(TutorialManageView.Tutorial);
             Assert.Null(GameObject.Find("TutorialContextView"));
             Assert.Equal(0, game.Server.State.Users.Single().Races);
+            Assert.True(game.Server.State.Users.Single().TutorialDone);
+            Assert.True(game.StepUntil(() => RootBaseModel.loginBonusCanvas.gameObject.activeSelf));
+            Assert.Equal(1, game.Server.State.Users.Single().LoginDays);
+        }
+
+        // Quitting during the tutorial race (the app started anew) opens the tutorial again:
+        // neither its end nor the day's login was counted.
+        [Fact]
+        public void QuittingDuringTheTutorialRaceStartsTheTutorialAgain()
+        {
+            StartTutorialRace();
+            Assert.False(game.Server.State.Users.Single().TutorialDone);
+            Assert.Equal(0, game.Server.State.Users.Single().LoginDays);
+
+            OpenTutorial();
         }
 
         // The tutorial's skip branch: without the name mark (TutorialName 0, the title's debug
