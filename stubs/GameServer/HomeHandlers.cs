@@ -168,7 +168,7 @@ namespace GameServer
                 ["userName"] = user.Name,
                 ["expRate"] = Math.Min(1.0, user.Exp / (double)UserExpForNext(user.Level)),
                 ["vitality"] = user.Vitality,
-                ["remainingTime"] = 0,
+                ["remainingTime"] = user.VitalityRemaining,
                 ["userLevel"] = user.Level,
                 ["userGold"] = user.Gold,
                 ["userStar"] = user.Stars,

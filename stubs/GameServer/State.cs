@@ -12,9 +12,16 @@ namespace GameServer
         public string Id;
         public string Name;
         public string RegisterToken, RegisterSecret, SessionToken, SessionSecret;
-        public int BuyStar, FreeStar = 50, Gold = 5000, Vitality = 5, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, ReviewFlag, LoginDays, LoginFlag;
+        public const int MaxVitality = 5, VitalitySeconds = 600;
+        public int BuyStar, FreeStar = 50, Gold = 5000, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, ReviewFlag, LoginDays, LoginFlag;
         public string LastLoginDay;
         public bool TutorialDone, FreeGachaUsed, InviteUsed, RacedSinceLogin;
+
+        /// <summary>
+        /// When the vitality point now coming back began to recover (kept at now while full).
+        /// </summary>
+        public DateTime VitalityFrom = DateTime.Now;
+        private int vitality = MaxVitality;
         public List<JsonObject> Machines = new List<JsonObject>();
         public List<JsonObject> Parts = new List<JsonObject>();
         public string DeckMachine;
@@ -28,6 +35,24 @@ namespace GameServer
         public HashSet<string> UsedReceipts = new HashSet<string>();
         public HashSet<string> FirstDraws = new HashSet<string>();
         public int NextId;
+
+        /// <summary>
+        /// Comes back one point every VitalitySeconds up to MaxVitality (more, bought or given,
+        /// is kept).
+        /// </summary>
+        public int Vitality
+        {
+            get { this.Recover(); return this.vitality; }
+            set { this.Recover(); this.vitality = value; }
+        }
+
+        /// <summary>
+        /// Seconds until the next vitality point; 0 while full.
+        /// </summary>
+        public int VitalityRemaining
+        {
+            get { return this.Vitality >= MaxVitality ? 0 : VitalitySeconds - (int)(DateTime.Now - this.VitalityFrom).TotalSeconds; }
+        }
 
         public string NewId(string prefix)
         {
@@ -62,6 +87,14 @@ namespace GameServer
         public int Stars
         {
             get { return this.BuyStar + this.FreeStar; }
+        }
+
+        private void Recover()
+        {
+            var now = DateTime.Now;
+            var points = Math.Max(0, Math.Min(MaxVitality - this.vitality, (int)((now - this.VitalityFrom).TotalSeconds / VitalitySeconds)));
+            this.vitality += points;
+            this.VitalityFrom = this.vitality >= MaxVitality ? now : this.VitalityFrom.AddSeconds(points * VitalitySeconds);
         }
 
         /// <summary>

@@ -83,6 +83,21 @@ namespace BrateRel.Tests
             Assert.Equal("02:05", Text("HomeCanvas/HomeOffset/Header/Vitality/Time"));
         }
 
+        // J15: vitality comes back a point every ten minutes up to five; the header counts down
+        // to the next point.
+        [Fact]
+        public void VitalityComesBackAPointPerIntervalUpToItsMaximum()
+        {
+            user.Vitality = 2;
+            user.VitalityFrom = DateTime.Now.AddSeconds(-630);
+            game.ReachHome();
+
+            Assert.Equal("3", Text("HomeCanvas/HomeOffset/Header/Vitality/Text"));
+            Assert.StartsWith("09:", Text("HomeCanvas/HomeOffset/Header/Vitality/Time"));
+            user.VitalityFrom = DateTime.Now.AddHours(-1);
+            Assert.Equal(5, user.Vitality);
+        }
+
         [Fact]
         public void TheFirstLoginOfTheDayShowsTheBonusThenTheNoticeOnceADay()
         {
