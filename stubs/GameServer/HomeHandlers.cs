@@ -17,7 +17,7 @@ namespace GameServer
             routes["playOverToHome"] = PlayOverToHome;
             routes["getPageMissionList"] = c => MissionPage(c, c.Int("pageIndex", 1));
             routes["missionComplete"] = MissionComplete;
-            routes["review"] = c => { c.User.ReviewFlag = c.Int("reviewFlag"); return Ok(); };
+            routes["review"] = c => { c.User.ReviewAt = c.Int("reviewFlag") == 1 ? c.User.Races + 3 : 0; return Ok(); };
             routes["checkCampaign"] = CheckCampaign;
             routes["checkInvite"] = CheckInvite;
         }
@@ -175,7 +175,7 @@ namespace GameServer
                 ["mailCount"] = user.Presents.Count,
                 ["missionFinishCount"] = MissionFinishCount(call),
                 ["loginFlag"] = user.LoginFlag,
-                ["reviewFlag"] = user.ReviewFlag,
+                ["reviewFlag"] = user.ReviewAt > 0 && user.Races >= user.ReviewAt ? 1 : 0,
                 ["freegachaFlag"] = user.FreeGachaUsed ? 1 : 0,
                 ["firstMachineOnceGachaFlag"] = ShopHandlers.FirstDrawFlag(user, "machine", 0),
                 ["firstMachineContinuityGachaFlag"] = ShopHandlers.FirstDrawFlag(user, "machine", 1),

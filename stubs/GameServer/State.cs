@@ -13,7 +13,13 @@ namespace GameServer
         public string Name;
         public string RegisterToken, RegisterSecret, SessionToken, SessionSecret;
         public const int MaxVitality = 5, VitalitySeconds = 600;
-        public int BuyStar, FreeStar = 50, Gold = 5000, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, ReviewFlag, LoginDays, LoginFlag;
+        public int BuyStar, FreeStar = 50, Gold = 5000, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, LoginDays, LoginFlag;
+
+        /// <summary>
+        /// The race count from which home asks for a review; 0 once the player answered that it
+        /// is done (or never will be).
+        /// </summary>
+        public int ReviewAt = 3;
         public string LastLoginDay;
         public bool TutorialDone, FreeGachaUsed, InviteUsed, RacedSinceLogin;
 

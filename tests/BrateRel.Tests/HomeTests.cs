@@ -123,10 +123,11 @@ namespace BrateRel.Tests
             Assert.True(RootBaseModel.homeUiCanvas.GetComponent<GraphicRaycaster>().enabled);
         }
 
+        // J18: after three races the server asks for a review; the answer stops the asking.
         [Fact]
         public void TheReviewPromptComesAfterTheNoticeAndSendsTheChosenFlag()
         {
-            user.ReviewFlag = 1;
+            user.Races = 3;
             game.ReachHome();
             Transform review = RootBaseModel.homeUiCanvas.Find("ReviewPopUp");
             Program.Click("HomeView.OnLoginBonusClose", null);
@@ -137,7 +138,7 @@ namespace BrateRel.Tests
             Program.Click("HomeView.OnReviewButton", "0");
 
             Assert.False(Shown(review));
-            Assert.True(game.StepUntil(() => user.ReviewFlag == 0));
+            Assert.True(game.StepUntil(() => user.ReviewAt == 0));
         }
 
         [Fact]
@@ -205,7 +206,6 @@ namespace BrateRel.Tests
         {
             user.BestScore = 4321;
             user.Races = 7;
-            user.ReviewFlag = 1;
             game.ReachHome();
             CloseBonusAndNotice();
             Program.Click("HomeView.OnReviewButton", "1");
