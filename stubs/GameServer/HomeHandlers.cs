@@ -250,8 +250,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Receives the first achieved mission of the given type and difficulty; its reward goes
-        /// to the present box (MissionBounsItem and PresentCategory share their numbers).
+        /// Receives the achieved mission of the given type and difficulty (the key each mission
+        /// has to itself in the data); its reward goes to the present box (MissionBounsItem and
+        /// PresentCategory share their numbers).
         /// </summary>
         private static object MissionComplete(Call call)
         {

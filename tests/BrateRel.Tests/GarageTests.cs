@@ -338,19 +338,23 @@ namespace BrateRel.Tests
             Assert.Equal(Math.Min(2, library.pageAll), library.pageNow);
         }
 
+        // J36: of two achieved missions, the tapped one is claimed (each has a key of its own).
         [Fact]
         public void AnAchievedGarageMissionIsClaimed()
         {
             OpenGarage();
             user.Races = 1;
+            user.Distance = 1000;
             Program.Click("GarageView.OnMissionButton", null);
             Assert.True(game.StepUntil(() => RootBaseModel.GarageMissionCanvas.gameObject.activeSelf), Log());
             int presents = user.Presents.Count;
 
-            View<GarageMissionView>().OnGetBounsItem("MS01");
+            View<GarageMissionView>().OnGetBounsItem("MS02");
 
-            Assert.True(game.StepUntil(() => user.MissionsDone.Contains("MS01")), Log());
+            Assert.True(game.StepUntil(() => user.MissionsDone.Count > 0), Log());
+            Assert.Equal(new[] { "MS02" }, user.MissionsDone);
             Assert.Equal(presents + 1, user.Presents.Count);
+            Assert.Equal("Star", (string)user.Presents.Last()["name"]);
         }
 
         [Fact]
