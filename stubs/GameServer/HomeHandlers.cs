@@ -109,7 +109,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// HomeCarModelInfo: the deck, the user's machines and parts, and the catalogue.
+        /// HomeCarModelInfo: the deck, the user's machines and parts, and the library (the
+        /// catalogue's entries of what the user has owned).
         /// </summary>
         public static JsonObject HomeCar(Call call)
         {
@@ -121,8 +122,8 @@ namespace GameServer
                 ["carInfo"] = DeckCar(user),
                 ["allMachineList"] = new JsonArray(user.Machines.Select(m => (JsonNode)State.Copy(m)).ToArray()),
                 ["allPartsList"] = new JsonArray(user.Parts.Select(p => (JsonNode)State.Copy(p)).ToArray()),
-                ["userMachineList"] = new JsonArray(call.State.Machines.Select(m => (JsonNode)Without(m, libraryOnly)).ToArray()),
-                ["userPartsList"] = new JsonArray(call.State.Parts.Select(p => (JsonNode)Without(p, libraryOnly)).ToArray())
+                ["userMachineList"] = new JsonArray(call.State.Machines.Where(m => user.Collected.Contains((string)m["machineId"])).Select(m => (JsonNode)Without(m, libraryOnly)).ToArray()),
+                ["userPartsList"] = new JsonArray(call.State.Parts.Where(p => user.Collected.Contains((string)p["partsId"])).Select(p => (JsonNode)Without(p, libraryOnly)).ToArray())
             };
         }
 

@@ -40,6 +40,11 @@ namespace GameServer
         public HashSet<string> UsedSerials = new HashSet<string>();
         public HashSet<string> UsedReceipts = new HashSet<string>();
         public HashSet<string> FirstDraws = new HashSet<string>();
+
+        /// <summary>
+        /// The machineIds and partsIds the user has owned: the library.
+        /// </summary>
+        public HashSet<string> Collected = new HashSet<string>();
         public int NextId;
 
         /// <summary>
@@ -238,6 +243,7 @@ namespace GameServer
         {
             var machine = Copy(this.Machines.First(m => (string)m["machineId"] == machineId));
             machine["uniqueId"] = user.NewId("UM");
+            user.Collected.Add(machineId);
             user.Machines.Add(machine);
             return machine;
         }
@@ -246,6 +252,7 @@ namespace GameServer
         {
             var part = Copy(this.Parts.First(p => (string)p["partsId"] == partsId));
             part["uniqueId"] = user.NewId("UP");
+            user.Collected.Add(partsId);
             user.Parts.Add(part);
             return part;
         }

@@ -373,7 +373,7 @@ namespace BrateRel.Tests
         [InlineData(MachineSortType.rarityUp, "M001")]
         public void TheLibrarySortsMachinesByRarity(MachineSortType sort, string first)
         {
-            OpenGarage();
+            OpenGarage(new[] { "M002", "M003" });
             Program.Click("GarageView.OnLibraryButton", null);
             Assert.True(game.StepUntil(() => RootBaseModel.GarageLibraryCanvas.gameObject.activeSelf), Log());
             GarageLibraryView library = View<GarageLibraryView>();
