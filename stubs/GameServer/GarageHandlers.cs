@@ -22,7 +22,8 @@ namespace GameServer
 
         /// <summary>
         /// Adds experience and raises the level while the next level's totalExp is reached and
-        /// the rarity's maxLevel allows; each level adds the item's cv values to its stats.
+        /// the rarity's maxLevel allows. The stat fields stay as they are: at a level the game
+        /// shows each as field + cv x level (see Stat).
         /// </summary>
         public static void AddExp(State state, JsonObject item, int exp, bool isPart)
         {
@@ -42,13 +43,16 @@ namespace GameServer
                 }
 
                 item["level"] = (int)item["level"] + 1;
-
-                foreach (var stat in Stats)
-                {
-                    var cv = "cv" + char.ToUpperInvariant(stat[0]) + stat.Substring(1);
-                    item[stat] = Math.Round((double)item[stat] + (double)item[cv], 2);
-                }
             }
+        }
+
+        /// <summary>
+        /// A stat of a machine or part at its level, as the game computes it: field + cv x level.
+        /// </summary>
+        public static double Stat(JsonObject item, string stat)
+        {
+            var cv = "cv" + char.ToUpperInvariant(stat[0]) + stat.Substring(1);
+            return Math.Round((double)item[stat] + (double)item[cv] * (int)item["level"], 2);
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace GameServer
 
             foreach (var stat in GarageHandlers.Stats)
             {
-                levelUp[stat + "Old"] = (double)machine[stat];
+                levelUp[stat + "Old"] = GarageHandlers.Stat(machine, stat);
             }
 
             var oldLevel = (int)machine["level"];
@@ -98,7 +98,7 @@ namespace GameServer
 
             foreach (var stat in GarageHandlers.Stats)
             {
-                levelUp[stat + "New"] = (double)machine[stat];
+                levelUp[stat + "New"] = GarageHandlers.Stat(machine, stat);
             }
 
             levelUp["levelUpFlag"] = (int)machine["level"] > oldLevel ? 1 : 0;

@@ -27,8 +27,8 @@ namespace BrateRel.Tests
         }
 
         /// <summary>
-        /// Home with the garage open; the user also owns the given machines (the first at the
-        /// given level) and parts.
+        /// Home with the garage open; the user also owns the given machines and parts (the first
+        /// of each at the given level).
         /// </summary>
         private void OpenGarage(string[] machines = null, string[] parts = null, int firstLevel = 1)
         {
@@ -39,7 +39,7 @@ namespace BrateRel.Tests
             }
             foreach (string id in parts ?? new string[0])
             {
-                game.Server.State.GivePart(user, id);
+                game.Server.State.GivePart(user, id)["level"] = id == parts[0] ? firstLevel : 1;
             }
             game.ReachHome();
             Program.Click("HomeView.OnGarageButton", null);
@@ -139,6 +139,7 @@ namespace BrateRel.Tests
         {
             Program.Click("GarageView.OnPartsListButton", null);
             Assert.True(game.StepUntil(() => View<GaragePartsListView>().SelectPartData.childCount > 0), Log());
+            PlayerLoop.Step();
         }
 
         private string MachineUid(string machineId, int skip = 0)
@@ -182,22 +183,40 @@ namespace BrateRel.Tests
             Assert.Contains(View<GarageMachineDetailView>().GetComponentsInChildren<Text>(), t => t.text == "1/20");
         }
 
+        private static string ComposeText(string side, string path)
+        {
+            return RootBaseModel.GaragePartComposeConfirmCanvas.FindChild("Offset/BackGround/Contents/Windows/Image/Info/" + side + "/BackGround/PartsInfo/" + path).GetComponent<Text>().text;
+        }
+
+        private static string ResultLevel()
+        {
+            return RootBaseModel.GarageComposeResultCanvas.FindChild("Offset/BackGround/Level/After").GetComponent<Text>().text;
+        }
+
+        // J25: the level and stats the confirm screen predicts are what the part then has.
         [Fact]
         public void StrengtheningAPartUsesTheMaterialsAndPaysLevelTimes150PerMaterial()
         {
-            OpenGarage(null, new[] { "P101", "P101", "P102" });
+            OpenGarage(null, new[] { "P102", "P102", "P101" }, 10);
             int gold = HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold;
             string basePart = PartUid("P101", 1);
-            string[] materials = { PartUid("P101", 2), PartUid("P102") };
-            ConfirmPartCompose(basePart, materials);
+            string material = PartUid("P102");
+            ConfirmPartCompose(basePart, new[] { material });
+            // a level 10 Torque Motor gives upBaseExp 20 x 10: level 2's totalExp
+            Assert.Equal("2/15", ComposeText("After", "Level/Value"));
+            string weight = ComposeText("After", "Weight/Value");
             View<PartsComposeConfirmView>().OnGarageComposeSumitButton();
 
             Assert.True(game.StepUntil(() => RootBaseModel.GarageComposeResultCanvas.gameObject.activeSelf), Log());
-            Assert.Equal(gold - 1 * 150 * 2, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
+            Assert.Equal(gold - 1 * 150, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
             Assert.Equal(user.Gold, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
-            Assert.DoesNotContain(Owned.allPartsList, p => materials.Contains(p.uniqueId));
-            // upBaseExp 10 x level 1 x 1.25 for the same part (12.5 rounds to even: 12) + 20 x 1
-            Assert.Equal(32, Owned.allPartsList.Single(p => p.uniqueId == basePart).exp);
+            Assert.DoesNotContain(Owned.allPartsList, p => p.uniqueId == material);
+            Assert.Equal("2", ResultLevel());
+
+            View<ComposeResultView>().OnCloseResult();
+            ConfirmPartCompose(basePart, new[] { PartUid("P102") });
+            Assert.Equal("2/15", ComposeText("Before", "Level/Value"));
+            Assert.Equal(weight, ComposeText("Before", "Weight/Value"));
         }
 
         [Fact]
@@ -223,6 +242,7 @@ namespace BrateRel.Tests
             TapCard(View<GaragePartsListView>().SelectPartData, basePart, "BackGround/PartsCompose");
             PartsComposeSelectView select = View<PartsComposeSelectView>();
             Assert.True(game.StepUntil(() => select.SelectPartData.childCount > 0), Log());
+            PlayerLoop.Step();
             foreach (string material in materials)
             {
                 TapCard(select.SelectPartData, material, "BackGround/PartsSelect");
@@ -234,7 +254,7 @@ namespace BrateRel.Tests
         [Fact]
         public void StrengtheningAMachineUsesTheMaterialMachines()
         {
-            OpenGarage(new[] { "M001", "M002" });
+            OpenGarage(new[] { "M002", "M001" }, null, 10);
             int gold = HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold;
             string baseMachine = MachineUid("M001", 1);
             string material = MachineUid("M002");
@@ -253,7 +273,8 @@ namespace BrateRel.Tests
             Assert.Equal(gold - 150, user.Gold);
             Assert.Equal(user.Gold, HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold);
             Assert.DoesNotContain(Owned.allMachineList, m => m.uniqueId == material);
-            Assert.Equal(40, Owned.allMachineList.Single(m => m.uniqueId == baseMachine).exp);
+            // a level 10 Magnum Blast gives upBaseExp 40 x 10: level 2's totalExp
+            Assert.Equal("2", ResultLevel());
         }
 
         [Fact]
