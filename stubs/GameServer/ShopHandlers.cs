@@ -110,8 +110,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// category 1: stars bought in the store (productId is the product or its unibillId; a
-        /// receipt sent twice is a 409); 2: gold and 3: vitality, paid with stars.
+        /// category 1: stars bought in the store (productId is the product or its unibillId),
+        /// credited only for a receipt the store verifies and only once: any other is a 409, which
+        /// the game takes as done and drops; 2: gold and 3: vitality, paid with stars.
         /// </summary>
         private static object BuyShopItem(Call call)
         {
@@ -137,9 +138,9 @@ namespace GameServer
                     throw new ServerError(400, "no receipt");
                 }
 
-                if (!user.UsedReceipts.Add(receipt))
+                if (!call.State.VerifyReceipt(receipt) || !user.UsedReceipts.Add(receipt))
                 {
-                    throw new ServerError(409, "receipt already used");
+                    throw new ServerError(409, "receipt not verified by the store or already used");
                 }
 
                 user.BuyStar += number;

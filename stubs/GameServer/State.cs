@@ -160,6 +160,13 @@ namespace GameServer
         /// </summary>
         public int NoticeFlag, AppDownload;
 
+        /// <summary>
+        /// The store's check of a purchase receipt: true only for the receipt of a paid purchase.
+        /// No store is reached from here, so none passes unless the host gives the store's check
+        /// (the tests give Unibiller.Verify).
+        /// </summary>
+        public Func<string, bool> VerifyReceipt = receipt => false;
+
         public IEnumerable<User> Users
         {
             get { return this.registered.Values; }

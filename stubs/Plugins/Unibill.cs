@@ -2,8 +2,10 @@
 // product ids from the game's inventory resource (Resources/unibillInventory.json:
 // {"purchasableItems":[{"id":"..."}]}) and reports ready; a purchase of a listed product is
 // answered unpaid (failed, or as the host's Unpaid says: cancelled or deferred) unless the host
-// has set Paid, which completes it with a new receipt.
+// has set Paid, which completes it with a new receipt. Verify is the store's check of a receipt
+// (what a game server asks): true only for the receipt of a purchase completed as paid.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using UnityEngine;
@@ -54,6 +56,19 @@ public static class Unibiller
 
     public static PurchasableItem[] AllPurchasableItems { get; private set; } = new PurchasableItem[0];
 
+    private static readonly HashSet<string> paidReceipts = new HashSet<string>();
+
+    /// <summary>
+    /// The store's check of a receipt: true only for one of a purchase completed as paid.
+    /// </summary>
+    public static bool Verify(string receipt)
+    {
+        lock (paidReceipts)
+        {
+            return paidReceipts.Contains(receipt);
+        }
+    }
+
     /// <summary>
     /// Loads the inventory and reports ready; without a readable inventory it reports a critical
     /// error and stays uninitialised.
@@ -92,6 +107,10 @@ public static class Unibiller
             return;
         }
         item.receipt = "receipt-" + Guid.NewGuid().ToString("N");
+        lock (paidReceipts)
+        {
+            paidReceipts.Add(item.receipt);
+        }
         if (onPurchaseComplete != null)
         {
             onPurchaseComplete(item);

@@ -342,24 +342,26 @@ namespace BrateRel.Tests
             Assert.Equal(0, user.BuyStar);
         }
 
+        // J35: stars are credited only for a receipt the store verifies: a made-up saved receipt
+        // is sent first, refused and dropped; a paid purchase is credited.
         [Fact]
-        public void APaidStarPackIsCreditedAndASavedReceiptIsSentFirst()
+        public void APaidStarPackIsCreditedAndAMadeUpSavedReceiptIsNot()
         {
             Home();
             PlayerPrefs.SetInt("FirstPurchase", 1);
-            IAPWrapper.SaveReceipt("com.example.star500", "receipt-left-over");
+            IAPWrapper.SaveReceipt("com.example.star500", "receipt-made-up");
             OpenShop();
             Unibiller.Paid = true;
 
             TapItem("StarItems", 0);
             game.StepUntil(() => RootBaseModel.PurchaseConfirmCanvas.gameObject.activeSelf);
-            Assert.Equal(500, user.BuyStar);
+            Assert.Equal(0, user.BuyStar);
             Assert.False(IAPPlugin.SavedReceiptExists());
 
             Buy();
             Assert.True(RootBaseModel.BuyResultCanvas.gameObject.activeSelf);
-            Assert.Equal(600, user.BuyStar);
-            Assert.Equal(650, Profile.userStar);
+            Assert.Equal(100, user.BuyStar);
+            Assert.Equal(150, Profile.userStar);
             Assert.False(IAPPlugin.SavedReceiptExists());
         }
     }

@@ -12,8 +12,9 @@ namespace BrateRel.Tests
 {
     /// <summary>
     /// Boots the game as the player does, against the game server stand-in running in-process on a
-    /// free local port: a fresh persistent data folder, the player's scenes, `--server` set on
-    /// DebugRoot. Logs are kept for the test to read. Use one per test (in the "Unity" collection).
+    /// free local port (checking purchase receipts with the billing stand-in's store): a fresh
+    /// persistent data folder, the player's scenes, `--server` set on DebugRoot. Logs are kept for
+    /// the test to read. Use one per test (in the "Unity" collection).
     /// </summary>
     public sealed class GameHarness : IDisposable
     {
@@ -26,6 +27,7 @@ namespace BrateRel.Tests
             Reset();
             Directory.CreateDirectory(Data);
             Application.persistentDataPath = Data;
+            Server.State.VerifyReceipt = Unibiller.Verify;
             Scenes.Server = Server.Start(0);
             Application.logMessageReceived += OnLog;
         }

@@ -311,11 +311,12 @@ namespace BrateRel.Tests
             Assert.True(Shown(RootBaseModel.webviewCanvas));
         }
 
+        // A saved receipt goes to the server before home: one the store never issued is refused
+        // (409) and dropped, uncredited; a failed send keeps it and goes back to the title.
         [Theory]
         [InlineData(0, false, "HomeManage")]
-        [InlineData(409, false, "HomeManage")]
         [InlineData(500, true, "Title")]
-        public void APendingReceiptIsSentBeforeHomeAndDeletedWhenTheServerTookIt(int status, bool kept, string scene)
+        public void APendingReceiptIsSentBeforeHomeAndKeptOnlyWhenTheSendFails(int status, bool kept, string scene)
         {
             IAPWrapper.SaveReceipt("star_100", "receipt-1");
             if (status != 0)
@@ -327,7 +328,7 @@ namespace BrateRel.Tests
 
             Assert.True(game.StepUntil(() => game.AskedFor(scene) && (kept || !IAPPlugin.SavedReceiptExists())));
             Assert.Equal(kept, IAPPlugin.SavedReceiptExists());
-            Assert.Equal(status == 0 ? 100 : 0, user.BuyStar);
+            Assert.Equal(0, user.BuyStar);
         }
     }
 }
