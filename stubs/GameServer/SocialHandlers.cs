@@ -13,7 +13,7 @@ namespace GameServer
             routes["getPageFriendList"] = FriendView;
             routes["applyFriend"] = ApplyFriend;
             routes["searchFriends"] = SearchFriends;
-            routes["releaseFriend"] = c => { c.User.Friends.Remove(c.Str("userId")); return HomeHandlers.Ok(); };
+            routes["releaseFriend"] = ReleaseFriend;
             routes["changeNickname"] = ChangeNickname;
             routes["sendFlag"] = c => SendVitality(c, new[] { c.Str("userId") });
             routes["sendFlags"] = c => SendVitality(c, c.User.Friends.ToArray());
@@ -42,7 +42,50 @@ namespace GameServer
         }
 
         /// <summary>
-        /// FriendShowModel entries of the other players (the ones in data/friends.json).
+        /// The ids of every player: those of data/friends.json and the registered players, whose
+        /// id is their invitation code (the id the game shows as the player's own).
+        /// </summary>
+        private static IEnumerable<string> PlayerIds(State state)
+        {
+            return state.Npcs.Select(n => (string)n["userInfo"]["userId"]).Concat(state.Users.Select(u => u.InviteCode));
+        }
+
+        private static User Registered(State state, string id)
+        {
+            return state.Users.FirstOrDefault(u => u.InviteCode == id);
+        }
+
+        /// <summary>
+        /// The FriendShowModel of a player by id, or null.
+        /// </summary>
+        private static JsonObject Player(State state, string id)
+        {
+            var npc = state.Npc(id);
+            var user = Registered(state, id);
+
+            if (npc != null || user == null)
+            {
+                return npc == null ? null : State.Copy(npc);
+            }
+
+            return new JsonObject
+            {
+                ["userInfo"] = new JsonObject { ["userId"] = id, ["userName"] = user.Name, ["userLevel"] = user.Level, ["userRank"] = user.Level, ["friendCount"] = user.Friends.Count, ["runMaxScore"] = user.BestScore.ToString() },
+                ["carInfo"] = new JsonObject
+                {
+                    ["deckMachine"] = Pick(user.Machine(user.DeckMachine), "machineId", "name", "rarity", "level", "racerId"),
+                    ["deckPartsList"] = new JsonArray(user.DeckParts.Values.Select(p => (JsonNode)Pick(user.Part(p), "type", "partsId", "name", "rarity", "level")).ToArray())
+                }
+            };
+        }
+
+        private static JsonObject Pick(JsonNode node, params string[] keys)
+        {
+            return new JsonObject(keys.Select(k => new KeyValuePair<string, JsonNode>(k, node[k].DeepClone())));
+        }
+
+        /// <summary>
+        /// FriendShowModel entries of other players.
         /// </summary>
         private static JsonArray Users(Call call, IEnumerable<string> ids)
         {
@@ -50,11 +93,10 @@ namespace GameServer
 
             foreach (var id in ids)
             {
-                var npc = call.State.Npc(id);
+                var copy = Player(call.State, id);
 
-                if (npc != null)
+                if (copy != null)
                 {
-                    var copy = State.Copy(npc);
                     copy["userInfo"]["lastLoginTime"] = State.Now(-0.5);
                     copy["userInfo"]["applyTime"] = State.Now(-1);
                     copy["userInfo"]["vitalityOnflag"] = call.User.VitalitySent.Contains(id) ? 0 : 1;
@@ -66,23 +108,30 @@ namespace GameServer
             return list;
         }
 
-        private static int MaxFriends(Call call)
+        private static int MaxFriends(State state, User user)
         {
-            var param = call.State.Home["masterModel"]["friendParam"].AsArray();
-            return (int)(param.LastOrDefault(p => (int)p["userLevel"] <= call.User.Level) ?? param[0])["maxFriendNumber"];
+            var param = state.Home["masterModel"]["friendParam"].AsArray();
+            return (int)(param.LastOrDefault(p => (int)p["userLevel"] <= user.Level) ?? param[0])["maxFriendNumber"];
         }
 
         /// <summary>
-        /// FriendApplyModel.applyResult: 1 added (the other players accept at once), 2 own list
-        /// full, 4 no such player.
+        /// FriendApplyModel.applyResult: 1 applied (the players of data/friends.json accept at
+        /// once; a registered player finds the application in its list), 2 own list full, 3 that
+        /// player's list full, 4 no such player.
         /// </summary>
         private static object ApplyFriend(Call call)
         {
             var id = call.Str("userId");
-            var known = call.State.Npc(id) != null;
-            var result = !known ? 4 : call.User.Friends.Count >= MaxFriends(call) ? 2 : 1;
+            var me = call.User.InviteCode;
+            var other = Registered(call.State, id);
+            var result = Player(call.State, id) == null || id == me ? 4 : call.User.Friends.Count >= MaxFriends(call.State, call.User) ? 2
+                : other != null && other.Friends.Count >= MaxFriends(call.State, other) ? 3 : 1;
 
-            if (result == 1 && !call.User.Friends.Contains(id))
+            if (result == 1 && other != null && !other.Applies.Contains(me) && !other.Friends.Contains(me))
+            {
+                other.Applies.Add(me);
+            }
+            else if (result == 1 && other == null && !call.User.Friends.Contains(id))
             {
                 call.User.Friends.Add(id);
             }
@@ -93,13 +142,23 @@ namespace GameServer
         private static object SearchFriends(Call call)
         {
             var key = call.Str("findKey");
-            var found = call.State.Npcs
-                .Where(n => !call.User.Friends.Contains((string)n["userInfo"]["userId"]) && key.Length > 0
-                    && (((string)n["userInfo"]["userId"]).Contains(key, StringComparison.OrdinalIgnoreCase) || ((string)n["userInfo"]["userName"]).Contains(key, StringComparison.OrdinalIgnoreCase)))
-                .Select(n => (string)n["userInfo"]["userId"]);
+            Func<string, string, bool> has = (id, field) => ((string)Player(call.State, id)["userInfo"][field]).Contains(key, StringComparison.OrdinalIgnoreCase);
+            var found = PlayerIds(call.State)
+                .Where(id => id != call.User.InviteCode && !call.User.Friends.Contains(id) && key.Length > 0 && (has(id, "userId") || has(id, "userName")));
             var view = FriendView(call);
             view["friendFindList"] = Users(call, found);
             return view;
+        }
+
+        /// <summary>
+        /// Ends a friendship, on both sides when the friend is a registered player.
+        /// </summary>
+        private static object ReleaseFriend(Call call)
+        {
+            var id = call.Str("userId");
+            call.User.Friends.Remove(id);
+            Registered(call.State, id)?.Friends.Remove(call.User.InviteCode);
+            return HomeHandlers.Ok();
         }
 
         private static object ChangeNickname(Call call)
@@ -138,8 +197,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// FriendUpdateModel: friendResult 1 accepts the application, anything else refuses it;
-        /// admitStatus 1 (an error) when the friend list is full.
+        /// FriendUpdateModel: friendResult 1 accepts the application (a registered applicant gets
+        /// this player as a friend too), anything else refuses it; admitStatus 1 (an error) when
+        /// the friend list is full.
         /// </summary>
         private static object ResultFriendApply(Call call)
         {
@@ -150,11 +210,17 @@ namespace GameServer
                 throw new ServerError(400, "no such application");
             }
 
-            var full = call.Str("friendResult") == "1" && call.User.Friends.Count >= MaxFriends(call);
+            var full = call.Str("friendResult") == "1" && call.User.Friends.Count >= MaxFriends(call.State, call.User);
+            var applicant = Registered(call.State, id);
 
             if (call.Str("friendResult") == "1" && !full)
             {
                 call.User.Friends.Add(id);
+
+                if (applicant != null && !applicant.Friends.Contains(call.User.InviteCode))
+                {
+                    applicant.Friends.Add(call.User.InviteCode);
+                }
             }
 
             var reply = ApplyList(call, new JsonObject { ["admitStatus"] = full ? 1 : 0, ["nowServerTime"] = State.Now() });
@@ -219,35 +285,34 @@ namespace GameServer
         }
 
         /// <summary>
-        /// AllRankingInfo of this week by best score: the user and friends, and everyone. The
+        /// AllRankingInfo of this week by best score: the user and friends, and every player. The
         /// game knows its own entry by the invitation code (profile invitedCodeID), the id it shows.
         /// </summary>
         private static object Ranking(Call call)
         {
             var user = call.User;
-            var machine = user.Machine(user.DeckMachine);
-            var me = Entry(user.InviteCode, user.Name, user.Level, user.BestScore, (string)machine["machineId"], (string)machine["name"], (int)machine["rarity"], (int)machine["level"], (string)machine["racerId"]);
-            Func<JsonObject, JsonObject> npc = n => Entry((string)n["userInfo"]["userId"], (string)n["userInfo"]["userName"], (int)n["userInfo"]["userLevel"],
-                int.Parse((string)n["userInfo"]["runMaxScore"]), (string)n["carInfo"]["deckMachine"]["machineId"], (string)n["carInfo"]["deckMachine"]["name"],
-                (int)n["carInfo"]["deckMachine"]["rarity"], (int)n["carInfo"]["deckMachine"]["level"], (string)n["carInfo"]["deckMachine"]["racerId"]);
+            Func<IEnumerable<string>, JsonArray> entries = ids => Ordered(ids.Select(id => Entry(Player(call.State, id))));
             var monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
 
             return new JsonObject
             {
-                ["friendRankingInfoList"] = Ordered(new[] { me }.Concat(call.State.Npcs.Where(n => user.Friends.Contains((string)n["userInfo"]["userId"])).Select(npc))),
-                ["worldRankingInfoList"] = Ordered(new[] { State.Copy(me) }.Concat(call.State.Npcs.Select(npc))),
+                ["friendRankingInfoList"] = entries(new[] { user.InviteCode }.Concat(user.Friends)),
+                ["worldRankingInfoList"] = entries(PlayerIds(call.State)),
                 ["rankingStartTime"] = monday.ToString("yyyy-MM-dd HH:mm:ss"),
                 ["rankingEndTime"] = monday.AddDays(7).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss")
             };
         }
 
-        private static JsonObject Entry(string id, string name, int level, int score, string machineId, string machineName, int rarity, int machineLevel, string racerId)
+        private static JsonObject Entry(JsonObject player)
         {
+            var info = Pick(player["userInfo"], "userId", "userName", "userLevel", "userRank");
+            info["lastLoginTime"] = State.Now();
+
             return new JsonObject
             {
-                ["userRankInfo"] = new JsonObject { ["orderNumber"] = 0, ["lastWeekOrderNumber"] = 0, ["score"] = score.ToString(), ["lastWeekScore"] = "0" },
-                ["userInfo"] = new JsonObject { ["userId"] = id, ["userName"] = name, ["userLevel"] = level, ["userRank"] = level, ["lastLoginTime"] = State.Now() },
-                ["carInfo"] = new JsonObject { ["machineId"] = machineId, ["name"] = machineName, ["rarity"] = rarity, ["level"] = machineLevel, ["racerId"] = racerId }
+                ["userRankInfo"] = new JsonObject { ["orderNumber"] = 0, ["lastWeekOrderNumber"] = 0, ["score"] = (string)player["userInfo"]["runMaxScore"], ["lastWeekScore"] = "0" },
+                ["userInfo"] = info,
+                ["carInfo"] = Pick(player["carInfo"]["deckMachine"], "machineId", "name", "rarity", "level", "racerId")
             };
         }
 

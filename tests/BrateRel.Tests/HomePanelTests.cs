@@ -147,6 +147,26 @@ namespace BrateRel.Tests
             Wait(() => Active<FriendInboxDataHandle>().Length == 0);
         }
 
+        // J37/J38: another registered player is found by invitation code, finds the application
+        // in its own list and ranks in the world list.
+        [Fact]
+        public void AnotherRegisteredPlayerIsFoundAppliedToAndRanked()
+        {
+            GameServer.User other = game.Server.State.Register();
+            other.BestScore = 99999;
+            Home();
+            Tap("HomeView.OnFriendSearchOpen", () => Shown(RootBaseModel.FriendSearchBeforeCanvas));
+            TextAt(RootBaseModel.FriendSearchBeforeCanvas, "Offset/Background/Center/FriendSearchWindow/InputField/Text").text = other.InviteCode;
+            Tap("HomeView.OnFriendSearch", () => Active<FriendFindDataHandle>().Length == 1);
+            Tap("FriendFindDataHandle.OnFriendApplyView", () => Shown(RootBaseModel.friendPopUpCanvas));
+            Assert.Contains(user.InviteCode, other.Applies);
+
+            Transform world = RootBaseModel.rankingWorldCanvas.FindChild("Offset/Window/Window/WorldRankingList/WorldScrollRect");
+            Tap("HomeView.OnRankingButton", () => world.childCount == 5);
+            Tap("HomeRankingView.OnRankingWorldButtonClick", () => Shown(world));
+            Assert.Equal(other.Name, TextAt(world.GetChild(0), "UserProfile/BackGround/Name").text);
+        }
+
         // J38: from the friend list a friend gets vitality, the own name changes and a friend
         // is removed.
         [Fact]
