@@ -17,7 +17,7 @@ namespace GameServer
             routes["playOverToHome"] = PlayOverToHome;
             routes["getPageMissionList"] = c => MissionPage(c, c.Int("pageIndex", 1));
             routes["missionComplete"] = MissionComplete;
-            routes["review"] = c => { c.User.ReviewFlag = c.Int("reviewFlag"); return Ok(); };
+            routes["review"] = c => { c.User.ReviewAt = c.Int("reviewFlag") == 1 ? c.User.Races + 3 : 0; return Ok(); };
             routes["checkCampaign"] = CheckCampaign;
             routes["checkInvite"] = CheckInvite;
         }
@@ -28,12 +28,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// HomeManageModel. Coming home from the tutorial ends it: later asset info sends the
-        /// player straight home.
+        /// HomeManageModel. The tutorial sends it before its race and again to come home after
+        /// it: the call after a race (since login) ends the tutorial, so later asset info sends
+        /// the player straight home and the day's login counts from this home on.
         /// </summary>
         private static object InitialData(Call call)
         {
-            call.User.TutorialDone = true;
+            call.User.TutorialDone |= call.User.RacedSinceLogin;
             var reply = HomeBack(call);
             var notices = State.Copy(call.State.Home["noticeInfoList"].AsArray());
 
@@ -58,7 +59,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// HomeBackManageModel; the first call of a day also gives the next login bonus.
+        /// HomeBackManageModel; past the tutorial, the first call of a day also gives the next
+        /// login bonus.
         /// </summary>
         private static JsonObject HomeBack(Call call)
         {
@@ -67,7 +69,7 @@ namespace GameServer
             var bonus = State.Copy(call.State.Home["loginBonus"].AsObject());
             user.LoginFlag = 0;
 
-            if (user.LastLoginDay != today)
+            if (user.TutorialDone && user.LastLoginDay != today)
             {
                 user.LastLoginDay = today;
                 user.LoginDays++;
@@ -107,7 +109,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// HomeCarModelInfo: the deck, the user's machines and parts, and the catalogue.
+        /// HomeCarModelInfo: the deck, the user's machines and parts, and the library (the
+        /// catalogue's entries of what the user has owned).
         /// </summary>
         public static JsonObject HomeCar(Call call)
         {
@@ -119,8 +122,8 @@ namespace GameServer
                 ["carInfo"] = DeckCar(user),
                 ["allMachineList"] = new JsonArray(user.Machines.Select(m => (JsonNode)State.Copy(m)).ToArray()),
                 ["allPartsList"] = new JsonArray(user.Parts.Select(p => (JsonNode)State.Copy(p)).ToArray()),
-                ["userMachineList"] = new JsonArray(call.State.Machines.Select(m => (JsonNode)Without(m, libraryOnly)).ToArray()),
-                ["userPartsList"] = new JsonArray(call.State.Parts.Select(p => (JsonNode)Without(p, libraryOnly)).ToArray())
+                ["userMachineList"] = new JsonArray(call.State.Machines.Where(m => user.Collected.Contains((string)m["machineId"])).Select(m => (JsonNode)Without(m, libraryOnly)).ToArray()),
+                ["userPartsList"] = new JsonArray(call.State.Parts.Where(p => user.Collected.Contains((string)p["partsId"])).Select(p => (JsonNode)Without(p, libraryOnly)).ToArray())
             };
         }
 
@@ -166,14 +169,14 @@ namespace GameServer
                 ["userName"] = user.Name,
                 ["expRate"] = Math.Min(1.0, user.Exp / (double)UserExpForNext(user.Level)),
                 ["vitality"] = user.Vitality,
-                ["remainingTime"] = 0,
+                ["remainingTime"] = user.VitalityRemaining,
                 ["userLevel"] = user.Level,
                 ["userGold"] = user.Gold,
                 ["userStar"] = user.Stars,
                 ["mailCount"] = user.Presents.Count,
                 ["missionFinishCount"] = MissionFinishCount(call),
                 ["loginFlag"] = user.LoginFlag,
-                ["reviewFlag"] = user.ReviewFlag,
+                ["reviewFlag"] = user.ReviewAt > 0 && user.Races >= user.ReviewAt ? 1 : 0,
                 ["freegachaFlag"] = user.FreeGachaUsed ? 1 : 0,
                 ["firstMachineOnceGachaFlag"] = ShopHandlers.FirstDrawFlag(user, "machine", 0),
                 ["firstMachineContinuityGachaFlag"] = ShopHandlers.FirstDrawFlag(user, "machine", 1),
@@ -248,8 +251,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Receives the first achieved mission of the given type and difficulty; its reward goes
-        /// to the present box (MissionBounsItem and PresentCategory share their numbers).
+        /// Receives the achieved mission of the given type and difficulty (the key each mission
+        /// has to itself in the data); its reward goes to the present box (MissionBounsItem and
+        /// PresentCategory share their numbers).
         /// </summary>
         private static object MissionComplete(Call call)
         {

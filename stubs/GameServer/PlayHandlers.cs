@@ -26,6 +26,7 @@ namespace GameServer
             var play = State.Copy(call.State.Play);
             var machine = user.Machine(user.DeckMachine);
             var canPlay = user.Vitality > 0;
+            user.RacedSinceLogin = true;
 
             if (canPlay)
             {
@@ -123,7 +124,7 @@ namespace GameServer
 
             foreach (var stat in GarageHandlers.Stats)
             {
-                levelUp[stat + "Old"] = (double)machine[stat];
+                levelUp[stat + "Old"] = GarageHandlers.Stat(machine, stat);
             }
 
             var oldLevel = (int)machine["level"];
@@ -131,7 +132,7 @@ namespace GameServer
 
             foreach (var stat in GarageHandlers.Stats)
             {
-                levelUp[stat + "New"] = (double)machine[stat];
+                levelUp[stat + "New"] = GarageHandlers.Stat(machine, stat);
             }
 
             levelUp["levelUpFlag"] = (int)machine["level"] > oldLevel ? 1 : 0;

@@ -12,10 +12,23 @@ namespace GameServer
         public string Id;
         public string Name;
         public string RegisterToken, RegisterSecret, SessionToken, SessionSecret;
-        public int BuyStar, FreeStar = 50, Gold = 5000, Vitality = 5, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, ReviewFlag, LoginDays, LoginFlag;
+        public const int MaxVitality = 5, VitalitySeconds = 600;
+        public int BuyStar, FreeStar = 50, Gold = 5000, Level = 1, Exp, Races, Distance, GachaDraws, BestScore, BestDistance, TotalPoint, TotalGold, Tricks, LoginDays, LoginFlag;
+
+        /// <summary>
+        /// The race count from which home asks for a review; 0 once the player answered that it
+        /// is done (or never will be).
+        /// </summary>
+        public int ReviewAt = 3;
         public string LastLoginDay;
         public string RalbenorToken;
-        public bool TutorialDone, FreeGachaUsed, InviteUsed;
+        public bool TutorialDone, FreeGachaUsed, InviteUsed, RacedSinceLogin;
+
+        /// <summary>
+        /// When the vitality point now coming back began to recover (kept at now while full).
+        /// </summary>
+        public DateTime VitalityFrom = DateTime.Now;
+        private int vitality = MaxVitality;
         public List<JsonObject> Machines = new List<JsonObject>();
         public List<JsonObject> Parts = new List<JsonObject>();
         public string DeckMachine;
@@ -28,7 +41,30 @@ namespace GameServer
         public HashSet<string> UsedSerials = new HashSet<string>();
         public HashSet<string> UsedReceipts = new HashSet<string>();
         public HashSet<string> FirstDraws = new HashSet<string>();
+
+        /// <summary>
+        /// The machineIds and partsIds the user has owned: the library.
+        /// </summary>
+        public HashSet<string> Collected = new HashSet<string>();
         public int NextId;
+
+        /// <summary>
+        /// Comes back one point every VitalitySeconds up to MaxVitality (more, bought or given,
+        /// is kept).
+        /// </summary>
+        public int Vitality
+        {
+            get { this.Recover(); return this.vitality; }
+            set { this.Recover(); this.vitality = value; }
+        }
+
+        /// <summary>
+        /// Seconds until the next vitality point; 0 while full.
+        /// </summary>
+        public int VitalityRemaining
+        {
+            get { return this.Vitality >= MaxVitality ? 0 : VitalitySeconds - (int)(DateTime.Now - this.VitalityFrom).TotalSeconds; }
+        }
 
         public string NewId(string prefix)
         {
@@ -63,6 +99,14 @@ namespace GameServer
         public int Stars
         {
             get { return this.BuyStar + this.FreeStar; }
+        }
+
+        private void Recover()
+        {
+            var now = DateTime.Now;
+            var points = Math.Max(0, Math.Min(MaxVitality - this.vitality, (int)((now - this.VitalityFrom).TotalSeconds / VitalitySeconds)));
+            this.vitality += points;
+            this.VitalityFrom = this.vitality >= MaxVitality ? now : this.VitalityFrom.AddSeconds(points * VitalitySeconds);
         }
 
         /// <summary>
@@ -116,6 +160,13 @@ namespace GameServer
         /// the download, AppDownload 1 asks for an app update (androidAppDownload).
         /// </summary>
         public int NoticeFlag, AppDownload;
+
+        /// <summary>
+        /// The store's check of a purchase receipt: true only for the receipt of a paid purchase.
+        /// No store is reached from here, so none passes unless the host gives the store's check
+        /// (the tests give Unibiller.Verify).
+        /// </summary>
+        public Func<string, bool> VerifyReceipt = receipt => false;
 
         public IEnumerable<User> Users
         {
@@ -178,6 +229,7 @@ namespace GameServer
                 this.sessions.Remove(user.SessionToken);
             }
 
+            user.RacedSinceLogin = false;
             user.SessionToken = this.Token();
             user.SessionSecret = this.Token();
             this.sessions[user.SessionToken] = user;
@@ -207,6 +259,7 @@ namespace GameServer
         {
             var machine = Copy(this.Machines.First(m => (string)m["machineId"] == machineId));
             machine["uniqueId"] = user.NewId("UM");
+            user.Collected.Add(machineId);
             user.Machines.Add(machine);
             return machine;
         }
@@ -215,6 +268,7 @@ namespace GameServer
         {
             var part = Copy(this.Parts.First(p => (string)p["partsId"] == partsId));
             part["uniqueId"] = user.NewId("UP");
+            user.Collected.Add(partsId);
             user.Parts.Add(part);
             return part;
         }

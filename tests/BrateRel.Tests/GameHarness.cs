@@ -12,9 +12,10 @@ namespace BrateRel.Tests
 {
     /// <summary>
     /// Boots the game as the player does, against the game server stand-in running in-process on a
-    /// free local port: a fresh persistent data folder (holding this test's Ralbenor account), the
-    /// player's version and scenes, `--server` set on DebugRoot. Logs are kept for the test to read.
-    /// Use one per test (in the "Unity" collection).
+    /// free local port (checking purchase receipts with the billing stand-in's store): a fresh
+    /// persistent data folder (holding this test's Ralbenor account), the player's version and
+    /// scenes, `--server` set on DebugRoot. Logs are kept for the test to read. Use one per test (in
+    /// the "Unity" collection).
     /// </summary>
     public sealed class GameHarness : IDisposable
     {
@@ -29,6 +30,7 @@ namespace BrateRel.Tests
             Application.persistentDataPath = Data;
             Application.version = Program.Version;
             com.weltator.ralbenorplugin.Caller.AccountFile = Path.Combine(Data, "RalbenorAccount.txt");
+            Server.State.VerifyReceipt = Unibiller.Verify;
             Scenes.Server = Server.Start(0);
             Application.logMessageReceived += OnLog;
         }

@@ -86,6 +86,21 @@ namespace BrateRel.Tests
             Assert.Equal("02:05", Text("HomeCanvas/HomeOffset/Header/Vitality/Time"));
         }
 
+        // J15: vitality comes back a point every ten minutes up to five; the header counts down
+        // to the next point.
+        [Fact]
+        public void VitalityComesBackAPointPerIntervalUpToItsMaximum()
+        {
+            user.Vitality = 2;
+            user.VitalityFrom = DateTime.Now.AddSeconds(-630);
+            game.ReachHome();
+
+            Assert.Equal("3", Text("HomeCanvas/HomeOffset/Header/Vitality/Text"));
+            Assert.StartsWith("09:", Text("HomeCanvas/HomeOffset/Header/Vitality/Time"));
+            user.VitalityFrom = DateTime.Now.AddHours(-1);
+            Assert.Equal(5, user.Vitality);
+        }
+
         [Fact]
         public void TheFirstLoginOfTheDayShowsTheBonusThenTheNoticeOnceADay()
         {
@@ -111,10 +126,11 @@ namespace BrateRel.Tests
             Assert.True(RootBaseModel.homeUiCanvas.GetComponent<GraphicRaycaster>().enabled);
         }
 
+        // J18: after three races the server asks for a review; the answer stops the asking.
         [Fact]
         public void TheReviewPromptComesAfterTheNoticeAndSendsTheChosenFlag()
         {
-            user.ReviewFlag = 1;
+            user.Races = 3;
             game.ReachHome();
             Transform review = RootBaseModel.homeUiCanvas.Find("ReviewPopUp");
             Program.Click("HomeView.OnLoginBonusClose", null);
@@ -125,7 +141,7 @@ namespace BrateRel.Tests
             Program.Click("HomeView.OnReviewButton", "0");
 
             Assert.False(Shown(review));
-            Assert.True(game.StepUntil(() => user.ReviewFlag == 0));
+            Assert.True(game.StepUntil(() => user.ReviewAt == 0));
         }
 
         [Fact]
@@ -193,7 +209,6 @@ namespace BrateRel.Tests
         {
             user.BestScore = 4321;
             user.Races = 7;
-            user.ReviewFlag = 1;
             game.ReachHome();
             CloseBonusAndNotice();
             Program.Click("HomeView.OnReviewButton", "1");
@@ -315,11 +330,12 @@ namespace BrateRel.Tests
             Assert.True(Shown(RootBaseModel.webviewCanvas));
         }
 
+        // A saved receipt goes to the server before home: one the store never issued is refused
+        // (409) and dropped, uncredited; a failed send keeps it and goes back to the title.
         [Theory]
         [InlineData(0, false, "HomeManage")]
-        [InlineData(409, false, "HomeManage")]
         [InlineData(500, true, "Title")]
-        public void APendingReceiptIsSentBeforeHomeAndDeletedWhenTheServerTookIt(int status, bool kept, string scene)
+        public void APendingReceiptIsSentBeforeHomeAndKeptOnlyWhenTheSendFails(int status, bool kept, string scene)
         {
             IAPWrapper.SaveReceipt("star_100", "receipt-1");
             if (status != 0)
@@ -331,7 +347,7 @@ namespace BrateRel.Tests
 
             Assert.True(game.StepUntil(() => game.AskedFor(scene) && (kept || !IAPPlugin.SavedReceiptExists())));
             Assert.Equal(kept, IAPPlugin.SavedReceiptExists());
-            Assert.Equal(status == 0 ? 100 : 0, user.BuyStar);
+            Assert.Equal(0, user.BuyStar);
         }
     }
 }
