@@ -46,7 +46,7 @@ namespace GameServer
             }
 
             reply["noticeInfoList"] = notices;
-            reply["ralbenorLoginInfo"] = new JsonObject { ["loginStatus"] = 0 };
+            reply["ralbenorLoginInfo"] = new JsonObject { ["loginStatus"] = call.User.RalbenorToken != null ? 1 : 0 };
             reply["starLatestRecord"] = StarRecord(call.User, string.Empty);
             reply["shopModel"] = State.Copy(call.State.Shop);
             reply["masterModel"] = State.Copy(call.State.Home["masterModel"]);

@@ -31,6 +31,12 @@ namespace com.weltator.ralbenorplugin
             return File.ReadAllText(AccountFile);
         }
 
+        // The SDK's own account page: there is none to open here.
+        public static void showDashboard(string activityName, Activity activity)
+        {
+            Debug.Log("Ralbenor dashboard");
+        }
+
         public static void requestRalbenorCheckText(string activityName, Activity activity, string functionKey, string text)
         {
         }

@@ -246,6 +246,10 @@ namespace BrateRel.Tests
             Assert.True(game.StepUntil(() => game.AskedFor("Title")));
             Assert.Equal(File.ReadAllText(Caller.AccountFile), user.RalbenorToken);
             Assert.Equal(1, PlayerPrefs.GetInt("RalbenorLoginFlag"));
+
+            // Home shows the link's mark from then on.
+            game.ReachHome();
+            Assert.True(RootBaseModel.homeUiCanvas.FindChild("HomeOffset/RalbenorMark").gameObject.activeSelf);
         }
 
         // Rules the jobs rest on.
