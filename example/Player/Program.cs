@@ -210,7 +210,7 @@ namespace BrateRel.Player
             field.text = text;
             Text shown = Enumerable.Range(0, found.transform.childCount).Select(i => found.transform.GetChild(i))
                 .Where(c => c.name == "Text").SelectMany(c => c.GetComponents<Text>()).FirstOrDefault();
-            if (shown != null && field.textComponent == null)
+            if (shown != null)
             {
                 shown.text = text;
             }

@@ -122,14 +122,11 @@ namespace android.content
         }
     }
 
-    // Keeps the last clip and logs it, so the host sees what was copied.
+    // Logs the clip, so the host sees what was copied.
     public class ClipboardManager
     {
-        public ClipData primaryClip;
-
         public void setPrimaryClip(ClipData clip)
         {
-            primaryClip = clip;
             UnityEngine.Debug.Log("clipboard: " + clip.text);
         }
     }

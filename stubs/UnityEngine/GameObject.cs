@@ -61,10 +61,8 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return transformValue; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfValue; } }
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public bool activeInHierarchy
         {
@@ -117,12 +115,9 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                if (GetComponentNoCreate(req.m_Type0) == null)
                 {
-                    if (t != null && GetComponentNoCreate(t) == null)
-                    {
-                        AddComponent(t);
-                    }
+                    AddComponent(req.m_Type0);
                 }
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
@@ -161,18 +156,6 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-            {
-                if (c.GetType().Name == type && !c.destroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public Component[] GetComponents(Type type)
         {
             List<Component> result = new List<Component>();
@@ -191,17 +174,6 @@ namespace UnityEngine
             return Cast<T>(GetComponents(typeof(T)));
         }
 
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             Component[] all = GetComponentsInChildren(type, includeInactive);
@@ -213,22 +185,12 @@ namespace UnityEngine
             return (T)(object)GetComponentInChildren(typeof(T), false);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
         // Depth first, this object first; inactive objects only when asked.
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> result = new List<Component>();
             CollectInChildren(this, type, includeInactive, result);
             return result.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
         }
 
         private static void CollectInChildren(GameObject go, Type type, bool includeInactive, List<Component> result)
@@ -277,55 +239,21 @@ namespace UnityEngine
             return null;
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return (T)(object)GetComponentInParent(typeof(T));
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<Component> result = new List<Component>();
-            for (Transform t = transformValue; !ReferenceEquals(t, null); t = t.parentValue)
-            {
-                if (includeInactive || t.gameObject.activeInHierarchy || isAsset)
-                {
-                    result.AddRange(t.gameObject.GetComponents(typeof(T)));
-                }
-            }
-            return Cast<T>(result.ToArray());
-        }
-
         public void SendMessage(string methodName)
         {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
+            SendMessage(methodName, null);
         }
 
         // Calls the method on every MonoBehaviour of this object, whatever its access level.
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
-            if (!Engine.SendMessageTo(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+            if (!Engine.SendMessageTo(this, methodName, value))
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
         }
 
-        // Old (Unity 4) shortcuts.
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        // Old (Unity 4) shortcut.
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         // By name, or by path "a/b" (a leading '/' anchors at a root); active objects only.
@@ -361,11 +289,5 @@ namespace UnityEngine
             }
             return null;
         }
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver = 0,
-        DontRequireReceiver = 1
     }
 }

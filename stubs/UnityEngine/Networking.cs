@@ -22,14 +22,6 @@ namespace UnityEngine
         {
         }
 
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
-        {
-        }
-
-        public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null)
-        {
-        }
-
         public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, ToDictionary(headers))
         {
         }
@@ -37,7 +29,6 @@ namespace UnityEngine
         // Non-null post data makes a POST; the Content-Type comes from the headers.
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             Dictionary<string, string> requestHeaders = headers ?? new Dictionary<string, string>();
             task = Task.Run(() => Send(url, postData, requestHeaders));
         }
@@ -113,13 +104,9 @@ namespace UnityEngine
             }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? errorText : null; } }
         public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
 
         public string text { get { return TextAsset.Utf8Text(bytes); } }
 
@@ -128,51 +115,12 @@ namespace UnityEngine
             get { return isDone ? headers : new Dictionary<string, string>(); }
         }
 
-        // A bundle that gives blank assets by name.
-        public AssetBundle assetBundle
-        {
-            get
-            {
-                if (!isDone || errorText != null)
-                {
-                    return null;
-                }
-                string path = new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url;
-                return new AssetBundle { name = Path.GetFileNameWithoutExtension(path).Split('.')[0] };
-            }
-        }
-
-        public Texture2D texture
-        {
-            get { return new Texture2D(2, 2) { name = url }; }
-        }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version)
-        {
-            return new WWW(url);
-        }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
-        {
-            return new WWW(url);
-        }
-
-        public static string EscapeURL(string s)
-        {
-            return Uri.EscapeDataString(s ?? string.Empty).Replace("%20", "+");
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return Uri.UnescapeDataString((s ?? string.Empty).Replace("+", "%20"));
-        }
-
         public void Dispose()
         {
         }
     }
 
-    // Fields are sent url-encoded, or as multipart/form-data once binary data is added.
+    // Binary data is sent as multipart/form-data; a form without any is url-encoded (and empty).
     public class WWWForm
     {
         private class Field
@@ -197,31 +145,6 @@ namespace UnityEngine
                 sb.Append(chars[r.Next(chars.Length)]);
             }
             boundary = sb.ToString();
-        }
-
-        public void AddField(string fieldName, string value)
-        {
-            AddField(fieldName, value, Encoding.UTF8);
-        }
-
-        public void AddField(string fieldName, string value, Encoding e)
-        {
-            fields.Add(new Field { name = fieldName, content = e.GetBytes(value ?? string.Empty), mimeType = "text/plain; charset=\"utf-8\"" });
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-        {
-            AddBinaryData(fieldName, contents, fileName, null);
         }
 
         public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
@@ -253,22 +176,12 @@ namespace UnityEngine
                 MemoryStream body = new MemoryStream();
                 if (!multipart)
                 {
-                    for (int i = 0; i < fields.Count; i++)
-                    {
-                        string pair = (i > 0 ? "&" : string.Empty) + WWW.EscapeURL(fields[i].name) + "="
-                            + WWW.EscapeURL(Encoding.UTF8.GetString(fields[i].content));
-                        Write(body, pair);
-                    }
                     return body.ToArray();
                 }
                 foreach (Field f in fields)
                 {
                     Write(body, "--" + boundary + "\r\n");
-                    Write(body, "Content-Disposition: form-data; name=\"" + f.name + "\"");
-                    if (f.fileName != null)
-                    {
-                        Write(body, "; filename=\"" + f.fileName + "\"");
-                    }
+                    Write(body, "Content-Disposition: form-data; name=\"" + f.name + "\"; filename=\"" + f.fileName + "\"");
                     Write(body, "\r\nContent-Type: " + f.mimeType + "\r\n\r\n");
                     body.Write(f.content, 0, f.content.Length);
                     Write(body, "\r\n");

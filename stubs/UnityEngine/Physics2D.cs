@@ -6,25 +6,15 @@ namespace UnityEngine
 {
     public enum ForceMode2D
     {
-        Force = 0,
         Impulse = 1
     }
 
-    public enum RigidbodyType2D
-    {
-        Dynamic = 0,
-        Kinematic = 1,
-        Static = 2
-    }
-
-    // AddForce changes velocity (Impulse: by force / mass; Force: by force / mass * fixedDeltaTime).
+    // AddForce changes velocity by force / mass (an impulse, the one mode the game uses).
     public class Rigidbody2D : Component
     {
         public Rigidbody2D()
         {
             mass = 1f;
-            gravityScale = 1f;
-            simulated = true;
         }
 
         public Vector2 velocity { get; set; }
@@ -34,84 +24,32 @@ namespace UnityEngine
         public float angularDrag { get; set; }
         public float gravityScale { get; set; }
         public bool isKinematic { get; set; }
-        public bool simulated { get; set; }
-        public bool fixedAngle { get; set; }
-        public bool freezeRotation { get; set; }
-        public float rotation { get; set; }
-        public RigidbodyType2D bodyType { get; set; }
-
-        public Vector2 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public void AddForce(Vector2 force)
-        {
-            AddForce(force, ForceMode2D.Force);
-        }
 
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
             float m = mass > 0f ? mass : 1f;
-            velocity += mode == ForceMode2D.Impulse ? force / m : force / m * Time.fixedDeltaTime;
-        }
-
-        public void AddTorque(float torque)
-        {
+            velocity += force / m;
         }
 
         public void AddTorque(float torque, ForceMode2D mode)
         {
             float m = mass > 0f ? mass : 1f;
-            angularVelocity += mode == ForceMode2D.Impulse ? torque / m : torque / m * Time.fixedDeltaTime;
-        }
-
-        public void MovePosition(Vector2 p)
-        {
-            position = p;
-        }
-
-        public void Sleep()
-        {
-        }
-
-        public void WakeUp()
-        {
-        }
-
-        public bool IsSleeping()
-        {
-            return false;
+            angularVelocity += torque / m;
         }
     }
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
-        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
+    // Unity's default shape (a 1 x 1 box), sized by the object's scale.
     public class BoxCollider2D : Collider2D
     {
-        public BoxCollider2D()
-        {
-            size = Vector2.one;
-        }
-
-        public Vector2 size { get; set; }
     }
 
+    // Unity's default shape (radius 0.5), sized by the object's scale.
     public class CircleCollider2D : Collider2D
     {
-        public CircleCollider2D()
-        {
-            radius = 0.5f;
-        }
-
-        public float radius { get; set; }
     }
 
     public class EdgeCollider2D : Collider2D
@@ -122,21 +60,15 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; set; }
-        public Rigidbody2D rigidbody { get; set; }
-        public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector2 relativeVelocity { get; set; }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; set; }
         public Vector2 point { get; set; }
-        public Vector2 normal { get; set; }
         public float distance { get; set; }
-        public float fraction { get; set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 
         public static implicit operator bool(RaycastHit2D hit)
         {
@@ -147,12 +79,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         private int mask;
-
-        public int value
-        {
-            get { return mask; }
-            set { mask = value; }
-        }
 
         public static implicit operator int(LayerMask m)
         {
@@ -177,49 +103,10 @@ namespace UnityEngine
                 default: return -1;
             }
         }
-
-        public static string LayerToName(int layer)
-        {
-            switch (layer)
-            {
-                case 0: return "Default";
-                case 1: return "TransparentFX";
-                case 2: return "Ignore Raycast";
-                case 4: return "Water";
-                case 5: return "UI";
-                default: return string.Empty;
-            }
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0)
-                {
-                    m |= 1 << l;
-                }
-            }
-            return m;
-        }
     }
 
     public static class Physics2D
     {
-        public static Vector2 gravity { get; set; }
-
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
-        {
-            return Raycast(origin, direction, float.PositiveInfinity, -1);
-        }
-
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
-        {
-            return Raycast(origin, direction, distance, -1);
-        }
-
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             RaycastHit2D best = new RaycastHit2D();
@@ -231,24 +118,22 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Vector2 normal;
-                float t = Hit(c, origin, dir, out normal);
+                float t = Hit(c, origin, dir);
                 if (t >= 0f && t <= bestT)
                 {
                     bestT = t;
-                    best = new RaycastHit2D { collider = c, point = origin + dir * t, normal = normal, distance = t, fraction = float.IsInfinity(distance) ? 0f : t / distance };
+                    best = new RaycastHit2D { collider = c, point = origin + dir * t, distance = t };
                 }
             }
             return best;
         }
 
         // Distance along the ray to the collider (0 from inside a box or circle), or -1.
-        private static float Hit(Collider2D c, Vector2 o, Vector2 d, out Vector2 normal)
+        private static float Hit(Collider2D c, Vector2 o, Vector2 d)
         {
-            normal = -d;
             Vector3 p = c.transform.position;
             Vector3 s = c.transform.lossyScale;
-            Vector2 center = new Vector2(p.x + c.offset.x * s.x, p.y + c.offset.y * s.y);
+            Vector2 center = new Vector2(p.x, p.y);
             EdgeCollider2D edge = c as EdgeCollider2D;
             if (edge != null)
             {
@@ -270,11 +155,6 @@ namespace UnityEngine
                     if (t >= 0f && u >= 0f && u <= 1f && (best < 0f || t < best))
                     {
                         best = t;
-                        normal = new Vector2(-e.y, e.x).normalized;
-                        if (Vector2.Dot(normal, d) > 0f)
-                        {
-                            normal = -normal;
-                        }
                     }
                 }
                 return best;
@@ -282,7 +162,7 @@ namespace UnityEngine
             CircleCollider2D circle = c as CircleCollider2D;
             if (circle != null)
             {
-                float r = circle.radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
+                float r = 0.5f * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
                 Vector2 m = o - center;
                 float bq = Vector2.Dot(m, d);
                 float cq = Vector2.Dot(m, m) - r * r;
@@ -295,16 +175,14 @@ namespace UnityEngine
                 {
                     return -1f;
                 }
-                float t = -bq - Mathf.Sqrt(disc);
-                normal = (o + d * t - center).normalized;
-                return t;
+                return -bq - Mathf.Sqrt(disc);
             }
             BoxCollider2D box = c as BoxCollider2D;
             if (box == null)
             {
                 return -1f;
             }
-            Vector2 half = new Vector2(Mathf.Abs(box.size.x * s.x) / 2f, Mathf.Abs(box.size.y * s.y) / 2f);
+            Vector2 half = new Vector2(Mathf.Abs(s.x) / 2f, Mathf.Abs(s.y) / 2f);
             Vector2 min = center - half;
             Vector2 max = center + half;
             float tMin = 0f;
@@ -331,11 +209,7 @@ namespace UnityEngine
                     t1 = t2;
                     t2 = tmp;
                 }
-                if (t1 > tMin)
-                {
-                    tMin = t1;
-                    normal = axis == 0 ? new Vector2(-Mathf.Sign(da), 0f) : new Vector2(0f, -Mathf.Sign(da));
-                }
+                tMin = Mathf.Max(tMin, t1);
                 tMax = Mathf.Min(tMax, t2);
                 if (tMin > tMax)
                 {
@@ -343,24 +217,6 @@ namespace UnityEngine
                 }
             }
             return tMin;
-        }
-
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask)
-        {
-            return new RaycastHit2D[0];
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point)
-        {
-            return null;
-        }
-
-        public static void IgnoreCollision(Collider2D a, Collider2D b)
-        {
-        }
-
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
-        {
         }
     }
 }

@@ -37,12 +37,8 @@ namespace UnityEngine
 
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; }
-        public static float timeSinceLevelLoad { get { return time - Engine.levelLoadTime; } }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; internal set; }
 
         public static float timeScale
@@ -53,7 +49,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = 0f;
+            time = deltaTime = fixedTime = 0f;
             fixedDeltaTime = 0.02f;
             frameCount = 0;
             timeScaleValue = 1f;
@@ -92,7 +88,6 @@ namespace UnityEngine
         private static bool inEndOfFrame;
         internal static int buildDepth;
         internal static readonly List<Component> builtComponents = new List<Component>();
-        internal static float levelLoadTime;
 
         internal static void Step()
         {
@@ -105,8 +100,6 @@ namespace UnityEngine
             try
             {
                 Time.frameCount++;
-                Time.unscaledDeltaTime = PlayerLoop.FrameTime;
-                Time.unscaledTime += PlayerLoop.FrameTime;
                 Time.deltaTime = PlayerLoop.FrameTime * Time.timeScale;
                 Time.time += Time.deltaTime;
 
@@ -147,7 +140,6 @@ namespace UnityEngine
             pendingDestroys.Clear();
             builtComponents.Clear();
             buildDepth = 0;
-            levelLoadTime = 0f;
             Time.Reset();
             Scenes.Reset();
             PlayerPrefs.ResetCache();
@@ -449,7 +441,7 @@ namespace UnityEngine
             {
                 co.readyFrame = inFrame && !inEndOfFrame ? Time.frameCount : Time.frameCount + 1;
             }
-            else if (y is IEnumerator && !(y is CustomYieldInstruction))
+            else if (y is IEnumerator)
             {
                 co.waitFor = StartCoroutine(co.owner, (IEnumerator)y, null);
             }
@@ -483,10 +475,6 @@ namespace UnityEngine
             if (w is AsyncOperation)
             {
                 return ((AsyncOperation)w).isDone;
-            }
-            if (w is CustomYieldInstruction)
-            {
-                return !((CustomYieldInstruction)w).keepWaiting;
             }
             return true;
         }
@@ -552,7 +540,7 @@ namespace UnityEngine
 
         internal static bool IsInvoking(MonoBehaviour owner, string method)
         {
-            return invokes.Exists(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
+            return invokes.Exists(e => ReferenceEquals(e.owner, owner) && e.method == method);
         }
 
         private static void RunInvokes()
@@ -875,7 +863,7 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        internal static Object Clone(Object original, Transform parent, bool worldStays, bool placed, Vector3 position, Quaternion rotation)
+        internal static Object Clone(Object original, bool placed, Vector3 position, Quaternion rotation)
         {
             if (ReferenceEquals(original, null) || original.destroyed)
             {
@@ -902,10 +890,6 @@ namespace UnityEngine
                 CopyFields(pair[0], pair[1], map, false);
             }
             root.name = source.name + "(Clone)";
-            if (!ReferenceEquals(parent, null))
-            {
-                root.transform.SetParent(parent, worldStays);
-            }
             if (placed)
             {
                 root.transform.position = position;

@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    // One line per key: "<i|f|s>\t<escaped key>\t<escaped value>"; loaded lazily, written on
+    // One line per key: "<i|s>\t<escaped key>\t<escaped value>"; loaded lazily, written on
     // every change.
     public static class PlayerPrefs
     {
@@ -46,10 +46,6 @@ namespace UnityEngine
                             {
                                 values[key] = int.Parse(raw, CultureInfo.InvariantCulture);
                             }
-                            else if (parts[0] == "f")
-                            {
-                                values[key] = float.Parse(raw, CultureInfo.InvariantCulture);
-                            }
                             else
                             {
                                 values[key] = raw;
@@ -66,7 +62,7 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in Values)
             {
-                string kind = pair.Value is int ? "i" : (pair.Value is float ? "f" : "s");
+                string kind = pair.Value is int ? "i" : "s";
                 string raw = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
                 sb.Append(kind).Append('\t').Append(Uri.EscapeDataString(pair.Key)).Append('\t')
                     .Append(Uri.EscapeDataString(raw)).Append('\n');
@@ -81,23 +77,14 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static string GetString(string key) { return GetString(key, string.Empty); }
 
         public static int GetInt(string key, int defaultValue)
         {
             object v;
             return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
 
         public static string GetString(string key, string defaultValue)
@@ -117,12 +104,6 @@ namespace UnityEngine
             {
                 Save();
             }
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
         }
     }
 }

@@ -15,11 +15,6 @@ namespace UnityEngine
         {
         }
 
-        public TextAsset(string text)
-        {
-            data = Encoding.UTF8.GetBytes(text ?? string.Empty);
-        }
-
         internal TextAsset(string name, byte[] data)
         {
             this.name = name;
@@ -35,8 +30,6 @@ namespace UnityEngine
             return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
         }
 
-        public byte[] bytes { get { return data; } }
-
         public override string ToString()
         {
             return text;
@@ -47,17 +40,11 @@ namespace UnityEngine
     {
         private static readonly string[] TextExtensions = { ".json", ".txt", ".bytes", ".csv", ".xml", "" };
         private static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
-        private static string rootPath;
 
-        // Host-settable; default the "Resources" folder beside the running assembly.
-        public static string RootPath
+        // The "Resources" folder beside the running assembly.
+        private static string RootPath
         {
-            get { return rootPath ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
-            set
-            {
-                rootPath = value;
-                cache.Clear();
-            }
+            get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }
 
         internal static void ResetCache()
@@ -127,11 +114,6 @@ namespace UnityEngine
             return AssetFactory.Blank(type, name);
         }
 
-        public static Object[] LoadAll(string path)
-        {
-            return LoadAll(path, typeof(Object));
-        }
-
         public static T[] LoadAll<T>(string path) where T : Object
         {
             return Object.Cast<T>(LoadAll(path, typeof(T)));
@@ -170,10 +152,6 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets()
         {
             return new AsyncOperation { isDone = true, progress = 1f };
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
         }
     }
 
@@ -215,38 +193,9 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        private readonly string[] assetNames = new string[0];
-
-        public Object mainAsset { get { return LoadAsset(name); } }
-
         public static AssetBundle LoadFromMemory(byte[] binary)
         {
             return new AssetBundle { name = "bundle" };
-        }
-
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
-        {
-            return LoadFromMemory(binary);
-        }
-
-        public static AssetBundle LoadFromFile(string path)
-        {
-            return File.Exists(path) ? new AssetBundle { name = Path.GetFileNameWithoutExtension(path) } : null;
-        }
-
-        public bool Contains(string name)
-        {
-            return true;
-        }
-
-        public string[] GetAllAssetNames()
-        {
-            return assetNames;
-        }
-
-        public Object LoadAsset(string name)
-        {
-            return LoadAsset(name, typeof(Object));
         }
 
         public T LoadAsset<T>(string name) where T : Object
@@ -261,35 +210,6 @@ namespace UnityEngine
                 return new TextAsset(name, new byte[0]);
             }
             return AssetFactory.Blank(type, name);
-        }
-
-        public Object Load(string name)
-        {
-            return LoadAsset(name);
-        }
-
-        public Object Load(string name, Type type)
-        {
-            return LoadAsset(name, type);
-        }
-
-        public Object[] LoadAllAssets()
-        {
-            return new Object[0];
-        }
-
-        public T[] LoadAllAssets<T>() where T : Object
-        {
-            return new T[0];
-        }
-
-        public Object[] LoadAllAssets(Type type)
-        {
-            return new Object[0];
-        }
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
         }
     }
 }

@@ -6,24 +6,14 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode
-    {
-        Single = 0,
-        Additive = 1
-    }
-
     public struct Scene
     {
-        internal Scene(string name, int buildIndex)
+        internal Scene(string name)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
         }
 
         public string name { get; private set; }
-        public int buildIndex { get; private set; }
-        public bool isLoaded { get { return name != null; } }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
@@ -35,36 +25,14 @@ namespace UnityEngine.SceneManagement
             Scenes.Register(sceneName, builder);
         }
 
-        public static int sceneCountInBuildSettings { get { return Scenes.names.Count; } }
-
         public static Scene GetActiveScene()
         {
-            return new Scene(Scenes.activeName, Scenes.activeIndex);
+            return new Scene(Scenes.activeName);
         }
 
         public static void LoadScene(string sceneName)
         {
             Scenes.RequestLoad(sceneName, false);
-        }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
-        {
-            Scenes.RequestLoad(sceneName, mode == LoadSceneMode.Additive);
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            Scenes.RequestLoad(Scenes.NameOf(sceneBuildIndex), false);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return Scenes.RequestAsync(sceneName, false);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            return Scenes.RequestAsync(sceneName, mode == LoadSceneMode.Additive);
         }
     }
 }
@@ -92,11 +60,6 @@ namespace UnityEngine
             builders[name] = builder;
         }
 
-        internal static string NameOf(int index)
-        {
-            return index >= 0 && index < names.Count ? names[index] : "#" + index;
-        }
-
         private static bool Check(string name)
         {
             if (name != null && builders.ContainsKey(name))
@@ -115,7 +78,7 @@ namespace UnityEngine
             }
         }
 
-        internal static AsyncOperation RequestAsync(string name, bool additive)
+        internal static AsyncOperation RequestAsync(string name)
         {
             AsyncOperation op = new AsyncOperation();
             if (!Check(name))
@@ -123,7 +86,6 @@ namespace UnityEngine
                 return null;
             }
             op.sceneName = name;
-            op.additive = additive;
             op.startFrame = Time.frameCount;
             asyncOps.Add(op);
             return op;
@@ -152,7 +114,7 @@ namespace UnityEngine
                 if (op.allowSceneActivation)
                 {
                     asyncOps.Remove(op);
-                    LoadNow(op.sceneName, op.additive);
+                    LoadNow(op.sceneName, false);
                     op.progress = 1f;
                     op.isDone = true;
                 }
@@ -167,7 +129,6 @@ namespace UnityEngine
                 Engine.DestroyRoots(true);
                 activeName = name;
                 activeIndex = names.IndexOf(name);
-                Engine.levelLoadTime = Time.time;
             }
             Engine.Build(builders[name]);
         }

@@ -12,8 +12,6 @@ namespace UnityEngine
         internal Quaternion localRotationValue = Quaternion.identity;
         internal Vector3 localScaleValue = Vector3.one;
 
-        public bool hasChanged { get; set; }
-
         public Transform parent
         {
             get { return parentValue; }
@@ -42,11 +40,6 @@ namespace UnityEngine
                 throw new UnityException("Transform child out of bounds");
             }
             return children[index];
-        }
-
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
         }
 
         public void SetParent(Transform p, bool worldPositionStays)
@@ -81,7 +74,6 @@ namespace UnityEngine
                 rotation = worldRot;
                 localScaleValue = ReferenceEquals(p, null) ? worldScale : Divide(worldScale, p.lossyScale);
             }
-            hasChanged = true;
             Engine.UpdateTree(gameObject);
         }
 
@@ -111,11 +103,6 @@ namespace UnityEngine
             go.components[go.components.IndexOf(this)] = replacement;
             go.transformValue = replacement;
             destroyed = true;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return ReferenceEquals(parentValue, null) ? 0 : parentValue.children.IndexOf(this);
         }
 
         // Path "a/b" among children, inactive ones included. Under a placeholder object a missing
@@ -168,31 +155,19 @@ namespace UnityEngine
         public Vector3 localPosition
         {
             get { return localPositionValue; }
-            set
-            {
-                localPositionValue = value;
-                hasChanged = true;
-            }
+            set { localPositionValue = value; }
         }
 
         public Quaternion localRotation
         {
             get { return localRotationValue; }
-            set
-            {
-                localRotationValue = value;
-                hasChanged = true;
-            }
+            set { localRotationValue = value; }
         }
 
         public Vector3 localScale
         {
             get { return localScaleValue; }
-            set
-            {
-                localScaleValue = value;
-                hasChanged = true;
-            }
+            set { localScaleValue = value; }
         }
 
         public Vector3 lossyScale
@@ -212,21 +187,10 @@ namespace UnityEngine
             set { localRotation = ReferenceEquals(parentValue, null) ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 localEulerAngles
         {
             get { return localRotationValue.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
         }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -243,31 +207,11 @@ namespace UnityEngine
             return rotation * d;
         }
 
-        public Vector3 InverseTransformDirection(Vector3 d)
-        {
-            return Quaternion.Inverse(rotation) * d;
-        }
-
+        // Along the object's own axes, as Unity's default (Space.Self).
         public void Translate(Vector3 translation)
         {
-            Translate(translation, Space.Self);
+            position += TransformDirection(translation);
         }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
-
-        public void Translate(float x, float y, float z)
-        {
-            Translate(new Vector3(x, y, z), Space.Self);
-        }
-    }
-
-    public enum Space
-    {
-        World = 0,
-        Self = 1
     }
 
     // Anchors are taken as meeting at the parent's centre: anchoredPosition is the local x/y,
@@ -279,27 +223,14 @@ namespace UnityEngine
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta = new Vector2(100f, 100f);
 
-        public enum Axis
-        {
-            Horizontal = 0,
-            Vertical = 1
-        }
-
         public Vector2 anchoredPosition
         {
             get { return new Vector2(localPositionValue.x, localPositionValue.y); }
             set { localPosition = new Vector3(value.x, value.y, localPositionValue.z); }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { return localPositionValue; }
-            set { localPosition = value; }
-        }
-
         public Vector2 offsetMin
         {
-            get { return anchoredPosition - new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y); }
             set
             {
                 Vector2 max = offsetMax;
@@ -311,29 +242,11 @@ namespace UnityEngine
         public Vector2 offsetMax
         {
             get { return anchoredPosition + new Vector2(sizeDelta.x * (1f - pivot.x), sizeDelta.y * (1f - pivot.y)); }
-            set
-            {
-                Vector2 min = offsetMin;
-                sizeDelta = value - min;
-                anchoredPosition = min + new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y);
-            }
         }
 
         public Rect rect
         {
             get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal)
-            {
-                sizeDelta = new Vector2(size, sizeDelta.y);
-            }
-            else
-            {
-                sizeDelta = new Vector2(sizeDelta.x, size);
-            }
         }
 
         // Corners in local space: bottom-left, top-left, top-right, bottom-right.
@@ -344,15 +257,6 @@ namespace UnityEngine
             fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
             fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
             fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-        }
-
-        public void GetWorldCorners(Vector3[] fourCornersArray)
-        {
-            GetLocalCorners(fourCornersArray);
-            for (int i = 0; i < 4; i++)
-            {
-                fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
-            }
         }
     }
 }

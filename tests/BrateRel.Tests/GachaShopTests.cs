@@ -262,7 +262,7 @@ namespace BrateRel.Tests
 
             Program.Click("AgeVerificationView.OnPurchaseConfirmStart", null);
             PlayerLoop.Step();
-            Assert.Equal(1, PlayerPrefs.GetInt("FirstPurchase"));
+            Assert.Equal(1, PlayerPrefs.GetInt("FirstPurchase", 0));
             Assert.True(RootBaseModel.PurchaseConfirmCanvas.gameObject.activeSelf);
             Assert.Equal("Buy 100 stars?", ViewText("PurchaseConfirmView/description"));
         }

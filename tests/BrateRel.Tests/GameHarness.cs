@@ -1,6 +1,7 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using BrateRel.Player;
 using BrateRel.vt.root;
@@ -20,7 +21,8 @@ namespace BrateRel.Tests
     {
         public readonly string Data = Path.Combine(Path.GetTempPath(), "BrateRelTest" + Guid.NewGuid().ToString("N"));
         public readonly GameServer.Server Server = new GameServer.Server();
-        public readonly List<string> Logs = new List<string>();
+        public readonly ConcurrentQueue<string> Logs = new ConcurrentQueue<string>();
+        private readonly TextWriter console = Console.Out;
 
         public GameHarness()
         {
@@ -30,12 +32,12 @@ namespace BrateRel.Tests
             Application.version = Program.Version;
             com.weltator.ralbenorplugin.Caller.AccountFile = Path.Combine(Data, "RalbenorAccount.txt");
             Scenes.Server = Server.Start(0);
-            Application.logMessageReceived += OnLog;
+            Console.SetOut(new LogWriter(Logs));
         }
 
         public void Dispose()
         {
-            Application.logMessageReceived -= OnLog;
+            Console.SetOut(console);
             Reset();
             Scenes.Server = null;
             Server.Stop();
@@ -123,7 +125,7 @@ namespace BrateRel.Tests
         /// </summary>
         public bool Logged(string text)
         {
-            return Logs.Exists(l => l.Contains(text));
+            return Logs.Any(l => l.Contains(text));
         }
 
         /// <summary>
@@ -135,9 +137,20 @@ namespace BrateRel.Tests
             return SceneManager.GetActiveScene().name == scene || Logged("Scene '" + scene + "' couldn't be loaded");
         }
 
-        private void OnLog(string condition, string stackTrace, LogType type)
+        // Keeps each line written to standard output (the engine's Debug.Log*: "[Log] text").
+        private sealed class LogWriter : StringWriter
         {
-            Logs.Add(type + ": " + condition);
+            private readonly ConcurrentQueue<string> lines;
+
+            public LogWriter(ConcurrentQueue<string> lines)
+            {
+                this.lines = lines;
+            }
+
+            public override void WriteLine(string value)
+            {
+                lines.Enqueue(value);
+            }
         }
 
         /// <summary>

@@ -177,14 +177,14 @@ namespace BrateRel.Tests
             Program.Click("HomeOptionView." + button, null);
             PlayerLoop.Step();
 
-            Assert.Equal(0, PlayerPrefs.GetInt(key));
+            Assert.Equal(0, PlayerPrefs.GetInt(key, 0));
             AudioSource bgm = GameObject.Find(SoundItems.BGM_Manager).GetComponent<AudioSource>();
             Assert.Equal(key != "BGMSwitch", bgm.isPlaying);
 
             Program.Click("HomeOptionView." + button, null);
             PlayerLoop.Step();
 
-            Assert.Equal(1, PlayerPrefs.GetInt(key));
+            Assert.Equal(1, PlayerPrefs.GetInt(key, 0));
             Assert.True(bgm.isPlaying);
         }
 
@@ -207,7 +207,7 @@ namespace BrateRel.Tests
             Assert.Equal(user.FreeStar.ToString(), Text("PurchaseInformationCanvas/Offset/Background/Center/Window/Item/Free/Pram"));
 
             Program.Click("HomeOptionView.OnLeftRightSwith", "true");
-            Assert.Equal(1, PlayerPrefs.GetInt("LRSwitch"));
+            Assert.Equal(1, PlayerPrefs.GetInt("LRSwitch", 0));
 
             Program.Click("HomeOptionView.OnNoticeStart", null);
             Assert.True(Shown(RootBaseModel.webviewCanvas));
@@ -230,7 +230,7 @@ namespace BrateRel.Tests
 
             Assert.True(game.StepUntil(() => game.AskedFor("Title")));
             Assert.Equal(File.ReadAllText(Caller.AccountFile), user.RalbenorToken);
-            Assert.Equal(1, PlayerPrefs.GetInt("RalbenorLoginFlag"));
+            Assert.Equal(1, PlayerPrefs.GetInt("RalbenorLoginFlag", 0));
         }
 
         // Rules the jobs rest on.

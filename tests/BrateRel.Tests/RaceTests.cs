@@ -153,7 +153,8 @@ namespace BrateRel.Tests
             item.transform.SetParent(holder.transform, false);
             item.transform.position = new Vector3(x, 2f, 0f);
             item.tag = tag;
-            item.AddComponent<BoxCollider2D>().size = new Vector2(4f, 4f);
+            item.transform.localScale = new Vector3(4f, 4f, 1f);
+            item.AddComponent<BoxCollider2D>();
             return item;
         }
 

@@ -243,13 +243,12 @@ namespace BrateRel.Tests
         [Fact]
         public void GetContentType_ReadsTheFormHeaderOrNull()
         {
-            WWWForm fields = new WWWForm();
-            fields.AddField("a", "1");
+            WWWForm empty = new WWWForm();
             WWWForm files = new WWWForm();
-            files.AddBinaryData("f", new byte[] { 1 });
+            files.AddBinaryData("f", new byte[] { 1 }, null, null);
 
             Assert.Null(((WWWForm)null).GetContentType());
-            Assert.Equal("application/x-www-form-urlencoded", fields.GetContentType());
+            Assert.Equal("application/x-www-form-urlencoded", empty.GetContentType());
             Assert.StartsWith("multipart/form-data; boundary=", files.GetContentType());
         }
     }

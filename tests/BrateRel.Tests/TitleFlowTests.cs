@@ -36,7 +36,7 @@ namespace BrateRel.Tests
             Assert.NotNull(user.SessionToken);
             Assert.Equal(0, RootManageSingleton.Instance().AssetBunleAllInfo.moveToScenes);
             Assert.True(RootManageSingleton.Instance().AllAssetLoaded);
-            Assert.Equal(0, PlayerPrefs.GetInt(BundleBaseService.assetReDownload));
+            Assert.Equal(0, PlayerPrefs.GetInt(BundleBaseService.assetReDownload, 0));
             Assert.True(IAPWrapper.IsIAPInitialized());
         }
 

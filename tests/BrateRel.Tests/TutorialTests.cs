@@ -199,7 +199,7 @@ namespace BrateRel.Tests
 
             Program.Click("TutorialView.OnTakeover", null);
             Assert.True(game.StepUntil(() => game.AskedFor("Title")));
-            Assert.Equal(1, PlayerPrefs.GetInt("RalbenorLoginFlag"));
+            Assert.Equal(1, PlayerPrefs.GetInt("RalbenorLoginFlag", 0));
             Assert.Same(linked, game.Server.State.Users.Single());
 
             Program.Click("TitleView.OnGamestart", null);
@@ -268,7 +268,7 @@ namespace BrateRel.Tests
 
             Assert.Equal(shown, TutorialModelView.pupUpWondow);
             Assert.Equal(shown, GameObject.Find(key) != null);
-            Assert.Equal(keyAfter, PlayerPrefs.GetInt(key));
+            Assert.Equal(keyAfter, PlayerPrefs.GetInt(key, 0));
         }
 
         // No code loads the movie scene; loaded once the player is in, it plays the movie through
