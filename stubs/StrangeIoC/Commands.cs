@@ -1,5 +1,5 @@
-// Stand-in for the StrangeIoC framework: commands and the command binder (strange.extensions.command,
-// strange.extensions.sequencer), which runs the commands bound to an event key when it is dispatched.
+// Stand-in for the StrangeIoC framework: commands and the command binder (strange.extensions.command),
+// which runs the commands bound to an event key when it is dispatched.
 using System;
 using System.Collections.Generic;
 using strange.extensions.command.api;
@@ -16,13 +16,10 @@ namespace strange.extensions.command.api
     public interface ICommand
     {
         void Execute();
-        /// <summary>Keeps the command alive after Execute returns, until Release or Fail.</summary>
+        /// <summary>Keeps the command alive after Execute returns, until Release.</summary>
         void Retain();
         void Release();
-        /// <summary>Ends a retained command and stops the commands after it in a sequence.</summary>
-        void Fail();
         bool retain { get; }
-        object data { get; set; }
     }
 
     public interface ICommandBinding : IBinding
@@ -32,10 +29,7 @@ namespace strange.extensions.command.api
         new ICommandBinding ToName(object o);
         /// <summary>Removes the binding when it first runs.</summary>
         ICommandBinding Once();
-        /// <summary>A retained command holds back the commands after it until it is released.</summary>
-        ICommandBinding InSequence();
         bool isOneOff { get; }
-        bool isSequence { get; }
     }
 
     public interface ICommandBinder : IBinder
@@ -54,12 +48,9 @@ namespace strange.extensions.command.impl
 {
     public class CommandException : Exception
     {
-        public CommandException(string message, CommandExceptionType type) : base(message)
+        public CommandException(string message) : base(message)
         {
-            this.type = type;
         }
-
-        public CommandExceptionType type { get; private set; }
     }
 
     public class Command : ICommand
@@ -68,15 +59,11 @@ namespace strange.extensions.command.impl
 
         public IInjectionBinder injectionBinder { get; set; }
 
-        public object data { get; set; }
-
         public bool retain { get; private set; }
-
-        internal bool failed;
 
         public virtual void Execute()
         {
-            throw new CommandException(GetType().Name + " must override Execute.", CommandExceptionType.EXECUTE_OVERRIDE);
+            throw new CommandException(GetType().Name + " must override Execute.");
         }
 
         public virtual void Retain()
@@ -91,12 +78,6 @@ namespace strange.extensions.command.impl
             {
                 commandBinder.ReleaseCommand(this);
             }
-        }
-
-        public virtual void Fail()
-        {
-            failed = true;
-            Release();
         }
     }
 
@@ -116,8 +97,6 @@ namespace strange.extensions.command.impl
         }
 
         public bool isOneOff { get; private set; }
-
-        public bool isSequence { get; private set; }
 
         public override ICommandBinding To<T>()
         {
@@ -141,19 +120,13 @@ namespace strange.extensions.command.impl
             isOneOff = true;
             return this;
         }
-
-        public ICommandBinding InSequence()
-        {
-            isSequence = true;
-            return this;
-        }
     }
 
     /// <summary>Makes, injects and executes the commands of a binding in order. A retained command
-    /// is kept until Release; in a sequence the rest wait for it, and Fail drops them.</summary>
+    /// is kept until Release.</summary>
     public class CommandBinder : Binder, ICommandBinder
     {
-        private readonly Dictionary<ICommand, Action> retained = new Dictionary<ICommand, Action>();
+        private readonly HashSet<ICommand> retained = new HashSet<ICommand>();
 
         public IInjectionBinder injectionBinder { get; set; }
 
@@ -193,44 +166,20 @@ namespace strange.extensions.command.impl
             {
                 Unbind(binding);
             }
-            Run(new List<object>(binding.values), 0, binding.isSequence, data);
+            foreach (object type in new List<object>(binding.values))
+            {
+                Command command = CreateCommand((Type)type, data);
+                command.Execute();
+                if (command.retain)
+                {
+                    retained.Add(command);
+                }
+            }
         }
 
         public virtual void ReleaseCommand(ICommand command)
         {
-            Action next;
-            if (!retained.TryGetValue(command, out next))
-            {
-                return;
-            }
             retained.Remove(command);
-            Command c = command as Command;
-            if (next != null && (c == null || !c.failed))
-            {
-                next();
-            }
-        }
-
-        private void Run(List<object> types, int index, bool sequence, object data)
-        {
-            for (int i = index; i < types.Count; i++)
-            {
-                Command command = CreateCommand((Type)types[i], data);
-                command.Execute();
-                if (command.failed && sequence)
-                {
-                    return;
-                }
-                if (command.retain)
-                {
-                    int next = i + 1;
-                    retained[command] = sequence ? () => Run(types, next, true, data) : (Action)null;
-                    if (sequence)
-                    {
-                        return;
-                    }
-                }
-            }
         }
 
         protected virtual Command CreateCommand(Type type, object data)
@@ -238,7 +187,6 @@ namespace strange.extensions.command.impl
             Command command = (Command)Activator.CreateInstance(type);
             command.commandBinder = this;
             command.injectionBinder = injectionBinder;
-            command.data = data;
             EventCommand eventCommand = command as EventCommand;
             if (eventCommand != null)
             {
@@ -269,13 +217,5 @@ namespace strange.extensions.command.impl
             ReactTo(key, data);
             return true;
         }
-    }
-}
-
-namespace strange.extensions.sequencer.impl
-{
-    /// <summary>A command meant to run in a sequence (bind it with InSequence()).</summary>
-    public class SequenceCommand : Command
-    {
     }
 }

@@ -29,7 +29,6 @@ namespace strange.extensions.context.api
         /// <summary>Detaches a child; given the context itself, detaches it from its parent, and the
         /// first context stops being Context.firstContext.</summary>
         IContext RemoveContext(IContext context);
-        object GetContextView();
         void AddView(object view);
         void RemoveView(object view);
         /// <summary>Called when the context goes away: it removes itself (RemoveContext(this)).</summary>
@@ -50,12 +49,9 @@ namespace strange.extensions.context.impl
 {
     public class ContextException : Exception
     {
-        public ContextException(string message, ContextExceptionType type) : base(message)
+        public ContextException(string message) : base(message)
         {
-            this.type = type;
         }
-
-        public ContextExceptionType type { get; private set; }
     }
 
     /// <summary>The component whose GameObject roots a context; views below it join that context.</summary>
@@ -97,7 +93,7 @@ namespace strange.extensions.context.impl
         {
             if (view == null)
             {
-                throw new ContextException("A context needs a context view.", ContextExceptionType.NO_CONTEXT_VIEW);
+                throw new ContextException("A context needs a context view.");
             }
             contextView = view;
             startupFlags = flags;
@@ -122,11 +118,6 @@ namespace strange.extensions.context.impl
         }
 
         public Context(object view) : this(view, ContextStartupFlags.AUTOMATIC)
-        {
-        }
-
-        public Context(object view, bool autoStartup)
-            : this(view, autoStartup ? ContextStartupFlags.AUTOMATIC : ContextStartupFlags.MANUAL_LAUNCH)
         {
         }
 
@@ -208,11 +199,6 @@ namespace strange.extensions.context.impl
             return this;
         }
 
-        public virtual object GetContextView()
-        {
-            return contextView;
-        }
-
         public virtual void AddView(object view)
         {
         }
@@ -261,10 +247,6 @@ namespace strange.extensions.context.impl
         }
 
         public CrossContext(object view) : base(view)
-        {
-        }
-
-        public CrossContext(object view, bool autoStartup) : base(view, autoStartup)
         {
         }
 
@@ -364,10 +346,6 @@ namespace strange.extensions.context.impl
         }
 
         public MVCSContext(MonoBehaviour view, ContextStartupFlags flags) : base(view, flags)
-        {
-        }
-
-        public MVCSContext(MonoBehaviour view, bool autoStartup) : base(view, autoStartup)
         {
         }
 

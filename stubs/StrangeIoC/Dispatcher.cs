@@ -14,10 +14,7 @@ namespace strange.extensions.dispatcher.eventdispatcher.api
         void AddListener(object evt, EmptyCallback callback);
         void RemoveListener(object evt, EventCallback callback);
         void RemoveListener(object evt, EmptyCallback callback);
-        bool HasListener(object evt, EventCallback callback);
-        bool HasListener(object evt, EmptyCallback callback);
         /// <summary>Adds the listener when toAdd is true, removes it otherwise.</summary>
-        void UpdateListener(bool toAdd, object evt, EventCallback callback);
         void UpdateListener(bool toAdd, object evt, EmptyCallback callback);
     }
 }
@@ -26,12 +23,9 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 {
     public class EventDispatcherException : Exception
     {
-        public EventDispatcherException(string message, EventDispatcherExceptionType type) : base(message)
+        public EventDispatcherException(string message) : base(message)
         {
-            this.type = type;
         }
-
-        public EventDispatcherExceptionType type { get; private set; }
     }
 
     public class TmEvent : IEvent
@@ -99,28 +93,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
         public void RemoveListener(object evt, EmptyCallback callback)
         {
             Remove(evt, callback);
-        }
-
-        public bool HasListener(object evt, EventCallback callback)
-        {
-            return Has(evt, callback);
-        }
-
-        public bool HasListener(object evt, EmptyCallback callback)
-        {
-            return Has(evt, callback);
-        }
-
-        public void UpdateListener(bool toAdd, object evt, EventCallback callback)
-        {
-            if (toAdd)
-            {
-                Add(evt, callback);
-            }
-            else
-            {
-                Remove(evt, callback);
-            }
         }
 
         public void UpdateListener(bool toAdd, object evt, EmptyCallback callback)
@@ -213,17 +185,11 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
             }
         }
 
-        private bool Has(object evt, Delegate callback)
-        {
-            List<Delegate> list;
-            return evt != null && listeners.TryGetValue(evt, out list) && list.Contains(callback);
-        }
-
         private static void CheckKey(object evt)
         {
             if (evt == null)
             {
-                throw new EventDispatcherException("An event key may not be null.", EventDispatcherExceptionType.EVENT_KEY_NULL);
+                throw new EventDispatcherException("An event key may not be null.");
             }
         }
     }

@@ -46,7 +46,6 @@ namespace strange.framework.api
         IBinding Bind<T>();
         IBinding Bind(object key);
         IBinding GetBinding<T>();
-        IBinding GetBinding<T>(object name);
         IBinding GetBinding(object key);
         IBinding GetBinding(object key, object name);
         void Unbind<T>();
@@ -56,13 +55,11 @@ namespace strange.framework.api
         void Unbind(object key);
         void Unbind(object key, object name);
         void Unbind(IBinding binding);
-        void OnRemove();
     }
 
     public interface IInstanceProvider
     {
         T GetInstance<T>();
-        object GetInstance(Type key);
     }
 }
 
@@ -149,11 +146,6 @@ namespace strange.framework.impl
             return GetBinding(typeof(T), null);
         }
 
-        public virtual IBinding GetBinding<T>(object name)
-        {
-            return GetBinding(typeof(T), name);
-        }
-
         public virtual IBinding GetBinding(object key)
         {
             return GetBinding(key, null);
@@ -205,10 +197,6 @@ namespace strange.framework.impl
             {
                 bindings.Remove(binding);
             }
-        }
-
-        public virtual void OnRemove()
-        {
         }
     }
 }

@@ -27,10 +27,8 @@ namespace strange.extensions.injector.api
         new IInjectionBinding Bind<T>();
         new IInjectionBinding Bind(object key);
         new IInjectionBinding GetBinding<T>();
-        new IInjectionBinding GetBinding<T>(object name);
         new IInjectionBinding GetBinding(object key);
         new IInjectionBinding GetBinding(object key, object name);
-        T GetInstance<T>(object name);
         object GetInstance(Type key, object name);
         /// <summary>Fills the [Inject] members of target, then calls its [PostConstruct] methods.</summary>
         object Inject(object target);
@@ -197,11 +195,6 @@ namespace strange.extensions.injector.impl
             return GetBinding(typeof(T), null);
         }
 
-        public override IInjectionBinding GetBinding<T>(object name)
-        {
-            return GetBinding(typeof(T), name);
-        }
-
         public override IInjectionBinding GetBinding(object key)
         {
             return GetBinding(key, null);
@@ -215,16 +208,6 @@ namespace strange.extensions.injector.impl
         public T GetInstance<T>()
         {
             return (T)GetInstance(typeof(T), null);
-        }
-
-        public T GetInstance<T>(object name)
-        {
-            return (T)GetInstance(typeof(T), name);
-        }
-
-        public object GetInstance(Type key)
-        {
-            return GetInstance(key, null);
         }
 
         public object GetInstance(Type key, object name)

@@ -17,12 +17,9 @@ namespace strange.extensions.mediation.impl
 {
     public class MediationException : Exception
     {
-        public MediationException(string message, MediationExceptionType type) : base(message)
+        public MediationException(string message) : base(message)
         {
-            this.type = type;
         }
-
-        public MediationExceptionType type { get; private set; }
     }
 
     public class View : MonoBehaviour, IView
@@ -105,7 +102,7 @@ namespace strange.extensions.mediation.impl
             }
             else if (requiresContext)
             {
-                throw new MediationException(GetType().Name + " on " + name + " found no context.", MediationExceptionType.NO_CONTEXT);
+                throw new MediationException(GetType().Name + " on " + name + " found no context.");
             }
         }
 
