@@ -1,5 +1,5 @@
 // Stand-in for the EasyHill2D course asset: the manager of the hill course (its segments, culling
-// range, bonus and corner sections and the items on it) and the hill node. A node that comes as a
+// range, bonus sections and the items on it) and the hill node. A node that comes as a
 // blank placeholder is flat ground: a line at its y from p1 to p2 (the default length), tagged
 // "EarthMapNode", so a car has a road to run on.
 using System.Collections.Generic;
@@ -66,10 +66,6 @@ public class EasyHillManager
     public float nextMainCarNextBonusX;
     public float nextNpcCarNextBonusX;
     public int MainBonusNum;
-    public float nextMapSectionX;
-
-    public Transform mainCornerMap;
-    public Transform npcCornerMap;
 
     /// <summary>
     /// The medals and batteries on the active segments, for each car.
@@ -146,19 +142,19 @@ public class EasyHillManager
         nextNpcCarNextBonusX = nextMainCarNextBonusX;
     }
 
+    /// <summary>
+    /// The map and corner sections are not read back: these take the game's calls only.
+    /// </summary>
     public void setNextMapSection(float startX)
     {
-        nextMapSectionX = startX + EasyHill2DNode.FlatLength;
     }
 
     public void SetMainCornerMap(Transform section)
     {
-        mainCornerMap = section;
     }
 
     public void SetNpcCornerMap(Transform section)
     {
-        npcCornerMap = section;
     }
 
     /// <summary>
