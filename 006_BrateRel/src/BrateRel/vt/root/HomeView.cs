@@ -148,14 +148,6 @@ namespace BrateRel.vt.root
 		{
 			newsFrom = from;
 			newsOpenUrl = noticeInfoList != null && noticeInfoList.Count > 0 ? noticeInfoList[0].url : string.Empty;
-			// The tabs are labelled as the day's notice labels them, which may not have opened.
-			Text[] tabs = { homeParameters.homeNewsText, homeParameters.homeUpdateText, homeParameters.homeFailureText, homeParameters.homeEventText,
-				homeParameters.eventNewsText, homeParameters.eventUpdateText, homeParameters.eventFailureText, homeParameters.eventEventText };
-			string[] keys = { "Home_00000001", "Home_00000005", "Home_00000006", "Home_00000007" };
-			for (int i = 0; i < tabs.Length; i++)
-			{
-				tabs[i].text = LabelUtils.GetLabel(keys[i % keys.Length]);
-			}
 			OpenNewsPosting(from == JumpToNews.Home);
 		}
 

@@ -47,6 +47,11 @@ namespace BrateRel.vt.root
 			homeParameters.eventUpdateText = news.FindChild("EventTabs/Update/Text").GetComponent<Text>();
 			homeParameters.eventFailureText = news.FindChild("EventTabs/Failure/Text").GetComponent<Text>();
 			homeParameters.eventEventText = news.FindChild("EventTabs/Event/Text").GetComponent<Text>();
+			// Labelled once here, as the day's notice labels them, for every way the posting opens.
+			homeParameters.homeNewsText.text = homeParameters.eventNewsText.text = LabelUtils.GetLabel("Home_00000001");
+			homeParameters.homeUpdateText.text = homeParameters.eventUpdateText.text = LabelUtils.GetLabel("Home_00000005");
+			homeParameters.homeFailureText.text = homeParameters.eventFailureText.text = LabelUtils.GetLabel("Home_00000006");
+			homeParameters.homeEventText.text = homeParameters.eventEventText.text = LabelUtils.GetLabel("Home_00000007");
 			homeParameters.newsPanel = news.FindChild("WebPanel").GetComponent<RectTransform>();
 			homeParameters.homeNewsListButton = home.FindChild("HomeOffset/NewsListButton");
 			homeParameters.reviewPopUp = home.FindChild("ReviewPopUp");
