@@ -171,7 +171,8 @@ namespace BrateRel.Tests
             CarMainView car = Race();
             CarMainView npc = Find<CarMainView>("CarContextRoot/CarMatchView");
 
-            RunFor(car, 300);
+            // Before the course's first corner, where the NPC may run off by its cornering odds.
+            RunFor(car, 150);
 
             Assert.Equal(CarState.CarRun, npc.carState);
             Assert.True(npc.transform.position.x > 100f);
