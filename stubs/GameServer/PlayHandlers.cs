@@ -60,14 +60,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The car's run from its machine's stats with its parts': rolling and accelerator speeds
+        /// The car's run from its machine's stats with its parts' (each at its level): rolling and accelerator speeds
         /// (maxSpeed, maxTapSpeed), their accelerations (accelerate, maxTapAccelerate), the corner
         /// speed (cornering) and the battery (batteryFuel), in the race's units.
         /// </summary>
-        private static void CarParameters(JsonObject car, JsonNode machine, IEnumerable<JsonNode> parts)
+        private static void CarParameters(JsonObject car, JsonObject machine, IEnumerable<JsonObject> parts)
         {
             var p = car["carParameterObject"];
-            Func<string, double, double> stat = (name, scale) => ((double)machine[name] + parts.Sum(part => (double)part[name])) * scale;
+            Func<string, double, double> stat = (name, scale) => (GarageHandlers.Stat(machine, name) + parts.Sum(part => GarageHandlers.Stat(part, name))) * scale;
             p["defaultAcceleration"] = stat("maxSpeed", 4);
             p["defaultMaxAcceleration"] = stat("maxTapSpeed", 4);
             p["defaultAccelerate"] = stat("accelerate", 20);

@@ -80,7 +80,7 @@ namespace BrateRel.Tests
         }
     
         [Fact]
-        public void AMachineWithMoreSpeedCoversMoreDistanceInTheSameFrames()
+        public void ALevelledMachineCoversMoreDistanceInTheSameFrames()
         {
             float deck = RunFor(StartRace(), 240);
             Program.Click("UIView.OnPauseButton", null);
@@ -88,10 +88,7 @@ namespace BrateRel.Tests
             Assert.True(game.StepUntil(() => game.AtHome));
             PlayerLoop.Step(30);
             GameServer.User user = game.Server.State.Users.Single();
-            foreach (string stat in new[] { "maxSpeed", "maxTapSpeed" })
-            {
-                user.Machine(user.DeckMachine)[stat] = (double)user.Machine(user.DeckMachine)[stat] + 10;
-            }
+            user.Machine(user.DeckMachine)["level"] = 5;
 
             Assert.True(RunFor(Race(), 240) > deck + 100f);
         }
@@ -409,7 +406,7 @@ namespace BrateRel.Tests
             car.carSpeedUp = CarRunUp.Nothing;
             car.obstacleCollides.ObstacleSpeedDown("ObstacleRock", 40f);
             Assert.Equal(p.defaultRunSpeed - 40f, p.currentRunSpeed);
-            car.obstacleCollides.ObstacleSpeedDown("ObstacleRock", 40f);
+            car.obstacleCollides.ObstacleSpeedDown("ObstacleRock", 50f);
             Assert.Equal(80f, p.currentRunSpeed);
             car.obstacleCollides.TagObstacleSpeedUp(40f);
             Assert.Equal(p.defaultRunSpeed, p.currentRunSpeed);

@@ -88,7 +88,7 @@ namespace BrateRel.vt.root
 
         /// <summary>
         /// A machine's parameters with its deck parts (partsList, or the home deck's for null)
-        /// added to them.
+        /// added to them, each at its level (field + cv x level, as the garage shows it).
         /// </summary>
         public CarPropertyInfo getCarPropertyInfo(string machineUniqueId, List<DeckParts> partsList)
         {
@@ -99,13 +99,13 @@ namespace BrateRel.vt.root
             }
             CarPropertyInfo info = new CarPropertyInfo
             {
-                maxSpeed = machine.maxSpeed,
-                weight = machine.weight,
-                accelerate = machine.accelerate,
-                batteryFuel = machine.batteryFuel,
-                maxTapSpeed = machine.maxTapSpeed,
-                maxTapAccelerate = machine.maxTapAccelerate,
-                cornering = machine.cornering
+                maxSpeed = machine.maxSpeed + machine.cvMaxSpeed * machine.level,
+                weight = machine.weight + machine.cvWeight * machine.level,
+                accelerate = machine.accelerate + machine.cvAccelerate * machine.level,
+                batteryFuel = machine.batteryFuel + machine.cvBatteryFuel * machine.level,
+                maxTapSpeed = machine.maxTapSpeed + machine.cvMaxTapSpeed * machine.level,
+                maxTapAccelerate = machine.maxTapAccelerate + machine.cvMaxTapAccelerate * machine.level,
+                cornering = machine.cornering + machine.cvCornering * machine.level
             };
             HomeCarModelInfo cars = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo;
             List<DeckParts> deck = partsList ?? cars.carInfo.deckPartsList;
@@ -114,13 +114,13 @@ namespace BrateRel.vt.root
                 AllParts part = cars.allPartsList == null ? null : cars.allPartsList.Find(x => x.uniqueId == deckPart.uniqueId);
                 if (part != null)
                 {
-                    info.maxSpeed += part.maxSpeed;
-                    info.weight += part.weight;
-                    info.accelerate += part.accelerate;
-                    info.batteryFuel += part.batteryFuel;
-                    info.maxTapSpeed += part.maxTapSpeed;
-                    info.maxTapAccelerate += part.maxTapAccelerate;
-                    info.cornering += part.cornering;
+                    info.maxSpeed += part.maxSpeed + part.cvMaxSpeed * part.level;
+                    info.weight += part.weight + part.cvWeight * part.level;
+                    info.accelerate += part.accelerate + part.cvAccelerate * part.level;
+                    info.batteryFuel += part.batteryFuel + part.cvBatteryFuel * part.level;
+                    info.maxTapSpeed += part.maxTapSpeed + part.cvMaxTapSpeed * part.level;
+                    info.maxTapAccelerate += part.maxTapAccelerate + part.cvMaxTapAccelerate * part.level;
+                    info.cornering += part.cornering + part.cvCornering * part.level;
                 }
             }
             return info;
