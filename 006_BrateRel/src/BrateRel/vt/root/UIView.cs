@@ -339,7 +339,7 @@ namespace BrateRel.vt.root
 
         /// <summary>
         /// Every NPC update: the NPC car is found at its first one; a full skill gauge fires the
-        /// NPC's skill when it runs with no other speed-up. Its marker shows the skill.
+        /// NPC's skill when it runs with no other speed-up. Its marker shows the NPC's state.
         /// </summary>
         public void checkNPCSkillGauge()
         {
@@ -354,7 +354,11 @@ namespace BrateRel.vt.root
             {
                 carNPCView.carSpeedUp = CarRunUp.Skilling;
             }
+            uiConfiguration.npcStateBoost.SetActiveTransform(carNPCView.carSpeedUp == CarRunUp.Boosting);
             uiConfiguration.npcStateSkill.SetActiveTransform(carNPCView.carSpeedUp == CarRunUp.Skilling);
+            uiConfiguration.npcStateOut.SetActiveTransform(carNPCView.carOverType == CarGameOverType.CarOutside);
+            uiConfiguration.npcNoBatteray.SetActiveTransform(carNPCView.carOverType == CarGameOverType.CarBatteryEmpty);
+            uiConfiguration.npcInCornering.SetActiveTransform(carNPCView.carSpeedUp == CarRunUp.cornerIng);
         }
 
         /// <summary>
