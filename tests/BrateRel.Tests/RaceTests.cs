@@ -159,23 +159,30 @@ namespace BrateRel.Tests
         }
 
         // The map area's event course button lists the events; the NPC event's row opens its
-        // course window, whose start races the NPC on the event's course to the event result.
+        // course window (the event's best and rank), whose start races the NPC on the event's
+        // course to the event result. The NPC marker shows only the state the NPC is in.
         [Fact]
         public void AnNpcEventRaceRunsFromHomeToItsResult()
         {
+            game.Server.State.Play["npcInfoObject"]["npcCorneringProbability"]["courseOut"] = 100;
             game.UserPastTutorial();
             game.ReachHome();
             Program.Click("HomeMapAreaView.OnEventCourseButton", null);
             Program.Click("EventCourseSelectHandle.OnClickEventCourse", null);
-            Assert.True(GameObject.Find("RecommendOffset/CourseSelectWindow") != null);
+            Transform ranking = GameObject.Find("RecommendOffset/CourseSelectWindow").transform.Find("Top/Contents/Status/Ranking");
+            Assert.Equal("0 0/10", ranking.Find("Best/Text").GetComponent<Text>().text + " " + ranking.Find("Rank/Text").GetComponent<Text>().text);
             CarMainView car = Race();
             CarMainView npc = Find<CarMainView>("CarContextRoot/CarMatchView");
+            UiConfiguration ui = Find<UIView>("UIContextRoot/UIView").uiConfiguration;
+            Func<string> marker = () => string.Concat(new[] { ui.npcStateBoost, ui.npcStateSkill, ui.npcStateOut, ui.npcNoBatteray, ui.npcInCornering }.Where(t => t.gameObject.activeSelf).Select(t => t.name));
 
-            // Before the course's first corner, where the NPC may run off by its cornering odds.
+            // Before the course's first corner, where the NPC runs off (its odds here).
             RunFor(car, 150);
 
             Assert.Equal(CarState.CarRun, npc.carState);
             Assert.True(npc.transform.position.x > 100f);
+            Assert.Equal("", marker());
+            Assert.True(game.StepUntil(() => marker() == "State3"));
             Assert.Equal("4", PlayManageSingleton.Instance().courseInfo.keyName);
             Assert.True(game.StepUntil(() => GameObject.Find("GameResultContexRoot") != null, 60));
             Assert.True(GameObject.Find("GameResultContexRoot/Canvas/EventResultOffset").activeSelf);

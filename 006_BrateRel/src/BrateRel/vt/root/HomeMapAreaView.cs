@@ -178,13 +178,22 @@ namespace BrateRel.vt.root
 		}
 
 		/// <summary>
-		/// An event entry (single course): its course window.
+		/// An event entry (single course): its course window, with the best record and the rank of
+		/// the event's entry for its play type (the NPC entry for an NPC event).
 		/// </summary>
 		public void DetailEventSelectView(EventInfo eventInfo)
 		{
 			selectedEvent = eventInfo;
 			eventId = eventInfo.eventId;
 			eventCourseType = CourseType.EventCourseSelect;
+			EventTypeInfo record = eventInfo.eventTypeInfo.Find(x => (x.eventPlayType == EventResultType.EventNPC) == (eventInfo.playType == PlayModelType.EventNPC));
+			if (record != null)
+			{
+				courseParameters.EventRankingBestTimeTitle.text = LabelUtils.GetLabel("Eventing_00000101");
+				courseParameters.EventRankingBestTimeText.text = record.eventPlayType == EventResultType.EventBestTime ? DateTimeUtils.GetMinRunSecTime((float)record.bestParameter) : record.bestParameter.ToString();
+				courseParameters.EventRankingRankNumTitle.text = LabelUtils.GetLabel("Ranking_00000001");
+				courseParameters.EventRankingRankNumText.text = record.orderNumber + "/" + record.participantsNumber;
+			}
 			ComponentUtils.SetActiveTransform(courseParameters.CourseDifficultyWindow, false);
 			ComponentUtils.SetActiveTransform(courseParameters.CourseSelectWindow, true);
 		}
