@@ -135,7 +135,7 @@ namespace BrateRel.Tests
             TextAt(RootBaseModel.FriendSearchBeforeCanvas, "Offset/Background/Center/FriendSearchWindow/InputField/Text").text = "chi";
             Tap("HomeView.OnFriendSearch", () => Active<FriendFindDataHandle>().Length == 1);
             Tap("FriendFindDataHandle.OnFriendApplyView", () => Shown(RootBaseModel.friendPopUpCanvas));
-            Assert.Equal("Chika is now your friend.", TextAt(RootBaseModel.friendPopUpCanvas, "Offset/Background/Center/Window/Info").text);
+            Assert.Equal("Chika was sent a friend request.", TextAt(RootBaseModel.friendPopUpCanvas, "Offset/Background/Center/Window/Info").text);
             Assert.Contains("U9003", user.Friends);
 
             Tap("HomeView.OnFriendApplyButton", () => Active<FriendInboxDataHandle>().Length == 2);
