@@ -73,8 +73,9 @@ namespace BrateRel.Player
         }
 
         /// <summary>
-        /// The title scene: its context root with TitleView under it. The canvases TitleView finds
-        /// by path are the engine's placeholders; the popups and windows start hidden.
+        /// The title scene: its context root with TitleView (and its start animation's Animator)
+        /// under it. The canvases TitleView finds by path are the engine's placeholders; the popups
+        /// and windows start hidden.
         /// </summary>
         public static void BuildTitle()
         {
@@ -82,6 +83,7 @@ namespace BrateRel.Player
             root.AddComponent<TitleRoot>();
             GameObject view = Child(root, "TitleView");
             view.AddComponent<TitleView>();
+            view.AddComponent<Animator>();
             GameObject canvas = Canvas(view, "Canvas", true);
             GameObject offset = Child(canvas, "Offset");
             Child(offset, "SkipButton").SetActive(false);
@@ -272,6 +274,18 @@ namespace BrateRel.Player
             {
                 Canvas(root, name, false);
             }
+            // The common select canvas's empty-list notes and the sale canvas's windows start hidden;
+            // the views show them.
+            string[] hiddenParts =
+            {
+                "GarageCommonSelectCanvas/Offset/BackGround/Center/NoPart",
+                "GarageCommonSelectCanvas/Offset/BackGround/Center/NoMachine",
+                "GarageSaleCanvas/Offset", "GarageSaleCanvas/BulkOffset", "GarageSaleCanvas/ResultOffset"
+            };
+            foreach (string path in hiddenParts)
+            {
+                root.transform.Find(path).gameObject.SetActive(false);
+            }
             Child(root, "GarageUICamera").SetActive(false);
 
             GameObject views = Child(root, "Views");
@@ -348,10 +362,7 @@ namespace BrateRel.Player
                 Canvas(root, name, false);
             }
             GameObject view = Child(root, "View");
-            ShopView shopView = Child(view, "ShopView").AddComponent<ShopView>();
-            Wire(shopView, "tabButtons", shop.transform.Find("Offset/Center/Window/Top/TabButtons"));
-            Wire(shopView, "itemListPanel", center.transform);
-            Wire(shopView, "gemHelpButtons", shop.transform.Find("Offset/Center/Window/Bottom"));
+            Child(view, "ShopView").AddComponent<ShopView>();
             Child(view, "FundsPactView").AddComponent<FundsPactView>();
             Child(view, "PurchaseConfirmView").AddComponent<PurchaseConfirmView>();
             Child(view, "AgeVerificationView").AddComponent<AgeVerificationView>();
@@ -414,7 +425,9 @@ namespace BrateRel.Player
             Child(root, "ConfirmationCanvas").SetActive(false);
             Child(root, "NotificationCanvas").SetActive(false);
             Child(root, "TutorialView").AddComponent<TutorialView>();
-            Child(root, "TutorialManageView").AddComponent<TutorialManageView>();
+            TutorialManageView manage = Child(root, "TutorialManageView").AddComponent<TutorialManageView>();
+            manage.pauseButton = Child(manage.gameObject, "pauseButton");
+            manage.replayButton = Child(manage.gameObject, "replayButton");
             GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();

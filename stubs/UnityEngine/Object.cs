@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Object (names, destroyed-equals-null, Destroy, Instantiate, Find).
+// Stand-in for the Unity engine: UnityEngine.Object (names, destroyed and unassigned equal null, Destroy, Instantiate, Find).
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +10,8 @@ namespace UnityEngine
         private readonly int instanceId;
         private string objectName;
         internal bool destroyed;
+        // A blank the engine gave a field the scene left unassigned (PlayerLoop FillFields).
+        internal bool unassigned;
 
         public Object()
         {
@@ -23,7 +25,7 @@ namespace UnityEngine
             get
             {
                 Component c = this as Component;
-                if (c != null && !ReferenceEquals(c.gameObject, null))
+                if (!ReferenceEquals(c, null) && !ReferenceEquals(c.gameObject, null))
                 {
                     return c.gameObject.name;
                 }
@@ -32,7 +34,7 @@ namespace UnityEngine
             set
             {
                 Component c = this as Component;
-                if (c != null && !ReferenceEquals(c.gameObject, null))
+                if (!ReferenceEquals(c, null) && !ReferenceEquals(c.gameObject, null))
                 {
                     c.gameObject.name = value;
                     return;
@@ -43,10 +45,11 @@ namespace UnityEngine
 
         private static bool IsNull(Object o)
         {
-            return ReferenceEquals(o, null) || o.destroyed;
+            return ReferenceEquals(o, null) || o.destroyed || o.unassigned;
         }
 
-        // A destroyed object compares equal to null, as Unity's objects do.
+        // A destroyed object compares equal to null, as Unity's objects do, and so does an
+        // unassigned field's blank, as Unity's unassigned reference.
         public static bool operator ==(Object a, Object b)
         {
             bool aNull = IsNull(a);

@@ -753,7 +753,8 @@ namespace UnityEngine
 
         // As Unity's serializer does for a new component: null serialized arrays, lists and
         // [Serializable] class fields of a game type get empty instances; with blanks set, null
-        // UnityEngine.Object fields (also those inside the serializable classes) get blank objects.
+        // UnityEngine.Object fields (also those inside the serializable classes) get blank objects
+        // that still compare equal to null, so the game's own lookups of a null field run.
         internal static void FillFields(object target, GameObject owner, bool blanks, int depth)
         {
             blanks &= owner.blankDepth < 3;
@@ -772,6 +773,7 @@ namespace UnityEngine
                         Object blank = blanks && ReferenceEquals(value, null) ? MakeBlank(ft, f.Name, owner) : null;
                         if (!ReferenceEquals(blank, null))
                         {
+                            blank.unassigned = true;
                             f.SetValue(target, blank);
                         }
                     }

@@ -42,9 +42,9 @@ namespace BrateRel.Tests
         /// <summary>
         /// A text of a shop view (the blank its serialized field got, under ShopContextRoot/View).
         /// </summary>
-        private static string ViewText(string path)
+        private static string CanvasText(Transform canvas, string path)
         {
-            return GameObject.Find("ShopContextRoot/View/" + path).GetComponent<Text>().text;
+            return canvas.FindChild(path).GetComponent<Text>().text;
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace BrateRel.Tests
             PlayerLoop.Step();
             Assert.Equal(1, PlayerPrefs.GetInt("FirstPurchase", 0));
             Assert.True(RootBaseModel.PurchaseConfirmCanvas.gameObject.activeSelf);
-            Assert.Equal("Buy 100 stars?", ViewText("PurchaseConfirmView/description"));
+            Assert.Equal("Buy 100 stars?", CanvasText(RootBaseModel.PurchaseConfirmCanvas, "Offset/Center/Window/Top/MessageWindow/Text"));
         }
 
         [Fact]
@@ -295,7 +295,7 @@ namespace BrateRel.Tests
             Buy();
 
             Assert.True(RootBaseModel.BuyResultCanvas.gameObject.activeSelf);
-            Assert.Equal("You got 5 vitality.", ViewText("BuyResultView/description"));
+            Assert.Equal("You got 5 vitality.", CanvasText(RootBaseModel.BuyResultCanvas, "Offset/Background/Top/Center/Window/DescriptionText"));
             Assert.Equal(10, Profile.vitality);
             Assert.Equal(45, Profile.userStar);
             Assert.Equal(45, user.Stars);

@@ -180,7 +180,7 @@ namespace BrateRel.Tests
 
             Assert.True(game.StepUntil(() => RootBaseModel.GarageCarDetailCanvas.gameObject.activeSelf), Log());
             // level 1 of a rarity 2 machine, whose cap is 20 (no limit break yet)
-            Assert.Contains(View<GarageMachineDetailView>().GetComponentsInChildren<Text>(), t => t.text == "1/20");
+            Assert.Equal("1/20", RootBaseModel.GarageCarDetailCanvas.FindChild("Offset/BackGround/Windows/Right/StatusWindow/BackGround/Level/Pram").GetComponent<Text>().text);
         }
 
         private static string ComposeText(string side, string path)
@@ -312,6 +312,27 @@ namespace BrateRel.Tests
             Assert.True(RootBaseModel.GarageCanvas.gameObject.activeSelf);
             Assert.True(RootBaseModel.GarageCarMainSelectCanvas.gameObject.activeSelf);
             Assert.NotEqual(0, View<GarageMachineMainSelectView>().SelectChangeMachineData.childCount);
+        }
+
+        // The limit-break picker lists on the common select canvas with its tabs hidden; a base
+        // with no other machine of its kind gets the NoMachine note.
+        [Fact]
+        public void TheLimitBreakPickerListsOnTheCommonSelectCanvas()
+        {
+            OpenGarage(new[] { "M003", "M002", "M002" });
+            OpenMachineList();
+            View<GarageMachineMainSelectView>().OnLimitBreakTabButtonClick();
+            GarageLimitBreakView limit = View<GarageLimitBreakView>();
+            Transform select = RootBaseModel.GarageCommonSelectCanvas;
+
+            limit.OnGarageSelectBaseButton();
+            Assert.True(game.StepUntil(() => RootBaseModel.GarageCommontScrollData.childCount == 3), Log());
+            Assert.False(select.FindChild("Offset/Top/TabButton").gameObject.activeSelf);
+            TapCard(RootBaseModel.GarageCommontScrollData, MachineUid("M003"), "BackGround/MachineSelect");
+            limit.OnGarageSelectMaterialButton();
+
+            Assert.True(game.StepUntil(() => RootBaseModel.GarageCommontScrollData.childCount == 0), Log());
+            Assert.True(select.FindChild("Offset/BackGround/Center/NoMachine").gameObject.activeSelf);
         }
 
         [Fact]
