@@ -60,9 +60,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The car's run from its machine's stats with its parts' (each at its level): rolling and accelerator speeds
-        /// (maxSpeed, maxTapSpeed), their accelerations (accelerate, maxTapAccelerate), the corner
-        /// speed (cornering) and the battery (batteryFuel), in the race's units.
+        /// The car's run from its machine's stats with its parts' (each at its level): rolling and
+        /// accelerator speeds (maxSpeed, maxTapSpeed), their accelerations (accelerate,
+        /// maxTapAccelerate), the corner speed (cornering) and the battery (batteryFuel), in the
+        /// race's units.
         /// </summary>
         private static void CarParameters(JsonObject car, JsonObject machine, IEnumerable<JsonObject> parts)
         {

@@ -40,7 +40,7 @@ namespace BrateRel.Tests
         }
 
         /// <summary>
-        /// A text of a shop view (the blank its serialized field got, under ShopContextRoot/View).
+        /// A text on a shop canvas, where the shop views write it.
         /// </summary>
         private static string CanvasText(Transform canvas, string path)
         {
