@@ -199,9 +199,10 @@ namespace BrateRel.Player
                 throw new InvalidOperationException("no active object " + path);
             }
             // A Text is typed into as it is; anything else is an input field (a placeholder gains
-            // one), whose Text child shows what was typed.
+            // one), whose Text child shows what was typed. A blank Text the engine gave an unassigned
+            // field compares equal to null, yet it is the object the field reads.
             Text own = found.GetComponents<Text>().FirstOrDefault();
-            if (own != null)
+            if (!ReferenceEquals(own, null))
             {
                 own.text = text;
                 return;
