@@ -142,9 +142,9 @@ namespace GameServer
         private static object SearchFriends(Call call)
         {
             var key = call.Str("findKey");
-            Func<string, string, bool> has = (id, field) => ((string)Player(call.State, id)["userInfo"][field]).Contains(key, StringComparison.OrdinalIgnoreCase);
+            Func<string, bool> has = text => text.Contains(key, StringComparison.OrdinalIgnoreCase);
             var found = PlayerIds(call.State)
-                .Where(id => id != call.User.InviteCode && !call.User.Friends.Contains(id) && key.Length > 0 && (has(id, "userId") || has(id, "userName")));
+                .Where(id => id != call.User.InviteCode && !call.User.Friends.Contains(id) && key.Length > 0 && (has(id) || has((string)Player(call.State, id)["userInfo"]["userName"])));
             var view = FriendView(call);
             view["friendFindList"] = Users(call, found);
             return view;
