@@ -43,8 +43,8 @@ namespace Telravel.Core {
             // Trimming makes " Foo " and "Foo" the same value, with the same name and the same
             // hash.
             strValue = value.Trim();
-            // The hash is computed once and cached, because equality and GetHashCode both work
-            // from this number alone.
+            // The hash is computed once and cached, because equality and GetHashCode both start
+            // from this number.
             numValue = strValue.GetHashCode();
         }
 
@@ -71,15 +71,15 @@ namespace Telravel.Core {
         /// true if the specified object is equal to the current object; otherwise, false.
         /// </returns>
         public bool Equals(ExtensibleEnum other) {
-            // Empty has hash 0, so it equals any instance whose name also hashes to 0.
+            // Empty has hash 0 and no name, so it equals only another instance without a name.
             if (other == null) {
                 return false;
             }
 
-            // Equality compares only the cached hash codes, so two different names that collide on
-            // String.GetHashCode are treated as equal. Comparison is case-sensitive, because the
-            // string hash is.
-            return numValue == other.numValue;
+            // Equality compares the cached hash codes first and then the names, so two different
+            // names that collide on String.GetHashCode are not treated as equal. Comparison is
+            // case-sensitive.
+            return numValue == other.numValue && String.Equals(strValue, other.strValue, StringComparison.Ordinal);
         }
 
         #endregion
