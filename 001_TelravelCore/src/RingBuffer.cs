@@ -186,9 +186,13 @@ namespace Telravel.Core {
                 System.Buffer.BlockCopy(data, offset, buffer, writeOffset, length + remainingLength);
 
                 System.Buffer.BlockCopy(data, offset + length + remainingLength, buffer, 0, -remainingLength);
-                // readOffset is not advanced when old data is overwritten, so after an overflow
-                // reads start at the stale position, not at the oldest surviving byte.
+                // When old data is overwritten, readOffset is moved below to the oldest surviving
+                // byte.
                 writeOffset = -remainingLength;
+            }
+
+            if (Size + length > buffer.Length) {
+                readOffset = writeOffset;
             }
 
             // Size saturates at Capacity; bytes beyond it overwrite existing data.

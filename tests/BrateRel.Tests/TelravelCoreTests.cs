@@ -82,7 +82,7 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void RingBuffer_OverflowOverwritesButKeepsReadPosition()
+        public void RingBuffer_OverflowOverwritesAndReadsFromTheOldestByte()
         {
             var ring = new RingBuffer(4);
             var big = new RingBuffer(4);
@@ -92,7 +92,7 @@ namespace BrateRel.Tests
             big.Write(Bytes(1, 6), 0, 6);
 
             Assert.Equal(4, ring.Size);
-            Assert.Equal(new byte[] { 5, 2, 3, 4 }, ring.Read(4));
+            Assert.Equal(new byte[] { 2, 3, 4, 5 }, ring.Read(4));
             Assert.Equal(Bytes(1, 4), big.Read(9));
         }
 
