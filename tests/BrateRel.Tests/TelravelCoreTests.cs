@@ -368,14 +368,14 @@ namespace BrateRel.Tests
         }
 
         [Fact]
-        public void TryGetAs_FailsOnNullOrNonConvertibleAndThrowsOnOverflow()
+        public void TryGetAs_FailsOnNullNonConvertibleInvalidOrOutOfRange()
         {
             Assert.False(JsonUtility.TryGetAs(null, out int i));
             Assert.Equal(0, i);
             Assert.False(JsonUtility.TryGetAs(new object(), out double d));
-            Assert.Throws<OverflowException>(() => JsonUtility.TryGetAs(300, out byte b));
-            Assert.Throws<OverflowException>(() => JsonUtility.TryGetAs(-1, out uint u));
-            Assert.Throws<FormatException>(() => JsonUtility.TryGetAs("abc", out long l));
+            Assert.False(JsonUtility.TryGetAs(300, out byte b));
+            Assert.False(JsonUtility.TryGetAs(-1, out uint u));
+            Assert.False(JsonUtility.TryGetAs("abc", out long l));
         }
 
         [Fact]

@@ -16,10 +16,10 @@ namespace Telravel.Core.Utility {
             // On failure the out value stays at its default, '\0' here.
             result = '\0';
 
-            // Returns null for null input and for values that do not implement IConvertible.
-            // Invalid or out-of-range values throw instead of returning false, for example "300"
+            // Returns null for null input, for values that do not implement IConvertible, and for
+            // invalid or out-of-range values, for example "300"
             // converted to a byte.
-            value = ChangeType(value, typeof(char));
+            value = TryChangeType(value, typeof(char));
 
             if (value == null) {
                 return false;
@@ -39,7 +39,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out sbyte result) {
             result = 0;
 
-            value = ChangeType(value, typeof(sbyte));
+            value = TryChangeType(value, typeof(sbyte));
 
             if (value == null) {
                 return false;
@@ -58,7 +58,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out byte result) {
             result = 0;
 
-            value = ChangeType(value, typeof(byte));
+            value = TryChangeType(value, typeof(byte));
 
             if (value == null) {
                 return false;
@@ -77,7 +77,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out short result) {
             result = 0;
 
-            value = ChangeType(value, typeof(short));
+            value = TryChangeType(value, typeof(short));
 
             if (value == null) {
                 return false;
@@ -96,7 +96,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out ushort result) {
             result = 0;
 
-            value = ChangeType(value, typeof(ushort));
+            value = TryChangeType(value, typeof(ushort));
 
             if (value == null) {
                 return false;
@@ -115,7 +115,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out int result) {
             result = 0;
 
-            value = ChangeType(value, typeof(int));
+            value = TryChangeType(value, typeof(int));
 
             if (value == null) {
                 return false;
@@ -134,7 +134,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out uint result) {
             result = 0;
 
-            value = ChangeType(value, typeof(uint));
+            value = TryChangeType(value, typeof(uint));
 
             if (value == null) {
                 return false;
@@ -153,7 +153,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out long result) {
             result = 0;
 
-            value = ChangeType(value, typeof(long));
+            value = TryChangeType(value, typeof(long));
 
             if (value == null) {
                 return false;
@@ -172,7 +172,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out ulong result) {
             result = 0;
 
-            value = ChangeType(value, typeof(ulong));
+            value = TryChangeType(value, typeof(ulong));
 
             if (value == null) {
                 return false;
@@ -191,7 +191,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out float result) {
             result = 0;
 
-            value = ChangeType(value, typeof(float));
+            value = TryChangeType(value, typeof(float));
 
             if (value == null) {
                 return false;
@@ -210,7 +210,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out double result) {
             result = 0;
 
-            value = ChangeType(value, typeof(double));
+            value = TryChangeType(value, typeof(double));
 
             if (value == null) {
                 return false;
@@ -229,7 +229,7 @@ namespace Telravel.Core.Utility {
         public static bool TryGetAs(object value, out decimal result) {
             result = new decimal(0);
 
-            value = ChangeType(value, typeof(decimal));
+            value = TryChangeType(value, typeof(decimal));
 
             if (value == null) {
                 return false;
@@ -378,6 +378,18 @@ namespace Telravel.Core.Utility {
 
             // An unsupported target type gives null instead of an exception.
             return null;
+        }
+
+        private static object TryChangeType(object value, Type outputType) {
+            try {
+                return ChangeType(value, outputType);
+            } catch (FormatException) {
+                return null;
+            } catch (InvalidCastException) {
+                return null;
+            } catch (OverflowException) {
+                return null;
+            }
         }
     }
 }
