@@ -169,7 +169,8 @@ namespace Telravel.Http
             if (!builder.Query.IsNullOrWhiteSpace())
             {
                 // UriBuilder.Query may start with '?'; ParseQueryString strips it.
-                var oldParameters = ParseQueryString(builder.Query);
+                var oldParameters = ToQueryDictionary(ToQueryKeyValuePairs(ParseQueryString(builder.Query))
+                    .Select(x => new KeyValuePair<string, string>(Uri.UnescapeDataString(x.Key), (x.Value == null ? null : Uri.UnescapeDataString(x.Value)))));
                 parameters = MergeQueryDictionaries(oldParameters, parameters);
             }
 

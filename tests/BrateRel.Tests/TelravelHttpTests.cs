@@ -99,8 +99,8 @@ namespace BrateRel.Tests
 
         [Theory]
         [InlineData("http://host/api", "?k=v")]
-        [InlineData("http://host/?s=a%20b", "?s=a%2520b&k=v")]
-        public void ConstructUri_AddsQueryAndReEncodesExistingOne(string url, string query)
+        [InlineData("http://host/?s=a%20b", "?s=a%20b&k=v")]
+        public void ConstructUri_AddsQueryAndKeepsExistingOneEncodedOnce(string url, string query)
         {
             var uri = HttpUtility.ConstructUri(new Uri(url), new[] { Kv("k", "v") }.AsEnumerable());
 
