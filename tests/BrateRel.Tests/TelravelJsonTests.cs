@@ -78,16 +78,16 @@ namespace BrateRel.Tests
 
             var dict = Assert.IsType<Dictionary<string, object>>(result);
             Assert.Equal("car", dict["name"]);
-            Assert.Equal(12f, Assert.IsType<float>(dict["speed"]));
-            Assert.Equal(-0.25f, dict["ratio"]);
-            Assert.Equal(150f, dict["exp"]);
+            Assert.Equal(12d, Assert.IsType<double>(dict["speed"]));
+            Assert.Equal(-0.25d, dict["ratio"]);
+            Assert.Equal(150d, dict["exp"]);
             Assert.Equal(true, dict["on"]);
             Assert.Equal(false, dict["off"]);
             Assert.Null(dict["none"]);
 
             var parts = Assert.IsType<object[]>(dict["parts"]);
             Assert.Equal(5, parts.Length);
-            Assert.Equal(1f, parts[0]);
+            Assert.Equal(1d, parts[0]);
             Assert.Equal("two", parts[1]);
             Assert.Empty(Assert.IsType<object[]>(parts[2]));
             Assert.Empty(Assert.IsType<Dictionary<string, object>>(parts[3]));
@@ -97,8 +97,8 @@ namespace BrateRel.Tests
 
         [Theory]
         [InlineData("\"text\"", "text")]
-        [InlineData("3", 3f)]
-        [InlineData("16777217", 16777216f)]
+        [InlineData("3", 3d)]
+        [InlineData("16777217", 16777217d)]
         [InlineData("true", true)]
         [InlineData("null", null)]
         public void ParseString_AcceptsBareValues(string data, object expected)
@@ -120,7 +120,7 @@ namespace BrateRel.Tests
         [Fact]
         public void ParseString_IgnoresTokensAfterFirstElement()
         {
-            Assert.Equal(new object[] { 1f }, JsonParser.ParseString("[1] ] ]"));
+            Assert.Equal(new object[] { 1d }, JsonParser.ParseString("[1] ] ]"));
         }
 
         [Theory]
@@ -185,7 +185,7 @@ namespace BrateRel.Tests
 
             var keeping = new TokenReader(tokens);
             Assert.Equal("1", keeping.PeekNextToken().Lexeme);
-            Assert.Equal(1f, JsonParser.ParseTokens(tokens));
+            Assert.Equal(1d, JsonParser.ParseTokens(tokens));
         }
     }
 }

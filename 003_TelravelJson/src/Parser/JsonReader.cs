@@ -138,9 +138,9 @@ namespace Telravel.Json.Parser
                     value = token.Lexeme;
                     break;
                 case TokenType.Number:
-                    // Every number becomes a float, so large integers or long fractions lose
-                    // precision. For example, 16777217 parses as 16777216.
-                    value = System.Single.Parse(token.Lexeme, CultureInfo.InvariantCulture);
+                    // Every number becomes a double, so integers above 2^53 or fractions longer
+                    // than about 15 significant digits can still lose precision.
+                    value = System.Double.Parse(token.Lexeme, CultureInfo.InvariantCulture);
                     break;
                 case TokenType.True:
                     value = true;
