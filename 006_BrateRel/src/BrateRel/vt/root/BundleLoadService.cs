@@ -11,6 +11,8 @@ namespace BrateRel.vt.root
     public class BundleLoadService : BundleBaseService
 	{
         private const float percent60 = 60f;
+        // Changes when the shared phase ends in failure, so its running coroutines stop.
+        private int allLoadRun;
 
         public BundleLoadService()
 		{
@@ -77,6 +79,7 @@ namespace BrateRel.vt.root
         }
         protected IEnumerator getAllAssetBundle()//同期処理なのでコルーチン
         {
+            int run = allLoadRun;
             SetAssetBundleOS();
             foreach (KeyValuePair<string,List<bundleInfo>> kvp in ServerBundleNameList)
             {
@@ -89,6 +92,10 @@ namespace BrateRel.vt.root
                     {
                         yield return new WaitForSeconds(0.1f);
                     }
+                    if(run != allLoadRun)
+                    {
+                        yield break;
+                    }
                     // Downloads are only started here, not awaited, so results arrive out of order
                     // through the delegates.
                     RootManageSingleton.Instance().StartCoroutine(assetBundleManage.DownloadAssetBundle(serverURLPath,bunleInfo,kvp.Key,BundleBaseService.DownloadType.DownLoadAll));
@@ -97,11 +104,13 @@ namespace BrateRel.vt.root
         }
         protected IEnumerator AllDownLoadRetry()
         {
+            int run = allLoadRun;
             // The wait grows with bundle count, e.g. 20 bundles wait 6 s, before checking whether
             // any download has failed.
             yield return new WaitForSeconds((float)AllAssertDownLoadCount*0.3f);
-            if(AllNowFaildLoadCount > 0)
+            if(AllNowFaildLoadCount > 0 && run == allLoadRun)
             {
+                allLoadRun++;
                 // The success count is kept so the next attempt's dialog does not show fewer done
                 // than this attempt reached.
                 AllAgoSuccessLoadCount =AllNowSuccessLoadCount;
@@ -145,6 +154,7 @@ namespace BrateRel.vt.root
                 RootManageSingleton.Instance().StopCoroutine(AllDownLoadRetry());
             }else if(AllNowSuccessLoadCount+AllNowFaildLoadCount == AllAssertDownLoadCount&& AllNowFaildLoadCount != 0)
             {
+                allLoadRun++;
                 AllAgoSuccessLoadCount =AllNowSuccessLoadCount;
                 assetBundleManage.SuccessDelegate -= AssetAllDownloadSuccess;
                 assetBundleManage.ErrorDelegate -= AssetAllDownloadError;
@@ -170,6 +180,7 @@ namespace BrateRel.vt.root
             }
             if(AllNowSuccessLoadCount+AllNowFaildLoadCount == AllAssertDownLoadCount)
             {
+                allLoadRun++;
                 AllAgoSuccessLoadCount =AllNowSuccessLoadCount;
                 assetBundleManage.SuccessDelegate -= AssetAllDownloadSuccess;
                 assetBundleManage.ErrorDelegate -= AssetAllDownloadError;
