@@ -11,7 +11,7 @@ namespace BrateRel.vt.root
     public class ComposeConfirmView : ComposeConfirmBaseView
     {
         /// <summary>
-        /// Reused across openings; each InitComposeConfirmView call overwrites its fields.
+        /// Replaced with a fresh instance on each InitComposeConfirmView call.
         /// </summary>
         private ComposeResultModel composeResult = new ComposeResultModel();
 
@@ -37,6 +37,7 @@ namespace BrateRel.vt.root
         public void InitComposeConfirmView(GaragePartComposeModel composeConfirmModel)
         {
             ComponentUtils.SetActiveTransform(RootBaseModel.GarageComposeConfirmCanvas, true);
+            composeResult = new ComposeResultModel();
             composeResult.comparam = composeConfirmModel.comparam;
             // A base part with an empty uniqueId leaves the panels untouched, though the canvas is
             // still shown.
