@@ -276,6 +276,7 @@ namespace BrateRel.vt.root
 						client.SetCredentials((string)tokenObject, (string) secretObject);
 						DebugUtils.Log("Success to login.");
                         
+						int accessCount = mDbAccessCount;
 						if( getDataLoginCallback != null )
 						{
 							getDataLoginCallback(getTableName);
@@ -286,6 +287,7 @@ namespace BrateRel.vt.root
 						{
 							ConnectDataSuccess(string.Empty);
 						}
+						mDbAccessCount = accessCount;
 					}else{
 						DebugUtils.LogWarning("Impossible to obtain token and secret. {0}", json.ToString());
 						DataBaseResposeFailed(response.StatusCode);
