@@ -397,6 +397,17 @@ namespace BrateRel.Tests
             Assert.True(game.StepUntil(() => GameObject.Find("Level2MapNode") != null, 30));
         }
 
+        // Past the level before it, the course's last level comes too.
+        [Fact]
+        public void TheCourseReachesItsLastLevel()
+        {
+            game.Server.State.Play["mapInfoObject"]["distance"][0]["mileage"] = 200;
+            game.Server.State.Play["mapInfoObject"]["distance"][1]["mileage"] = 400;
+            StartRace();
+
+            Assert.True(game.StepUntil(() => PlayManageSingleton.Instance().Level == 3, 30));
+        }
+
         [Fact]
         public void ABoostAndObstaclesChangeTheRunSpeed()
         {

@@ -30,9 +30,9 @@ namespace BrateRel.vt.root {
             var terrainList = PlayManageSingleton.Instance ().playManageModel.mapInfoObject.distance.Where(distance => distance.terrain_id.Equals(mNowLevel.ToString()));
             nowDistance = terrainList.FirstOrDefault();
             mNowLevel = 1;
-            // The last distance entry is never advanced past, so the level cap is one less than
+            // The last distance entry is never advanced past, so the level cap equals
             // the entry count.
-            maxGameLevel = PlayManageSingleton.Instance().playManageModel.mapInfoObject.distance.Count - 1;
+            maxGameLevel = PlayManageSingleton.Instance().playManageModel.mapInfoObject.distance.Count;
             maxGoalPosx = PlayManageSingleton.Instance().playManageModel.mapInfoObject.goalMileage;
             curveList = PlayManageSingleton.Instance().playManageModel.mapInfoObject.curveList;
             if (curveList.Count > 0) {
