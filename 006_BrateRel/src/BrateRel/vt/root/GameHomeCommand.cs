@@ -86,8 +86,10 @@ namespace BrateRel.vt.root
                 //删除已成功之后，重新请求，防止无限循环
                 getHomeDataInit();
             }else{
+                LoadingDialogUtils.ActiveLoading(false);
                 SetDataLinsener(false,ShopUpdateSuccess,ShopUpdateDataFaild);
                 dispatcher.Dispatch(SceneLoadEvent.LoadTitleScene);
+                Release();
             }
         }
 
@@ -147,6 +149,7 @@ namespace BrateRel.vt.root
                     //关掉界面转圈
                     LoadingDialogUtils.ActiveLoading(false);
                     dispatcher.Dispatch(SceneLoadEvent.LoadTitleScene);
+                    Release();
                 }
             }
         }
@@ -172,10 +175,10 @@ namespace BrateRel.vt.root
                 LoadingDialogUtils.ActiveLoading(false);
                 SetDataLinsener(false,getHomeDataSuccess,getHomeDataFaild);
                 dispatcher.Dispatch(SceneLoadEvent.LoadTitleScene);
+                // Release runs only on a final failure; the timeout path keeps the command
+                // retained while its retry is pending.
+                Release();
             }
-            // Release runs on every failure callback, including the timeout path whose retry is
-            // still pending.
-            Release();
         }
 
         //资源包都请查，接下来判断是不是可以进入游戏，判断下游戏战场主界面要不要重新下载
@@ -191,6 +194,8 @@ namespace BrateRel.vt.root
             {
                 AssetBundleLinsener(true,AssetAllBundleSuccess,AssetAllBundleFaild);
                 bundleserver.AssetsBundleAllDownload();
+            }else{
+                Release();
             }
         }
 
@@ -218,6 +223,7 @@ namespace BrateRel.vt.root
             RootManageSingleton.Instance().AllAssetLoaded = true;
             Debug.Log("RootManageSingleton.Instance().AllAssetLoaded ");
             NavigationDialogUtils.CloseCustomMessageBox();
+            Release();
         }
 
         private void AssetAllBundleFaild(IEvent evt)
