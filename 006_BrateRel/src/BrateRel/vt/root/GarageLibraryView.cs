@@ -126,8 +126,7 @@ namespace BrateRel.vt.root
         /// </summary>
         public void detailMachine(Transform Machinetransform)
         {
-            // Library input stays blocked from here on, even when no machine is found and nothing
-            // is dispatched.
+            // Library input stays blocked only when a machine detail view is dispatched.
             RootBaseModel.GarageLibraryCanvas.GetComponent<GraphicRaycaster>().enabled = false;
             // The machine id is read from the item's hidden Text label, so that label must hold
             // exactly the id; spaces around it are trimmed.
@@ -144,8 +143,10 @@ namespace BrateRel.vt.root
 
                     model.userMachine = searchMachine2;
                     dispatcher.Dispatch(GarageViewMediaEvent.GarageMachineDetailView, model);
+                    return;
                 }
             }
+            RootBaseModel.GarageLibraryCanvas.GetComponent<GraphicRaycaster>().enabled = true;
         }
 
         /// <summary>
@@ -156,9 +157,8 @@ namespace BrateRel.vt.root
 
             RootBaseModel.GarageLibraryCanvas.GetComponent<GraphicRaycaster>().enabled = false;
             string partsId = partsTransform.GetComponent<Text>().text.Trim();
-            // Trim never returns null, so this check always passes; an empty id just finds no
-            // part.
-            if (partsId != null)
+            // An empty id opens no detail view.
+            if (partsId != string.Empty)
             {
                 UserParts searchUserParts = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo.userPartsList.FirstOrDefault(x => x.partsId == partsId);
                 if (searchUserParts != null)
@@ -172,9 +172,11 @@ namespace BrateRel.vt.root
                     model.uniqueId = string.Empty;
 
                     dispatcher.Dispatch(GarageViewMediaEvent.GaragePartDetailView, model);
+                    return;
                 }
 
             }
+            RootBaseModel.GarageLibraryCanvas.GetComponent<GraphicRaycaster>().enabled = true;
 
         }
 
