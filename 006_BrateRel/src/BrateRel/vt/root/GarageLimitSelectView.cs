@@ -81,7 +81,7 @@ namespace BrateRel.vt.root{
 			sortType = (sortType == SortType.Level) ? SortType.Rarity : SortType.Level;
 			// With zero or one car, reordering changes nothing, so the rebuild is skipped.
 			if(mCacheLimitSelectModel.machineList.Count > 1){
-				mCacheLimitSelectModel.machineList = (sortType == SortType.Level) ? mCacheLimitSelectModel.machineList.OrderByDescending(x => x.rarity).ToList<AllMachine>() : mCacheLimitSelectModel.machineList.OrderByDescending(x => x.level).ToList<AllMachine>();
+				mCacheLimitSelectModel.machineList = (sortType == SortType.Level) ? mCacheLimitSelectModel.machineList.OrderByDescending(x => x.level).ToList<AllMachine>() : mCacheLimitSelectModel.machineList.OrderByDescending(x => x.rarity).ToList<AllMachine>();
 				ResetMachineLimitList ();
 			}
 		}
