@@ -93,6 +93,18 @@ namespace BrateRel.Tests
         }
 
         [Fact]
+        public void TheMachineListSortsByLevelAfterTheSortButton()
+        {
+            OpenGarage(new[] { "M002", "M003" }, firstLevel: 5);
+            OpenMachineList();
+
+            View<GarageMachineMainSelectView>().OnSortButtonClick();
+
+            string first = RootBaseModel.GarageMachineScrollData.GetChild(0).FindChild("BackGround/Hiden/UniqueId").GetComponent<Text>().text;
+            Assert.Equal("M002", Owned.allMachineList.Single(m => m.uniqueId == first).machineId);
+        }
+
+        [Fact]
         public void ADeckTheServerRefusesIsNotKept()
         {
             OpenGarage(new[] { "M002" });

@@ -196,7 +196,7 @@ namespace BrateRel.vt.root {
 			// The selection and list are replaced from the new model, and then the existing rows
 			// are refreshed instead of rebuilt.
 			mCacheSelectModel.selectedMachine = SelectModel.selectedMachine;
-			mCacheSelectModel.garageMachineList = SelectModel.garageMachineList;
+			mCacheSelectModel.garageMachineList = sortType == SortType.Level ? SelectModel.garageMachineList.OrderByDescending (x => x.level).ToList () : SelectModel.garageMachineList.OrderByDescending (x => x.rarity).ToList ();
 			ResetMachineSelectList();
 		}
 		
@@ -300,9 +300,9 @@ namespace BrateRel.vt.root {
 			dispatcher.Dispatch ("PlaySE", "SE047");
 			//リストをソートする
 			if (sortType == SortType.Level) {
-				mCacheSelectModel.garageMachineList = mCacheSelectModel.garageMachineList.OrderByDescending (x => x.rarity).ToList ();
-			} else {
 				mCacheSelectModel.garageMachineList = mCacheSelectModel.garageMachineList.OrderByDescending (x => x.level).ToList ();
+			} else {
+				mCacheSelectModel.garageMachineList = mCacheSelectModel.garageMachineList.OrderByDescending (x => x.rarity).ToList ();
 			}
 			ResetMachineSelectList ();
 			// Re-sorting clears any sale picks, because the rows move.
