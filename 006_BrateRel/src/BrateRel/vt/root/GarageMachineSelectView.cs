@@ -221,7 +221,7 @@ namespace BrateRel.vt.root
 
 		/// <summary>
 		/// The label is set from the old sortType before it is toggled, so the button names the
-		/// order it will switch to next.
+		/// order that is applied.
 		/// </summary>
 		public void OnSortButtonClick()
         {
@@ -239,9 +239,9 @@ namespace BrateRel.vt.root
 			// sortType change.
 			if (this.mCacheSelectModel.garageMachineList.Count > 1)
 			{
-				// After toggling, Level means the previous order was Level, so this branch sorts
-				// by rarity; the names are inverted against the chosen key.
-				List<AllMachine> garageMachineList = (this.sortType == SortType.Level) ? (from x in this.mCacheSelectModel.garageMachineList
+				// After toggling, sortType names the order to apply: Rarity sorts by rarity,
+				// Level sorts by level.
+				List<AllMachine> garageMachineList = (this.sortType == SortType.Rarity) ? (from x in this.mCacheSelectModel.garageMachineList
 																						  orderby x.rarity descending
 																						  select x).ToList<AllMachine>()
 						: (from x in this.mCacheSelectModel.garageMachineList
