@@ -219,6 +219,7 @@ namespace BrateRel.vt.root
         public void GaragePartsListViewBack(GarageSaleParams garageSale, GarageSaleModel SaleModel)
         {
              HomeCarModelInfo mHomeCarModelInfo = HomeManageSingleton.Instance().homeManageModel.homeCarModelInfo;
+            mGarageSale = garageSale;
 
             // Only MachineSaleView takes the machine branch. Every other type is treated as a
             // parts sale.
