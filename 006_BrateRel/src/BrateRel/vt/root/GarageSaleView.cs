@@ -135,7 +135,7 @@ namespace BrateRel.vt.root
                 // This is only a preview, and gold changes only on success. For example, 1200 plus
                 // 300 shows 1500.
                 afterGold.text = (HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold + mSaleModel.salePrice).ToString();
-                messageText.text = string.Format(LabelUtils.GetLabel("Garage_00000048"), tempIDList.ToString());
+                messageText.text = string.Format(LabelUtils.GetLabel("Garage_00000048"), tempIDList.Count.ToString());
             }
             else if (mGarageSale.detalType == GarageDetailType.PartsSaleView)
             {
@@ -175,7 +175,7 @@ namespace BrateRel.vt.root
                 salePrice.text = mSaleModel.salePrice.ToString();
                 beforeGold.text = HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold.ToString();
                 afterGold.text = (HomeManageSingleton.Instance().homeManageModel.profileInfo.userGold + mSaleModel.salePrice).ToString();
-                messageText.text = string.Format(LabelUtils.GetLabel("Garage_00000048"), tempIDList.ToString());
+                messageText.text = string.Format(LabelUtils.GetLabel("Garage_00000048"), tempIDList.Count.ToString());
             }
         }
     }
