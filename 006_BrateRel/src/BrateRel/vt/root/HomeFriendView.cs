@@ -162,9 +162,8 @@ namespace BrateRel.vt.root
 
             if(friendApplyInfo != null && friendApplyInfo.friendApplyList != null && friendApplyInfo.friendApplyList.Count > 0){ 
 
-                // The sort reads userInfo.applyTime for every entry, so an entry with a null
-                // userInfo throws here before the null check below is reached.
-                friendList =(from u in friendApplyInfo.friendApplyList orderby u.userInfo.applyTime descending select u).ToList<FriendShowModel>();
+                // Entries with a null userInfo are left out before the sort reads userInfo.applyTime.
+                friendList =(from u in friendApplyInfo.friendApplyList where u.userInfo != null orderby u.userInfo.applyTime descending select u).ToList<FriendShowModel>();
 
 
                 if(friendList.Count > 0){ 
