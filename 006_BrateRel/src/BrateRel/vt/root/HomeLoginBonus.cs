@@ -708,7 +708,7 @@ namespace BrateRel.vt.root
                 // 表示のメッセージ
                 bonusMenu.campaignInfoMsg.text =
                     string.Format(LabelUtils.GetLabel("LoginBonus_00000010"),
-                    today2.itemName, today.itemName);
+                    today2.itemName, today != null ? today.itemName : string.Empty);
             }
         }
 
