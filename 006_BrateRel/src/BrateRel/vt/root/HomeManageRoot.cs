@@ -36,6 +36,7 @@ namespace BrateRel.vt.root
 				homeManageContext.contextUnbind();
 				AssetBundleManager.SetUnloadUnusedAssets();
 			}
+			base.OnDestroy();
 		}
 	}
 }
