@@ -536,11 +536,11 @@ namespace BrateRel.vt.root
 				rankingWorldParames.userApplyLanguage.text = LabelUtils.GetLabel("Ranking_00000007");
 				rankingWorldParames.userApplyInfoCopy.text = LabelUtils.GetLabel("Ranking_00000008");
 				
-				// Stars are taken from the friend panel's rarity group even on this world branch.
+				// Stars are taken from the world panel's rarity group on this world branch.
 				// Each star i from 1 to 5 is shown when rarity >= i.
 				for (int i = 1; i <= 5; i++)
 				{
-					ComponentUtils.SetActiveTransform(rankingFriendParames.rarity.FindChild("Star" + i),friendInfo.carInfo.rarity >= i);
+					ComponentUtils.SetActiveTransform(rankingWorldParames.rarity.FindChild("Star" + i),friendInfo.carInfo.rarity >= i);
 				}
 
 				if(friendInfo.userInfo.userId != null && friendInfo.userInfo.userId != HomeManageSingleton.Instance().homeManageModel.profileInfo.invitedCodeID)
