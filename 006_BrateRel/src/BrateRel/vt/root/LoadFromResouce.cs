@@ -377,16 +377,16 @@ namespace BrateRel.vt.root
             string mapName = PlayManageSingleton.Instance().courseInfo.keyName;
 			List<string> terrainNameList = new List<string> ();
 			List<Transform> removeList = new List<Transform> ();
-			// The bundle map node is checked only for null here; the instantiated map is loaded
-			// from Resources, so maps are built only when a bundle map node exists.
+			// The bundle map node is fetched here; the instantiated map is loaded
+			// from Resources, so maps are built only when the Resources prefab exists.
 			GameObject tempGameObject = AssetBundleManager.GetAssetMapNode();
 			for (int i = 0; i < PlayManageSingleton.Instance().playManageModel.mapInfoObject.distance.Count; i++) {
 				terrainNameList.AddRange (PlayManageSingleton.Instance ().playManageModel.mapInfoObject.distance [i].terrainArray.ToList ());
 			}
 
-			if (tempGameObject != null) {
-				// If this Resources prefab is missing, Instantiate receives null and throws.
-				GameObject resObj=Resources.Load(MapConst.ResourceSpritePath + mapName +"/"+ MapConst.MapNode) as GameObject;
+			GameObject resObj=Resources.Load(MapConst.ResourceSpritePath + mapName +"/"+ MapConst.MapNode) as GameObject;
+			if (resObj != null) {
+				// The map is instantiated only when this Resources prefab exists.
                 var mapNode = Instantiate(resObj, Vector3.zero, Quaternion.identity) as GameObject;
                 mapNode.name = MapConst.MapNode;
                 mapNode.transform.parent = PlayManageSingleton.Instance().TempSegementList;
