@@ -289,6 +289,28 @@ namespace BrateRel.Tests
             Assert.Equal("2", ResultLevel());
         }
 
+        // The merge animation's slots follow the picks: a dropped pick leaves no gap and a
+        // cleared list fills them from the first again.
+        [Fact]
+        public void TheMaterialPicksFillTheMergeSlotsInOrder()
+        {
+            OpenGarage(new[] { "M002", "M001", "M003" });
+            OpenMachineList();
+            View<GarageMachineMainSelectView>().OnCarComposeTabButtonClick();
+            TapCard(RootBaseModel.GarageMachineSaleData, MachineUid("M001", 1), "BackGround/MachineCompose");
+            MachineComposeMatSelectView select = View<MachineComposeMatSelectView>();
+            Assert.True(game.StepUntil(() => RootBaseModel.GarageCarComposMatSelectCanvas.gameObject.activeSelf), Log());
+
+            TapCard(select.SelectComposeMatMachineData, MachineUid("M003"), "BackGround/MachineSelect");
+            TapCard(select.SelectComposeMatMachineData, MachineUid("M002"), "BackGround/MachineSelect");
+            TapCard(select.SelectComposeMatMachineData, MachineUid("M003"), "BackGround/MachineSelect");
+            Assert.Equal("M002", select.subId[0]);
+
+            select.OnMachineSaleSelectClear();
+            TapCard(select.SelectComposeMatMachineData, MachineUid("M003"), "BackGround/MachineSelect");
+            Assert.Equal("M003", select.subId[0]);
+        }
+
         [Fact]
         public void ALimitBreakTakesTheMaterialAndRaisesTheBreakCount()
         {

@@ -94,10 +94,15 @@ namespace BrateRel.vt.root
             if (result != null)
             {
                 ComponentUtils.SetActiveTransform(SelectNumber, false);
+                int removedIndex = mSelectedParam.selectedUniqueId.IndexOf(result);
                 mSelectedParam.selectedUniqueId.Remove(result);
                 ResetMachineSelectListNum();
-                // subId is not shifted when a pick is dropped, so after a removal its order can
-                // differ from selectedUniqueId.
+                // subId is shifted up when a pick is dropped, so its order stays the same as
+                // selectedUniqueId.
+                for (int i = removedIndex; i < countup - 1; i++)
+                {
+                    subId[i] = subId[i + 1];
+                }
                 countup--;
             }
             else
@@ -164,8 +169,9 @@ namespace BrateRel.vt.root
         //[売却][選択]解除ボタンクリック後の処理
         public void OnMachineSaleSelectClear()
         {
-            // Clears all picks; countup and subId are left as they are.
+            // Clears all picks; countup starts again at slot 0.
             mSelectedParam.selectedUniqueId.Clear();
+            countup = 0;
             Transform tempObj = null;
             for (int i = 0; i < SelectComposeMatMachineData.childCount; i++)
             {
@@ -292,10 +298,10 @@ namespace BrateRel.vt.root
 
             if (mCacheSelectModel.selctMachineList.Count > 0)
             {
-                // The condition is tested after the toggle, so the Level branch sorts by rarity
-                // and the other branch sorts by level.
-                mCacheSelectModel.selctMachineList = sortType == SortType.Level ? mCacheSelectModel.selctMachineList.OrderByDescending(x => x.rarity).ToList()
-                                                                                       : mCacheSelectModel.selctMachineList.OrderByDescending(x => x.level).ToList();
+                // The condition is tested after the toggle, so the Level branch sorts by level
+                // and the other branch sorts by rarity.
+                mCacheSelectModel.selctMachineList = sortType == SortType.Level ? mCacheSelectModel.selctMachineList.OrderByDescending(x => x.level).ToList()
+                                                                                       : mCacheSelectModel.selctMachineList.OrderByDescending(x => x.rarity).ToList();
                 ResetCommonMachineList(false);
 
                 OnMachineSaleSelectClear();
