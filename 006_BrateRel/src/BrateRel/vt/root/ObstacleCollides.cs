@@ -254,8 +254,8 @@ namespace BrateRel.vt.root
         }
 
         /// <summary>
-        /// Wind hit, skipped while a skill is running. It always counts as a hit. It slows the car
-        /// only while boosting, and then twice as hard as a rock. The region child named Up lifts
+        /// Wind hit, skipped while a skill is running. It counts as a hit and slows the car only
+        /// while boosting, and then twice as hard as a rock. The region child named Up lifts
         /// the car; any other region pushes it down.
         /// </summary>
         private void CollidesWind(Transform obstacle)
@@ -276,10 +276,10 @@ namespace BrateRel.vt.root
                         }
                     }
                 }
-                AddToCollidesDic(obstacle.tag);
                 remainderTime = 3f;
                 if (carView.getBoosting())
                 {
+                    AddToCollidesDic(obstacle.tag);
                     float downSpeed = ((float)carView.GetCarSpeed() * 0.2f) * carView.gameDifficulty.mNowLevel;
                     ObstacleSpeedDown(obstacle.tag, downSpeed);
                     ObstacleRecoverySpeed(obstacle.tag, downSpeed);
@@ -326,10 +326,10 @@ namespace BrateRel.vt.root
                         }
                     }
                 }
-                AddToCollidesDic(obstacle.tag);
                 remainderTime = 3f;
                 if (!carView.getBoosting())
                 {
+                    AddToCollidesDic(obstacle.tag);
                     float downSpeed = (float)carView.GetCarSpeed() * 0.1f;
                     ObstacleSpeedDown(obstacle.tag, downSpeed);
                     ObstacleRecoverySpeed(obstacle.tag, downSpeed);
@@ -491,7 +491,9 @@ namespace BrateRel.vt.root
         /// </summary>
         private IEnumerator ObstacleSpeedUp()
         {
-            switch (obstacleType)
+            string hitType = obstacleType;
+            float hitUpSpeed = obstacleUpSpeed;
+            switch (hitType)
             {
                 case "ObstacleRock":
                     yield return new WaitForSeconds(0.6f);
@@ -509,8 +511,8 @@ namespace BrateRel.vt.root
                     yield return new WaitForSeconds(3f);
                     break;
             }
-            TagObstacleSpeedUp(obstacleUpSpeed);
-            DelFromCollidesDic(obstacleType);
+            TagObstacleSpeedUp(hitUpSpeed);
+            DelFromCollidesDic(hitType);
         }
 
         /// <summary>
