@@ -94,10 +94,16 @@ namespace BrateRel.vt.root
 				{
 					// 選択済みの場合　キャンセルする(本管理する情報削除　unique Id　、モデルより表示する)
 					ComponentUtils.SetActiveTransform(SelectedALLParts, false);
+					int removeIndex = this.mSelectedParam.selectedUniqueId.IndexOf(removelist);
 					this.mSelectedParam.selectedUniqueId.Remove(removelist);
-					// Taking a part out only lowers the counter and does not shift subId and
-					// subType. For example, select A, B and C, then drop A: the count is 2, but
-					// the slots still hold A and B.
+					// Taking a part out shifts the later slots of subId and subType down by one
+					// and lowers the counter. For example, select A, B and C, then drop A: the
+					// count is 2 and the slots hold B and C.
+					for (int k = removeIndex; k < countup - 1; k++)
+					{
+						subId[k] = subId[k + 1];
+						subType[k] = subType[k + 1];
+					}
 					countup--;
 				}
 				else if (this.mSelectedParam.selectedUniqueId.Count < this.UserMaxSelectCount)
