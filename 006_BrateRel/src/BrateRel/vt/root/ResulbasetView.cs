@@ -129,10 +129,10 @@ namespace BrateRel.vt.root
 				resultOffset.FindChild ("ResultInfo/GameResult/Offset/Results/Background/Others/Background/TimeRecord/Title").GetComponent<Text> ().text = LabelUtils.GetLabel ("PlayResult_00000001");
 			
 				if (resultParameter.mileage == null) {
-					// This value field sits under Gold/Background/Mileage, but the title set two
-					// lines below is under Others/Background/Mileage. The two paths must each
+					// This value field and the title set two lines below both sit under
+					// Others/Background/Mileage. The two paths must each
 					// match the hierarchy they point at.
-					resultParameter.mileage = resultOffset.FindChild ("ResultInfo/GameResult/Offset/Results/Background/Gold/Background/Mileage/Point").GetComponent<Text> (); 
+					resultParameter.mileage = resultOffset.FindChild ("ResultInfo/GameResult/Offset/Results/Background/Others/Background/Mileage/Point").GetComponent<Text> (); 
 				}
 				resultOffset.FindChild ("ResultInfo/GameResult/Offset/Results/Background/Others/Background/Mileage/Title").GetComponent<Text> ().text = LabelUtils.GetLabel ("PlayResult_00000002");
 		
