@@ -151,6 +151,7 @@ namespace BrateRel.vt.root
 				//unload resources of asset bundle.
 				AssetBundleManager.SetUnloadUnusedAssets();
 			}
+			base.OnDestroy();
 		}
 	}	
 }
