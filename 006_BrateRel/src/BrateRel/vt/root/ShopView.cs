@@ -359,18 +359,21 @@ namespace BrateRel.vt.root
                     // recomputed at 235 per item.
                     itemListPanel.GetComponent<ScrollRect>().content = starItems;
                     starItems.sizeDelta = new Vector2(235 * starInfoList.Count, starItems.sizeDelta.y);
+                    itemListPanel.GetComponent<ScrollRect>().enabled = starInfoList.Count > 5;
                     break;
                 case GoodsType.Medal:
                     goldInteractable = false;
                     goldColor = Color.white;
                     itemListPanel.GetComponent<ScrollRect>().content = goldItems;
                     goldItems.sizeDelta = new Vector2(235 * medalInfoList.Count, goldItems.sizeDelta.y);
+                    itemListPanel.GetComponent<ScrollRect>().enabled = medalInfoList.Count > 5;
                     break;
                 case GoodsType.Vitality:
                     vitalityInteractable = false;
                     vitalityColor = Color.white;
                     itemListPanel.GetComponent<ScrollRect>().content = vitalityItems;
                     vitalityItems.sizeDelta = new Vector2(235 * vitalityInfoList.Count, vitalityItems.sizeDelta.y);
+                    itemListPanel.GetComponent<ScrollRect>().enabled = vitalityInfoList.Count > 5;
                     break;
             }
 
