@@ -195,13 +195,13 @@ namespace BrateRel.vt.root{
 
 					if(!source.isPlaying){
 						CrossChangBGM = false;
-						CrossFadeFlag = false;
 					}else{
 						fadeCount++;
 					}
 				}else if(FadeInFlag){
 					FadeInFlag = view.FadeInBGM(view.model.volume);
 					fadeCount = 0;
+					CrossFadeFlag = FadeInFlag;
 				}
 			}else{
 				// Outside a cross-fade, a fade-in cancels a pending fade-out; if both are set, the
