@@ -127,7 +127,7 @@ namespace BrateRel.vt.root{
 			if(sourcePlayBGM == null)
 				sourcePlayBGM = GameObject.Find("BGM_Manager").GetComponent<AudioSource>();
 
-			if(model.volume < sourcePlayBGM.volume){
+			if(model.volume <= sourcePlayBGM.volume){
 				sourcePlayBGM.volume = model.volume;
 				return false;
 			}else{
