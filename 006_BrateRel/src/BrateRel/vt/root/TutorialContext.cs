@@ -33,9 +33,9 @@ namespace BrateRel.vt.root {
 			this.mediationBinder.Unbind<TutorialManageView> (this.mediationBinder.GetBinding<TutorialManageView> ());
 			base.crossContextBridge.Unbind (TutorialEvent.GAME_PLAY_FIXUPDATE);
 			base.crossContextBridge.Unbind (TutorialEvent.GAME_PLAY_UPDATE);
-			// Removed by its binding rather than by event; contextUnbind must stay in step with
+			// Removed by its event key like the others; contextUnbind must stay in step with
 			// mapBindings, so anything added there needs a matching removal here.
-			this.commandBinder.Unbind (this.commandBinder.GetBinding<TutorialRalbenorCommand> ());
+			this.commandBinder.Unbind (TutorialEvent.RalbenorLink);
 			this.commandBinder.Unbind (TutorialEvent.PLAY_LOOP);
 			this.commandBinder.Unbind (TutorialEvent.ReplayCommand);
 			this.commandBinder.Unbind (TutorialEvent.PauseCommand);
