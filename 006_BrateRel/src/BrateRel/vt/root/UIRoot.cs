@@ -29,6 +29,7 @@ namespace BrateRel.vt.root {
 				uicontext.ContextUnbind();
 				AssetBundleManager.SetUnloadUnusedAssets();
 			}
+			base.OnDestroy();
 		}
 	}
 }
