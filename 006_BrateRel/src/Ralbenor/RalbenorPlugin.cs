@@ -55,7 +55,7 @@ namespace Ralbenor
 
             #if UNITY_ANDROID
             AndroidJavaClass receiver = new AndroidJavaClass("com.weltator.ralbenorplugin.Caller");
-            isLogined = receiver.Call<int>("isLoginedRalbenor") == 0 ? false : true;
+            isLogined = receiver.CallStatic<int>("isLoginedRalbenor") == 0 ? false : true;
 
             #elif UNITY_IOS
 
