@@ -107,7 +107,7 @@ public class ScrollRectSnap : UIBehaviour , IBeginDragHandler , IEndDragHandler 
 		if( itemCount <= 1 )
 			return;
 
-		StopCoroutine( SnapRect() );
+		StopAllCoroutines();
 	}
 
 	/// <summary>
