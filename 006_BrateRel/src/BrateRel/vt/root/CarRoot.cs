@@ -32,6 +32,7 @@ namespace BrateRel.vt.root
 				// Asset unloading runs only when a context was made.
 				AssetBundleManager.SetUnloadUnusedAssets();
 			}
+			base.OnDestroy();
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace BrateRel.vt.root
 		}
 
 		/// <summary>
-		/// This overrides ContextView.OnDestroy without calling the base version.
+		/// Unbinds the context, then lets ContextView.OnDestroy remove it.
 		/// </summary>
 		protected override void OnDestroy()
 		{
@@ -27,6 +27,7 @@ namespace BrateRel.vt.root
 				// Asks for unused assets to be unloaded only after the bindings are released.
 				AssetBundleManager.SetUnloadUnusedAssets();
 			}
+			base.OnDestroy();
 		}
 	}
 }

@@ -33,6 +33,7 @@ namespace BrateRel.vt.root
                 // Unused assets are unloaded only after the context has released its bindings.
                 AssetBundleManager.SetUnloadUnusedAssets();
             }
+            base.OnDestroy();
         }
 	}
 }

@@ -32,7 +32,7 @@ namespace BrateRel.vt.root
                 AssetBundleManager.SetUnloadUnusedAssets();
                 
             }
-           
+            base.OnDestroy();
         }
     }
     

@@ -34,6 +34,7 @@ public class TitleRoot : ContextView
 			titleContext.contextUnbind();
 			AssetBundleManager.SetUnloadUnusedAssets();
 		}
+		base.OnDestroy();
 	}
 }
 }
