@@ -169,6 +169,7 @@ namespace BrateRel.vt.root
 			if (httpCode == -1)
 			{
 				this.dataServer.OnSetTableValues("buyShopItem", parameters);
+				return;
 			}
 			else
 			{

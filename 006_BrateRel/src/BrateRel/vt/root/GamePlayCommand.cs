@@ -86,6 +86,7 @@ namespace BrateRel.vt.root
             if (code == -1)
             {
                 dataServer.OnSetTableValues("runStart", updataPamas);
+                return;
             }
             else
             {

@@ -71,6 +71,7 @@ namespace BrateRel.vt.root
 			// On retry the get listeners stay attached, so the retried request's result is handled.
 			if (eve == -1) {
 				dataServer.OnGetTableValues ("getRanking");
+				return;
 			} else {
 				GetDataLinsener (false, SetGetRankingInboxSuccess, SetGetRankingInboxFaild);
 				dispatcher.Dispatch (SceneLoadEvent.LoadTitleScene);

@@ -100,7 +100,7 @@ namespace BrateRel.vt.root
             {
 
                 dataServer.OnSetTableValues("getPageMissionList", mParames);
-
+                return;
             }
             else
             {
@@ -108,7 +108,6 @@ namespace BrateRel.vt.root
                 dispatcher.Dispatch(SceneLoadEvent.LoadTitleScene);
                 SetDataLinsener(false, OnResultUpdataSuccess, OnResultUpdataFaild);
             }
-            // Release runs on every failure, including after a retry is sent.
             Release();
         }
 

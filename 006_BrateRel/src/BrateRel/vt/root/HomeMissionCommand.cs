@@ -75,9 +75,8 @@ namespace BrateRel.vt.root
 			} else {
 				NavigationDialogUtils.StopActiveIndicator ();
 				dispatcher.Dispatch (SceneLoadEvent.LoadTitleScene);
-				// The terminal branch never calls Release, so the retained command is not released
-				// here.
 				SetDataLinsener (false, OnResultUpdataSuccess, OnResultUpdataFaild);
+				Release ();
 			}
 		}
 

@@ -65,10 +65,11 @@ namespace BrateRel.vt.root
 		public void OnResultUpdataFaild (IEvent evt)
 		{
 			int eve= (int)evt.data;
-			// Unlike the mission list command, Release runs after both branches, including the
-			// retry. The retried request's callback will call Release again.
+			// As in the mission list command, the retry keeps the command retained; Release runs
+			// once its flow ends.
 			if (eve == -1) {
                 dataServer.OnSetTableValues ("missionComplete", mParames);
+				return;
 			} else {
 				NavigationDialogUtils.StopActiveIndicator ();
 				dispatcher.Dispatch (SceneLoadEvent.LoadTitleScene);

@@ -73,6 +73,7 @@ namespace BrateRel.vt.root
             if (code == -1)
             {
                 dataServer.OnUserRegist(0);
+                return;
             }
             else
             {
@@ -132,6 +133,7 @@ namespace BrateRel.vt.root
             if (code == -1)
             {
                 dataServer.OnGetTableValues("getAssetBundle");
+                return;
             }
             else
             {

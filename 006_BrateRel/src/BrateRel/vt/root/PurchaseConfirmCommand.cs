@@ -113,6 +113,7 @@ namespace BrateRel.vt.root
 			{
 				this.dataServer.OnSetTableValues("buyShopItem", starShopParame);
 				IAPPlugin.DeleteSavedReceipt();								
+				return;
 			}
 			else if(httpCode == 409){
 				SetDataLinsener(false, ShopUpdateSuccess, ShopUpdateDataFaild);								

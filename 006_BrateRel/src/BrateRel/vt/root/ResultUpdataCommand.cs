@@ -67,14 +67,13 @@ namespace BrateRel.vt.root {
 			int errorCode = (int)evt.data;
 			if (errorCode == -1) {
 				dataServer.OnSetTableValues ("setAggregateScore", mParames);
+				return;
 			} else {
 				NavigationDialogUtils.StopActiveIndicator ();
 				dispatcher.Dispatch (SceneLoadEvent.LoadTitleScene);
 				SetDataLinsener (false, OnResultUpdataSuccess, OnResultUpdataFaild);
 
 			}
-            // Runs on the -1 path too, so Release is called once for each failed retry while
-            // Retain was called only once.
             Release();
         }
     }    

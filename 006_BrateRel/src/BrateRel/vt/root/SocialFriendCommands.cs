@@ -194,6 +194,7 @@ namespace BrateRel.vt.root
                 {
                     dataServer.OnSetTableValues("sendFlags", parameters);
                 }
+                return;
             }
             else
             {
