@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // Gacha and shop from home (J30-J35): a user past the tutorial reaches home and opens them.
+    // Gacha and shop from home: a user past the tutorial reaches home and opens them.
     [Collection("Unity")]
     public class GachaShopTests : IDisposable
     {
@@ -342,7 +342,7 @@ namespace BrateRel.Tests
             Assert.Equal(0, user.BuyStar);
         }
 
-        // J35: stars are credited only for a receipt the store verifies: a made-up saved receipt
+        // Stars are credited only for a receipt the store verifies: a made-up saved receipt
         // is sent first, refused and dropped; a paid purchase is credited.
         [Fact]
         public void APaidStarPackIsCreditedAndAMadeUpSavedReceiptIsNot()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // The game's start (J1-J3): Root boots in _Starter and loads the title.
+    // The game's start: Root boots in _Starter and loads the title.
     [Collection("Unity")]
     public class GameStartTests : IDisposable
     {

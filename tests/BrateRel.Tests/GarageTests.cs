@@ -8,7 +8,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // Garage (J20-J29, garage missions, back home): a user past the tutorial reaches home and
+    // Garage (with its missions and the way back home): a user past the tutorial reaches home and
     // opens the garage there.
     [Collection("Unity")]
     public class GarageTests : IDisposable
@@ -205,7 +205,7 @@ namespace BrateRel.Tests
             return RootBaseModel.GarageComposeResultCanvas.FindChild("Offset/BackGround/Level/After").GetComponent<Text>().text;
         }
 
-        // J25: the level and stats the confirm screen predicts are what the part then has.
+        // The level and stats the confirm screen predicts are what the part then has.
         [Fact]
         public void StrengtheningAPartUsesTheMaterialsAndPaysLevelTimes150PerMaterial()
         {
@@ -421,7 +421,7 @@ namespace BrateRel.Tests
             Assert.Equal(Math.Min(2, library.pageAll), library.pageNow);
         }
 
-        // J36: of two achieved missions, the tapped one is claimed (each has a key of its own).
+        // Of two achieved missions, the tapped one is claimed (each has a key of its own).
         [Fact]
         public void AnAchievedGarageMissionIsClaimed()
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // Home panels (J36-J40): missions, ranking, friends, inbox and presents, campaign and
+    // Home panels: missions, ranking, friends, inbox and presents, campaign and
     // invitation, opened from home by a user past the tutorial.
     [Collection("Unity")]
     public class HomePanelTests : IDisposable
@@ -82,7 +82,7 @@ namespace BrateRel.Tests
             }
         }
 
-        // J36: the mission list opens on page 1; a finished mission's reward goes to the inbox,
+        // The mission list opens on page 1; a finished mission's reward goes to the inbox,
         // and home's inbox button counts it.
         [Fact]
         public void AFinishedMissionsRewardIsClaimedAndTheMailCountRises()
@@ -104,7 +104,7 @@ namespace BrateRel.Tests
             Assert.Equal(mails + 1, user.Presents.Count);
         }
 
-        // J37: the ranking opens on the friends, with the period; the world list has everyone.
+        // The ranking opens on the friends, with the period; the world list has everyone.
         [Fact]
         public void TheRankingShowsFriendAndWorldListsWithThePeriod()
         {
@@ -125,7 +125,7 @@ namespace BrateRel.Tests
             Assert.Equal("Chika", TextAt(RootBaseModel.rankingUserProfileCanvas, "Offset/Background/Contents/Bottom/UserInfo/Name/Title/Pram").text);
         }
 
-        // J38: a player is searched for and applied for; an application is accepted, the rest
+        // A player is searched for and applied for; an application is accepted, the rest
         // refused at once.
         [Fact]
         public void AFriendIsSearchedAppliedForAndAcceptedAndTheOtherApplicationsRefused()
@@ -150,7 +150,7 @@ namespace BrateRel.Tests
             Wait(() => Active<FriendInboxDataHandle>().Length == 0);
         }
 
-        // J37/J38: another registered player is found by invitation code, finds the application
+        // Another registered player is found by invitation code, finds the application
         // in its own list and ranks in the world list.
         [Fact]
         public void AnotherRegisteredPlayerIsFoundAppliedToAndRanked()
@@ -170,7 +170,7 @@ namespace BrateRel.Tests
             Assert.Equal(other.Name, TextAt(world.GetChild(0), "UserProfile/BackGround/Name").text);
         }
 
-        // J38: from the friend list a friend gets vitality, the own name changes and a friend
+        // From the friend list a friend gets vitality, the own name changes and a friend
         // is removed.
         [Fact]
         public void AFriendGetsVitalityTheNameChangesAndTheFriendIsDeleted()
@@ -199,7 +199,7 @@ namespace BrateRel.Tests
             Assert.False(Shown(RootBaseModel.userProfileCanvas));
         }
 
-        // J39: the inbox shows the presents; receiving them adds currencies and the part.
+        // The inbox shows the presents; receiving them adds currencies and the part.
         [Fact]
         public void PresentsAreReceivedIntoTheCurrenciesAndTheOwnedParts()
         {
@@ -221,7 +221,7 @@ namespace BrateRel.Tests
             Wait(() => Active<GiftInboxDataHandle>().Length == 0);
         }
 
-        // J40: a serial code and an invitation code are checked; the notice says how it went. The own
+        // A serial code and an invitation code are checked; the notice says how it went. The own
         // code is shared and copied.
         [Fact]
         public void ASerialCodeAndAnInvitationCodeAreChecked()

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // Home (J13-J19, J41, J42): a user past the tutorial starts the game and reaches home.
+    // Home: a user past the tutorial starts the game and reaches home.
     [Collection("Unity")]
     public class HomeTests : IDisposable
     {
@@ -86,7 +86,7 @@ namespace BrateRel.Tests
             Assert.Equal("02:05", Text("HomeCanvas/HomeOffset/Header/Vitality/Time"));
         }
 
-        // J15: vitality comes back a point every ten minutes up to five; the header counts down
+        // Vitality comes back a point every ten minutes up to five; the header counts down
         // to the next point.
         [Fact]
         public void VitalityComesBackAPointPerIntervalUpToItsMaximum()
@@ -126,7 +126,7 @@ namespace BrateRel.Tests
             Assert.True(RootBaseModel.homeUiCanvas.GetComponent<GraphicRaycaster>().enabled);
         }
 
-        // J18: after three races the server asks for a review; the answer stops the asking.
+        // After three races the server asks for a review; the answer stops the asking.
         [Fact]
         public void TheReviewPromptComesAfterTheNoticeAndSendsTheChosenFlag()
         {
@@ -232,7 +232,7 @@ namespace BrateRel.Tests
             Assert.False(Shown(RootBaseModel.homeUiCanvas.Find("ReviewPopUp")));
         }
 
-        // J41: the option's Ralbenor link signs this machine's Ralbenor account in, links it to the
+        // The option's Ralbenor link signs this machine's Ralbenor account in, links it to the
         // player on the server and goes back to the title.
         [Fact]
         public void TheOptionLinksThePlayerToThisMachinesRalbenorAccountAndGoesToTheTitle()

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // The race and its result (J43-J54).
+    // The race and its result.
     [Collection("Unity")]
     public class RaceTests : IDisposable
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // The title start against the server stand-in (J4, J6): register / login, IAP, asset info and
+    // The title start against the server stand-in: register / login, IAP, asset info and
     // download, then on to the tutorial or home; the server's error answers on that path.
     [Collection("Unity")]
     public class TitleFlowTests : IDisposable

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace BrateRel.Tests
 {
-    // The movie, the tutorial (name entry, race, hint overlays) and the debug view (J8-J12, Debug).
+    // The movie, the tutorial (name entry, race, hint overlays) and the debug view.
     [Collection("Unity")]
     public class TutorialTests : IDisposable
     {
@@ -195,7 +195,7 @@ namespace BrateRel.Tests
             }
         }
 
-        // J10: a new player's take-over signs this machine's Ralbenor account in; the player linked
+        // A new player's take-over signs this machine's Ralbenor account in; the player linked
         // to it on another device takes this device's registration over: back at the title, start
         // goes home as that player. Once linked, the tutorial (replayed from the option) hides the
         // take-over button.
@@ -229,7 +229,7 @@ namespace BrateRel.Tests
             Assert.False(Active(takeover));
         }
 
-        // J9 "game start": the tutorial's start button goes home with the player's first data and
+        // The tutorial's start button goes home with the player's first data and
         // drops the tutorial's context; the debug view over it then sets gold, vitality and stars
         // (a zero or empty field is kept) and shows a machine's sprite.
         [Fact]
@@ -262,7 +262,7 @@ namespace BrateRel.Tests
             Assert.Equal(RootManageSingleton.Instance().GetCarSprite(machine, "sprite", 7).name, debug.spiteImage.sprite.name);
         }
 
-        // J12: a hint shows while its key is on; a one-shot hint clears its key as it shows, a
+        // A hint shows while its key is on; a one-shot hint clears its key as it shows, a
         // step hint keeps it until its group is done (here the title's debug skip), the race
         // hints run1-6 are never switched on.
         [Theory]
