@@ -13,10 +13,11 @@ namespace Telravel.Unity.Http
     public class HttpServer : RelayMonoBehavior, IDisposable
     {
         /// <summary>
-        /// Error code carried by HttpListenerException when a pending BeginGetContext is cancelled
-        /// by Abort or Close; such failures are not reported through Error.
+        /// Native error code (ERROR_OPERATION_ABORTED) carried by HttpListenerException when a
+        /// pending BeginGetContext is cancelled by Abort or Close; such failures are not reported
+        /// through Error.
         /// </summary>
-        private const int OperationAbortedErrorCode = -2147467259;
+        private const int OperationAbortedErrorCode = 995;
 
         private bool locked;
         private bool receivedContext;
@@ -191,7 +192,7 @@ namespace Telravel.Unity.Http
             catch (Exception ex)
             {
                 var ex2 = ex as HttpListenerException;
-                if (ex2 == null || ex2.ErrorCode != OperationAbortedErrorCode)
+                if (ex2 == null || ex2.NativeErrorCode != OperationAbortedErrorCode)
                 {
                     Error = ex;
                 }
