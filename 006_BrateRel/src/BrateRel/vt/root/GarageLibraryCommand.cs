@@ -26,10 +26,6 @@ namespace BrateRel.vt.root
             AssetGachaAndInboxLinsener(true, AssetLibBundleSuccess, AssetLibBundleFaild);
             AssetBundleModle bundle = new AssetHomeBundle().HomeAssetLoadLibFromCache();
             bundleserver.AssertBundleHomeSprite(bundle);
-            // The command is released here and again on success, so a successful load runs Release
-            // twice for a single Retain.
-            Release();
-
         }
 
         private void AssetLibBundleSuccess(IEvent evt)

@@ -64,7 +64,6 @@ namespace BrateRel.vt.root
 
 			AssetBundleModle modle = new AssetHomeBundle().HomeAssetLoadInboxFromCache(presentInfo);
 			bundleserver.AssertBundleHomeSprite (modle);
-			Release ();
 		}
 
 		private void SetGetInboxFaild (IEvent evt)

@@ -60,9 +60,6 @@ namespace BrateRel.vt.root
 			Debug.Log ("SetGetRankingInboxSuccess ");
 			AssetBundleModle modle = new AssetHomeBundle ().HomeAssetLoadRankFromCache (allRankingInfo);
 			bundleserver.AssertBundleHomeSprite (modle);
-			// This Release pairs with the one in AssetRankingBundleSuccess, which also releases on
-			// completion.
-			Release ();
 		}
 
 		private void SetGetRankingInboxFaild (IEvent evt)
